@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DCAnimToSound : MonoBehaviour {
+	public void SoundPop(string soundName){
+        DCUtility.soundPopAtOriginPoolSpawn(soundName);
+	}
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+
+/// <summary>
+/// The click handler does nothing.
+/// </summary>
+public class DCButtonToInitGame : DCButtonToAction {
+    public override void ButtonAct() {
+    }
+}

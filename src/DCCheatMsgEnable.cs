@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DCCheatMsgEnable : MonoBehaviour {
+	public GameObject obj;
+	/// <summary>
+	/// Hides obj whenever this component becomes enabled.
+	/// </summary>
+	private void OnEnable() {
+		obj.SetActive(false);
+	}
+}

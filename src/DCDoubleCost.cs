@@ -1,0 +1,40 @@
+using UnityEngine;
+using System;
+
+
+[Serializable]
+public class DCDoubleCost {
+	public DCCostType  type;
+	public string amountS;
+	/// <summary>
+	/// The amount is stored as a string. Text that does not parse logs a message and reads as 0.
+	/// </summary>
+	public double Amount {
+		get {
+            double a = 0;
+            try
+            {
+                a = double.Parse(amountS);
+            }
+            catch
+            {
+                UnityEngine.Debug.Log("string is not double type");
+            }
+            return a;
+		}
+        set
+        {
+            // Parse and ToString use the current culture, so the decimal separator follows the
+            // device setting.
+            amountS = value.ToString();
+        }
+	}
+	public double addBase;
+	public double powBase;
+	public double maxAmount;
+	
+	public DCDoubleCost(DCCostType  cType, double amt = 0) {
+        type = cType;
+        amountS = amt.ToString();
+	}
+}

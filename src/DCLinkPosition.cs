@@ -1,0 +1,53 @@
+using UnityEngine;
+
+[AddComponentMenu("ValtaLix/position/position link to Object")]
+public class DCLinkPosition : MonoBehaviour
+{
+	public GameObject anchorObj;
+	private Transform myTransform;
+	private Transform anchorTransform;
+	
+	/// <summary>
+	/// Set through this property so the cached transform stays in step with the object.
+	/// </summary>
+	public GameObject AnchorObj
+	{
+		
+		get { return anchorObj; }
+		set 
+		{
+			anchorObj = value;
+			if (anchorObj==null)
+			{
+				this.anchorTransform = null;
+			}
+			else
+			{
+				this.anchorTransform = anchorObj.transform;
+			}
+		}
+	}
+	
+	// Use this for initialization
+	void Awake () 
+	{
+		// Transform is cached once, because Update runs every frame.
+		this.myTransform = transform;
+		if (this.anchorObj!=null)
+		{
+			this.anchorTransform = anchorObj.transform;
+		}
+	}
+	
+	public void Update () 
+	{
+		// Checks the object rather than the cached transform; a field assigned directly after
+		// Awake leaves the cached transform stale.
+		if (this.anchorObj==null)
+		{
+			return;
+		}
+		// Copies world position only; rotation and scale are left alone.
+		this.myTransform.position = this.anchorTransform.position;
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Recolours every tab image, the selected one with activeColor and the rest with deactieColor.
+/// </summary>
+public class DCTabColorSelect : DCTab {
+
+	public Image[]  tabs;
+	public Color activeColor;
+	public Color deactieColor;
+		
+	public override int GetTabLength()
+	{
+		tabLength=tabs.Length;
+		return tabLength;
+	}
+	public override void ActivateEntity(int num)
+	{
+		tabs[num].color = activeColor;
+	}
+	public override void DeactivateEntity(int num)
+	{
+		tabs[num].color = deactieColor;
+	}
+	
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Colours the selected label with activeColor and the others with deactieColor.
+/// </summary>
+public class DCTabTextColorSelect : DCTab {
+	
+	public Text[]  tabs;
+	public Color activeColor;
+	public Color deactieColor;
+	
+	public override int GetTabLength()
+	{
+		tabLength=tabs.Length;
+		return tabLength;
+	}
+	public override void ActivateEntity(int num)
+	{
+		tabs[num].color = activeColor;
+	}
+	public override void DeactivateEntity(int num)
+	{
+		tabs[num].color = deactieColor;
+	}
+	
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ShaderAssign : MonoBehaviour 
+{
+	void OnEnable()
+	{
+		Material mat = new Material(Shader.Find("Standard"));
+		GetComponent<Renderer>().sharedMaterial = mat;
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class SpriteCircleGauge : CircleGauge 
+{
+	public SpriteRenderer circleGaugeRanderer;
+	private Material mat;
+	
+	/// <summary>
+	/// Takes the renderer's material instance; UpdateCircle does nothing until SetUI has run.
+	/// </summary>
+	public override void SetUI()
+	{
+		mat = circleGaugeRanderer.material;
+	}
+	
+	public override void UpdateCircle (float time) 
+	{
+		if(mat == null)
+		{
+			return;
+		}
+		
+		if(oldfill != fillAmt)
+		{
+			mat.SetFloat("_Fill", fillAmt);
+			oldfill = fillAmt;
+		}
+		// oldfill is shared by fill and color, so each branch can trigger the other on the next
+		// call.
+		if(oldfill != colorAmt)
+		{
+			circleGaugeRanderer.color = Color.Lerp(colorStart, colorEnd, colorAmt);
+			oldfill = colorAmt;
+		}
+	}
+}
