@@ -38,7 +38,7 @@ using UnityEngine;
 			{
 			// Opening the credit shop also requests the cash-shop ad before the toggle.
 			case "creditShop":
-				SDK.ShowAD(AD.ADType.AD_CASHSHOP );
+				SDK.ShowAD(ADType.AD_CASHSHOP );
 				break;
 			default:
 				break;

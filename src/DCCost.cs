@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 
-public enum DCCostType  { notAvailable, free, bucks, cash, tokenB, tokenC, cap, usedCap, fez}
+public enum DCCostType  { notAvailable, free, bucks, cash, tokenB, tokenC, cap, usedCap, fez, coin}
 
 [Serializable]
 public class DCCost {

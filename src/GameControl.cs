@@ -198,7 +198,7 @@ public class GameControl : MonoBehaviour
 			// dialog closed any other way blocks later ones.
 			exitMenuIsPop = true;
 
-			DlgButtonUI pauseUI = PrefabProvider.Instance.InstancePrefab ("pause", Vector3.zero, Quaternion.identity).GetComponent<DlgButtonUI> ();
+			DlgButtonUI pauseUI = PrefabProvider.Instance.InstancePrefab ("pause", Vector3.zero, Quaternion.identity, null, (GameObject)null).GetComponent<DlgButtonUI> ();
 			pauseUI.Init (ExitDlgAction);
 		}
 	}
@@ -232,7 +232,7 @@ public class GameControl : MonoBehaviour
 			// The 10 bucks are added only here; saving is left to other calls.
 			DataClass.Instance.userData.Bucks += 10;
 
-			DCResourceProvider.InstancePrefab ("attendanceGift");
+			DCResourceProvider.InstancePrefab ("attendanceGift", null, (GameObject)null);
 		}
 	}
 

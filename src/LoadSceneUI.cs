@@ -66,7 +66,7 @@ public class LoadSceneUI : MonoBehaviour {
 	// 문제없는 프로그램이라 가정할때(미리 로긴 되어있을 경우, 로긴하지 않을 경우
 	public void SignToSocialInLoading()
 	{
-		if (SettingData.Instance != null && SettingData.Instance.socialLogin != SettingData.SocialLogin.None)
+		if (SettingData.Instance != null && SettingData.Instance.socialLogin != (int)SettingData.SocialLogin.None)
 		{
 			FakeUserData();
 			StartCoroutine(StartLoad(sceneName));

@@ -38,7 +38,7 @@ public class ResultBonusUI : MonoBehaviour
         // Reward is the total score times a per-try multiplier from AppData, e.g. a total of 12
         // with a multiplier of 5 shows 60.
         rewardText.text = ((totalScore + 0f) * AppData.Instance.GetRewardForBonusStage(DataClass.Instance.gameData.currentStageData.tryNum)).ToString();
-        DCUtility.SoundPopAtOrigin(totalScore > 0f ? "win2" : "failed", false);
+        DCUtility.soundPopAtOrigin(totalScore > 0f ? "win2" : "failed", false);
         ptcFirework.SetActive((totalScore > 0f));
 
         // Next is offered only when a following stage exists in this season's list and is marked

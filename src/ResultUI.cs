@@ -50,7 +50,7 @@ public class ResultUI : MonoBehaviour
         if (totalScore >= currentSeasonStatic.GetTargetScore(user.GetRecentStageNum()))
         {
             SDK.ShowAD(ADType.SS2S_Interstitial);
-            DCUtility.SoundPopAtOrigin("win2", false);
+            DCUtility.soundPopAtOrigin("win2", false);
 
             ptcFireWork.SetActive(true);
 
@@ -60,7 +60,7 @@ public class ResultUI : MonoBehaviour
         else
         {
             SDK.ShowAD(ADType.Admost_Interstitial);
-            DCUtility.SoundPopAtOrigin("failed", false);
+            DCUtility.soundPopAtOrigin("failed", false);
 
             ptcFireWork.SetActive(false);
 

@@ -6,6 +6,8 @@ using UnityEngine;
 // ReSharper disable once CheckNamespace
 public class SettingData : MonoBehaviour
 {
+    public enum SocialLogin { None, Logout, Login }
+
     [NonSerialized]
     public float musicVolume = 1f;
     [NonSerialized]

@@ -106,7 +106,7 @@ public class StartVSInfoUI : MonoBehaviour
         // Every cost icon gets the same sprite. Any reward type other than bucks shows the coin
         // sprite.
         for (int i = 0; i < matchRewardCostImage.Length; i++)
-            matchRewardCostImage[i].sprite = reward.type != DataClass.CostType.bucks ? coinSprite : bucksSprite;
+            matchRewardCostImage[i].sprite = reward.type != DCCostType.bucks ? coinSprite : bucksSprite;
         // "N0" adds group separators and no decimals, so 12500 is shown as "12,500" under an en-US
         // culture.
         matchRewardCostText.text = reward.amount.ToString("N0");

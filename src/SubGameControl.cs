@@ -483,7 +483,7 @@ public class SubGameControl : MonoBehaviour
 
     void PointPop()
     {
-        if (DataClass.Instance.gameData.gameType == GameData.GameType.normalGame)
+        if (DataClass.Instance.gameData.gameType == GameData.GameType.singleGame)
         {
             switch (DataClass.Instance.gameData.selectedGameMode)
             {
@@ -583,7 +583,7 @@ public class SubGameControl : MonoBehaviour
     {
         FieldSpec.Instance.ActiveFieldCam(1);
         SetCharMode(0);
-        DCUtility.SoundPopAtOrigin("win", false);
+        DCUtility.soundPopAtOrigin("win", false);
         AnimationChar("win");
     }
 
@@ -591,7 +591,7 @@ public class SubGameControl : MonoBehaviour
     {
         FieldSpec.Instance.ActiveFieldCam(1);
         SetCharMode(0);
-        DCUtility.SoundPopAtOrigin("lose", false);
+        DCUtility.soundPopAtOrigin("lose", false);
         AnimationChar("lose");
     }
 

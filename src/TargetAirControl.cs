@@ -44,7 +44,7 @@ public class TargetAirControl : MonoBehaviour {
 		// Applies the current zoom level at once, since the event fires only on later changes.
 		UpdateTargetScale ("zoom", DataClass.Instance.gameData.GetBoostLevel ("zoom"));
 
-		if(DataClass.Instance.gameData.gameType == GameData.GameType.story && DataClass.Instance.GetStageType() == 0) {
+		if(DataClass.Instance.gameData.gameType == GameData.GameType.singleGame && DataClass.Instance.GetStageType() == 0) {
 			stageData = DataClass.Instance.gameData.currentStageData;
 
 			// 스페셜 스코어

@@ -1,0 +1,1 @@
+public enum DCGameMode { AirGun, ShotGun, AirPistol }

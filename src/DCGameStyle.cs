@@ -1,0 +1,1 @@
+public enum DCGameStyle { AirGun, ShotGun, Bonus, AirPistol }

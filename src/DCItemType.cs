@@ -1,0 +1,1 @@
+public enum DCItemType { Airgun, Shotgun, Airpistol, Scope, Bullet, Goggle, Glove, License }
