@@ -40,9 +40,9 @@ public class CharOutfit : MonoBehaviour {
     	
         Camera cam = camT.GetComponentInChildren<Camera>();
         if (cam != null)
-            gameData.mainCam = cam;
+            gameData.mainCam = gameData.scopeCam = cam;
         
-    	if (gameData.selectedGameMode == DCGameMode.AirPistol && gameData.zoomCam == null) {
+    	if (gameData.selectedGameMode != DCGameMode.AirPistol) {
     		gameData.zoomCam = cam.gameObject.AddComponent<CameraZoomAnim>();
     	}
     }

@@ -14,9 +14,7 @@ public static class DCFileManager
     {
         get
         {
-            string path = string.Empty;
-
-            return path;
+            return Application.persistentDataPath;
         }
     }
     public static string userID = string.Empty;
@@ -420,7 +418,7 @@ public static string ToString<T>(T data)
     return restoredObject;
 }
 
-public static void FromString(byte[] input)
+public static DCFileData FromString(byte[] input)
 {
 
 
@@ -433,7 +431,7 @@ public static void FromString(byte[] input)
             , System.Text.Encoding.UTF8.GetBytes("g&n%3c6z")), CryptoStreamMode.Read))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            bf.Deserialize(cs);
+            return (DCFileData)bf.Deserialize(cs);
         }
     }
 

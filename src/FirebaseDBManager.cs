@@ -250,8 +250,8 @@ public class FirebaseDBManager: MonoBehaviour {
 			GameData gd = DataClass.Instance.gameData;
 			UserData ud = DataClass.Instance.userData;
 
-            // The timeout is started before the callback, so the callback can run twice: once with
-            // true now and again with false after delayTime.
+            // The timeout stands until the request answers; answering stops it, so the callback
+            // runs once.
             coroutingData = DelayBooleanData(callback);
             StartCoroutine(coroutingData);
 
@@ -262,6 +262,7 @@ public class FirebaseDBManager: MonoBehaviour {
             UserInfo userInfo = new UserInfo(gd.playerData.name, gd.playerData.avatarURL, equip, komiCode);
             var childUpdates = new Dictionary<string, object>();
             childUpdates["/user/" + gd.playerData.id] = userInfo.ToDictionary();
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
@@ -289,6 +290,7 @@ public class FirebaseDBManager: MonoBehaviour {
 			if (DataClass.Instance.gameData.selectedGameMode == DCGameMode.ShotGun) {
 				gamemode = "/room/shot/";
 			}
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(string.Empty);
@@ -340,6 +342,7 @@ public class FirebaseDBManager: MonoBehaviour {
            Dictionary<string, object> dic1 = roomInfo.ToDictionary();
            Dictionary<string, object> dic2 = new Dictionary<string, object>();
            dic2[this.roomName] = dic1;
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
@@ -379,9 +382,6 @@ public class FirebaseDBManager: MonoBehaviour {
             {
                 callback(true);
             }
-
-            coroutingData = DelayBooleanData(callback);
-            StartCoroutine(coroutingData);
 
             if (DataClass.Instance.gameData.selectedGameMode == DCGameMode.AirGun)
             {
@@ -434,6 +434,7 @@ public class FirebaseDBManager: MonoBehaviour {
             Dictionary<string, object> dicBattleInfo = battleInfo.ToDictionary();
             Dictionary<string, object> dic = new Dictionary<string, object>();
             dic[battlePath] = dicBattleInfo;
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
@@ -470,6 +471,7 @@ public class FirebaseDBManager: MonoBehaviour {
             dic[readyState] = pingNumber;
             // Scores from the previous battle are dropped so each match's list starts empty.
             scoreList.Clear();
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
@@ -508,6 +510,7 @@ public class FirebaseDBManager: MonoBehaviour {
             // while the player is connected.
             pingNumber++;
             dic[readyState] = pingNumber;
+            StopCoroutine(coroutingPing);
             callback(2); 
         }
     }
@@ -535,6 +538,7 @@ public class FirebaseDBManager: MonoBehaviour {
             Dictionary<string, object> dic2 = new Dictionary<string, object>();
             dic2[teamUrl] = dic1;
 
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
@@ -583,6 +587,7 @@ public class FirebaseDBManager: MonoBehaviour {
             coroutingData = DelayBooleanData(callback);
             StartCoroutine(coroutingData);
 
+            StopCoroutine(coroutingData);
             if (callback != null) {
                 callback (true);
             }
@@ -619,6 +624,7 @@ public class FirebaseDBManager: MonoBehaviour {
             var childUpdates = new Dictionary<string, object>();
             childUpdates[roomName] = null;
 
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
@@ -656,6 +662,7 @@ public class FirebaseDBManager: MonoBehaviour {
             var childUpdates = new Dictionary<string, object>();
             childUpdates["/user/" + DataClass.Instance.gameData.playerData.id] = null;
 
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
@@ -691,6 +698,7 @@ public class FirebaseDBManager: MonoBehaviour {
             var childUpdates = new Dictionary<string, object>();
             childUpdates["/battle/" + this.roomName] = null;
 
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);

@@ -304,6 +304,10 @@ public class GameData {
 					break;
 			}
 		}
+
+		// The single boards redraw on the first event, the final and versus boards on row 0.
+		OnScoreDataChange.doAction ();
+		OnScoreDataFinalChange.doAction (0);
 	}
 
 	public void SetRivalScore(float score, int rivalNum)

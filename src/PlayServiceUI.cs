@@ -10,13 +10,19 @@ public class PlayServiceUI : MonoBehaviour {
 	
 	public void UpdateUI()
 	{
-		
+		loginSelect.TabSelect(SettingData.Instance.socialLogin == (int)SettingData.SocialLogin.Login ? 0 : 1);
 	}
 	
 	
 
 	public void ButtonAct_LogIn(){
-
+		Social.localUser.Authenticate((success) => {
+			if (!success)
+				return;
+			SettingData.Instance.socialLogin = (int)SettingData.SocialLogin.Login;
+			PlayerPrefs.SetInt("socialLogin", SettingData.Instance.socialLogin);
+			UpdateUI();
+		});
 	}
 	
 	/// <summary>
@@ -30,20 +36,27 @@ public class PlayServiceUI : MonoBehaviour {
 
 	}
 	
+	// The save goes to the cloud as DCFileManager packs it, as base64 text.
 	public void ButtonAct_CloudSave(){
-
+		DataClass.Instance.SaveUserData();
+		ICloudManager.GetInstance().SaveCloud(System.Convert.ToBase64String(DCFileManager.ObjectToByteArray("userData")));
 	}
 		
 	public void ButtonAct_CloudLoad(){
-
+		ICloudManager.GetInstance().LoadCloud((text, complete) => {
+			if (!complete)
+				return;
+			DataClass.Instance.userData = (UserData)DCFileManager.FromString(System.Convert.FromBase64String(text)).FileBody;
+			DataClass.Instance.SaveUserData();
+		});
 	}
 	
 	public void ButtonAct_Leaderboard(){
-		
+		Social.ShowLeaderboardUI();
 	}
 	
 	public void ButtonAct_Achievement(){
-
+		Social.ShowAchievementsUI();
 	}
 	
 

@@ -122,6 +122,7 @@ public class ResultFinalUI : MonoBehaviour
     #region button action events
     public void ButtonAct_leaderboard()
     {
+        Social.ShowLeaderboardUI();
     }
 
     public void ButtonAct_AdRward()

@@ -84,6 +84,7 @@ public class ResultUI : MonoBehaviour
     #region button action events
     public void ButtonAct_leaderboard()
     {
+        Social.ShowLeaderboardUI();
     }
     #endregion
     #region event listeners

@@ -113,6 +113,7 @@ public class ResultVSUI : MonoBehaviour
     #region button action events
     public void ButtonAct_leaderboard()
     {
+        Social.ShowLeaderboardUI();
     }
     public void ButtonAct_AdRward()
     {

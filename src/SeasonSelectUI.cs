@@ -48,11 +48,11 @@ public class SeasonSelectUI : MonoBehaviour
 
     public void ButtonAct_TotalScore()
     {
-
+        Social.ShowLeaderboardUI();
     }
 
     public void ButtonAct_TotalMedal()
     {
-
+        Social.ShowLeaderboardUI();
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Drives one match through its PlayMaker state machine. The FSM calls these public methods, and
@@ -37,8 +38,8 @@ public class SubGameControl : MonoBehaviour
             {
                 Dialogue dlgUI = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchorOver").GetComponent<Dialogue>();
                 dlgUI.Init(string.Empty, null, Localization.Get("noConnect"), Localization.Get("ok"), null, (num) => {
-                    // The dialog reports button 1 as the one that exits the game.
-                    if (num == 1)
+                    // The dialog's only button (0) exits the game.
+                    if (num == 0)
                         GameControl.Instance.fsm.SendEvent("EXIT_GAME");
                 }, false, null, null);
             }
@@ -184,6 +185,7 @@ public class SubGameControl : MonoBehaviour
 
     public void GameStart()
     {
+        DataClass.Instance.gameData.SetupScoreList();
     }
 
     public void GameShotInfo()
@@ -557,8 +559,131 @@ public class SubGameControl : MonoBehaviour
         PointPop();
     }
 
+    /// <summary>
+    /// Keeps the result in userData and saves it: tries, best score, missions, rewards and the
+    /// stages the result opens. A versus win pays the match reward (a tie is a loss, as on the
+    /// result screen); only non-random battles add it to the mode's running total.
+    /// </summary>
     public void GameResult()
     {
+        DataClass dc = DataClass.Instance;
+        GameData gameData = dc.gameData;
+        UserData userData = dc.userData;
+        float total = gameData.GetTotalScore();
+        dc.isGameEnd = true;
+        gameData.newGoldAcquire = false;
+
+        if (gameData.gameType == GameData.GameType.vsGame)
+        {
+            if (total > gameData.scoreboardList[1].GetTotalScore())
+            {
+                DCCost reward = dc.GetCurrentMatchReward();
+                userData.AddCost(reward);
+                if (!gameData.isRandomBattleMode)
+                {
+                    switch (gameData.selectedGameMode)
+                    {
+                        case DCGameMode.AirGun: userData.airgunVSTotalReward += reward.amount; break;
+                        case DCGameMode.ShotGun: userData.shotgunVSTotalReward += reward.amount; break;
+                        case DCGameMode.AirPistol: userData.airpistolVSTotalReward += reward.amount; break;
+                    }
+                }
+            }
+        }
+        else
+        {
+            StageData stage = gameData.currentStageData;
+            SeasonStatic season = gameData.currentSeasonStatic;
+            stage.tryNum++;
+            gameData.lastGameBreakRecord = total > stage.maxScore;
+            stage.maxScore = Mathf.Max(stage.maxScore, total);
+            UpdateMissionFlag(stage, gameData);
+            dc.OnMissionDataChange.doAction();
+
+            switch (dc.GetStageType())
+            {
+                case 0:
+                    if (total >= season.GetTargetScore(stage.stageNum))
+                    {
+                        userData.AddCost(season.clearReward);
+                        OpenStage(gameData, stage.stageNum + 1);
+                    }
+                    break;
+
+                case 1:
+                    userData.AddCost(new DCCost(season.clearReward.type, Mathf.RoundToInt(total * AppData.Instance.GetRewardForBonusStage(stage.tryNum))));
+                    OpenStage(gameData, stage.stageNum + 1);
+                    break;
+
+                case 2:
+                    // Ranked as the result screen ranks: higher total first, then fewer shots.
+                    int rank = 0;
+                    for (int i = 1; i < gameData.scoreboardList.Count; i++)
+                    {
+                        float score = gameData.scoreboardList[i].GetTotalScore();
+                        if (score > total || (score == total && gameData.scoreboardList[i].shotCount < gameData.scoreboardList[0].shotCount))
+                            rank++;
+                    }
+                    if (rank > 2)
+                        break;
+
+                    // finalRank 3 is gold, 2 silver, 1 bronze; the best one is kept.
+                    gameData.newGoldAcquire = rank == 0 && stage.finalRank < 3;
+                    stage.finalRank = Mathf.Max(stage.finalRank, 3 - rank);
+                    userData.AddCost(gameData.newGoldAcquire ? season.firstGoldReward : season.finalRankReward[2 - rank]);
+                    userData.SetMedalScore(gameData.selectedGameMode, userData.GetMedalScore(gameData.selectedGameMode) + AppData.Instance.medalScore[2 - rank]);
+                    OpenStage(gameData, stage.stageNum + 1);
+                    break;
+            }
+        }
+
+        dc.SaveUserData();
+    }
+
+    void UpdateMissionFlag(StageData stage, GameData gameData)
+    {
+        for (int i = 0; i < stage.missionList.Count; i++)
+        {
+            MissionData mission = stage.missionList[i];
+            int count = 0;
+            switch (mission.missionType)
+            {
+                case MissionData.MissionType.Bullseye:
+                case MissionData.MissionType.PerfectHit:
+                    count = gameData.GetPerpectShotCount();
+                    break;
+                case MissionData.MissionType.SpecScore:
+                    count = gameData.GetSpedScoreCount(mission.missionValue) >= mission.missionValue2 ? mission.missionValue : 0;
+                    break;
+                case MissionData.MissionType.TargetScore:
+                    count = Mathf.FloorToInt(gameData.GetTotalScore());
+                    break;
+                case MissionData.MissionType.ContinueShot:
+                    count = gameData.GetContinuedSpecScoreCount(1);
+                    break;
+                case MissionData.MissionType.PerfectDouble:
+                    count = gameData.GetPerfectDoubleCount();
+                    break;
+            }
+            if (count >= mission.missionValue)
+                stage.missionClearFlag[i] = true;
+        }
+    }
+
+    /// <summary>
+    /// Makes stage num of the season playable (100 stages, ten matches of ten). A final round
+    /// opens only when its match has gathered the season's star limit.
+    /// </summary>
+    void OpenStage(GameData gameData, int num)
+    {
+        List<StageData> stageList = gameData.currentSeasonData.stageList;
+        if (num > 99 || (num % 10 == 9 && StageData.GetTotalStarInMatch(stageList, num / 10) < gameData.currentSeasonStatic.finalStarLimit[num / 10]))
+            return;
+
+        if (num < stageList.Count)
+            stageList[num].isPlayable = true;
+        else
+            stageList.Add(new StageData(gameData.selectedGameMode, num, true));
     }
 
     public void GameReload()

@@ -194,6 +194,7 @@ public class VsUI : DCAnimateClose
         {
             return;
         }
+        Social.ShowLeaderboardUI();
     }
 
     public void ButtonAct_ToggleObject(string toggleObjectName)

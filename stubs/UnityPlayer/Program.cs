@@ -1,0 +1,42 @@
+// Stand-in for the Unity player: boots scene 0 of the game on the stand-in engine, presses the
+// start button once the loading screen shows it, and ends when the title scene has loaded.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static int Main()
+	{
+		SceneManager.sceneLoaded += (scene, mode) =>
+			Console.WriteLine("[start] scene loaded: " + scene.name + " at " + Time.time.ToString("0.00") + " s");
+		BootScene.Register();
+		PlayerLoop.LoadFirstScene();
+		PlayerLoop.Step();
+
+		UserData userData = DataClass.Instance.userData;
+		Console.WriteLine("[start] save folder: " + Application.persistentDataPath);
+		Console.WriteLine("[start] language: " + Localization.language);
+		bool saved = File.Exists(Path.Combine(Application.persistentDataPath, "userData.bytes"));
+		Console.WriteLine("[start] " + (saved ? "progress read from the save" : "no save yet: a new player") + ": bucks " + userData.Bucks + ", coins " + userData.Coin + ", licence " + userData.License);
+
+		if (!PlayerLoop.RunUntil(() => GameObject.Find(BootScene.StartButtonName) != null, 10f))
+		{
+			Console.WriteLine("[start] the start button never showed");
+			return 1;
+		}
+		GameObject startButton = GameObject.Find(BootScene.StartButtonName);
+		Console.WriteLine("[start] start button shown (\"" + startButton.GetComponent<Text>().text + "\") at " + Time.time.ToString("0.00") + " s; pressing it");
+		startButton.GetComponent<Button>().onClick.Invoke();
+
+		if (!PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "title", 10f))
+		{
+			Console.WriteLine("[start] the title scene did not load");
+			return 1;
+		}
+		Console.WriteLine("[start] player " + DataClass.Instance.gameData.playerData.name + " entered the title scene");
+		return 0;
+	}
+}
