@@ -158,7 +158,7 @@ public class SeasonSlotUI : MonoBehaviour
         {
             if( ud.ConsumeCost( SeasonStatic.GetSeasonStatic( gameMode, seasonNum ).unlockCost ) )
             {
-                ud.GetSeasonData().Add( new SeasonData( gameMode, seasonNum, true ) );
+                ud.GetSeasonData( gameMode ).Add( new SeasonData( gameMode, seasonNum, true ) );
 
                 // The list is redrawn before saving, so every slot picks up the new playable
                 // season straight away.

@@ -97,7 +97,7 @@ public class UserData
     {
         get
         {
-            return 3;
+            return maxVsReward;
         }
         set
         {

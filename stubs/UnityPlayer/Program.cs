@@ -20,7 +20,7 @@ public static class Program
 		Console.WriteLine("[start] save folder: " + Application.persistentDataPath);
 		Console.WriteLine("[start] language: " + Localization.language);
 		bool saved = File.Exists(Path.Combine(Application.persistentDataPath, "userData.bytes"));
-		Console.WriteLine("[start] " + (saved ? "progress read from the save" : "no save yet: a new player") + ": bucks " + userData.Bucks + ", coins " + userData.Coin + ", licence " + userData.License);
+		Console.WriteLine("[start] " + (saved ? "progress read from the save" : "no save yet (a new player)") + ": bucks " + userData.Bucks + ", coins " + userData.Coin + ", licence " + userData.License);
 
 		if (!PlayerLoop.RunUntil(() => GameObject.Find(BootScene.StartButtonName) != null, 10f))
 		{
@@ -29,13 +29,16 @@ public static class Program
 		}
 		GameObject startButton = GameObject.Find(BootScene.StartButtonName);
 		Console.WriteLine("[start] start button shown (\"" + startButton.GetComponent<Text>().text + "\") at " + Time.time.ToString("0.00") + " s; pressing it");
+		Transform gauge = GameObject.Find("gauge").transform;
+		float gaugeWidth = gauge.localScale.x;
 		startButton.GetComponent<Button>().onClick.Invoke();
 
-		if (!PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "title", 10f))
+		if (!PlayerLoop.RunUntil(() => { if (gauge != null) gaugeWidth = Mathf.Max(gaugeWidth, gauge.localScale.x); return SceneManager.GetActiveScene().name == "title"; }, 10f))
 		{
 			Console.WriteLine("[start] the title scene did not load");
 			return 1;
 		}
+		Console.WriteLine("[start] loading gauge reached " + (gaugeWidth * 100f).ToString("0") + " % of its width");
 		Console.WriteLine("[start] player " + DataClass.Instance.gameData.playerData.name + " entered the title scene");
 		return 0;
 	}

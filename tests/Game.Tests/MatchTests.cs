@@ -34,14 +34,20 @@ public class MatchTests
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
 		if (parent != null) go.transform.SetParent(parent, false);
-		Component c = type == typeof(Transform) ? go.transform : go.AddComponent(type);
+		Component c = type == typeof(Transform) ? go.transform : AddTo(go, type, n);
+		go.SetActive(true);
+		return c;
+	}
+
+	static Component AddTo(GameObject go, Type type, int n = 6)
+	{
+		Component c = go.AddComponent(type);
 		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			object v = f.GetValue(c);
 			if (v == null || (v is Array a && a.Length == 0)) f.SetValue(c, Make(f.FieldType, go.transform, f.Name, n) ?? v);
 		}
 		if (c is Renderer r) r.sharedMaterial = new Material();
-		go.SetActive(true);
 		return c;
 	}
 
@@ -118,7 +124,7 @@ public class MatchTests
 			Add<Transform>(app.char1stObj[i], "anchor");
 		}
 		TargetAirControl targetAir = Prefab<TargetAirControl>("target");
-		TargetScore score = Add<TargetScore>(targetAir.scaleAnchor.gameObject, "paper");
+		TargetScore score = (TargetScore)AddTo(targetAir.scaleAnchor.gameObject, typeof(TargetScore));
 		score.scoreObjs[1].localPosition = new Vector3(1, 0, 0);
 		score.gameObject.AddComponent<BoxCollider>().size = new Vector3(4, 4, 0.1f);
 		score.gameObject.tag = "target";
@@ -162,11 +168,13 @@ public class MatchTests
 		World.Frames(1);
 	}
 
-	// TrackingAimPoint of the HUD; it wakes once the first-person character exists.
+	// TrackingAimPoint of the HUD (its second gauge the air pistol's ScopeAimTime); it wakes once
+	// the first-person character exists.
 	void AddTracking()
 	{
 		TrackingAimPoint tracking = Add<TrackingAimPoint>(null);
 		tracking.gameObject.SetActive(false);
+		AddTo(tracking.gaugeObj[1], typeof(ScopeAimTime), 2);
 		tracking.anchor = gun.aimPoint;
 		tracking.cam = uiCam;
 		tracking.depth = 10;
@@ -175,12 +183,12 @@ public class MatchTests
 
 	// A touch from the reticle to the screen point over world, then its release; the graph answers
 	// AIMSTART with aim (and its zoom for the air rifle).
-	void Shoot(Vector3 world, Action onAimStart)
+	void Shoot(Func<Vector3> world, Action onAimStart)
 	{
 		Vector2 from = uiCam.WorldToScreenPoint(gun.aimPoint.position);
-		Vector2 to = uiCam.ViewportToScreenPoint(gd.mainCam.WorldToViewportPoint(world));
 		Touch(from, TouchPhase.Began);
 		onAimStart();
+		Vector2 to = uiCam.ViewportToScreenPoint(gd.mainCam.WorldToViewportPoint(world()));
 		Touch(to, TouchPhase.Moved);
 		Touch(to, TouchPhase.Ended);
 		PlayerLoop.SetTouches();
@@ -199,7 +207,7 @@ public class MatchTests
 	{
 		sub.GameShotInfo();
 		sub.TargetAirSTART();
-		Shoot(world, () => { sub.GameAim(); if (gd.selectedGameMode == DCGameMode.AirGun) sub.CamZoomIn(); });
+		Shoot(() => world, () => { sub.GameAim(); if (gd.selectedGameMode == DCGameMode.AirGun) sub.CamZoomIn(); });
 		sub.TargetAirSHOT();
 		if (gd.selectedGameMode == DCGameMode.AirGun) sub.CamZoomOut();
 		sub.GameShotResult();
@@ -234,7 +242,7 @@ public class MatchTests
 		sub.GameShotInfo();
 		sub.TargetAirSTART();
 		float fov = 0;
-		Shoot(new Vector3(1, 2, 10), () => { sub.GameAim(); sub.CamZoomIn(); World.Seconds(0.3f); fov = gd.mainCam.fieldOfView; });
+		Shoot(() => new Vector3(1, 2, 10), () => { sub.GameAim(); sub.CamZoomIn(); World.Seconds(0.3f); fov = gd.mainCam.fieldOfView; });
 		Assert.True(fov < 60f);
 		Assert.NotEqual(before, gun.aimPoint.position);
 		Assert.Equal(new[] { "AIMSTART", "FIRE" }, sub.fsm.EventHistory.Where(e => e == "AIMSTART" || e == "FIRE"));
