@@ -24,18 +24,18 @@ public class MatchTests
 
 	// A new object under parent whose public fields left empty get objects of their types (arrays
 	// of n), set while it is inactive, as a scene's serialized fields are before it wakes.
-	static T Add<T>(GameObject parent, string name = null, int n = 6) where T : Component
+	static T Add<T>(GameObject parent, string name = null, int n = 6, bool wake = true) where T : Component
 	{
-		return (T)Add(typeof(T), parent == null ? null : parent.transform, name ?? typeof(T).Name, n);
+		return (T)Add(typeof(T), parent == null ? null : parent.transform, name ?? typeof(T).Name, n, wake);
 	}
 
-	static Component Add(Type type, Transform parent, string name, int n)
+	static Component Add(Type type, Transform parent, string name, int n, bool wake = true)
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
 		if (parent != null) go.transform.SetParent(parent, false);
 		Component c = type == typeof(Transform) ? go.transform : AddTo(go, type, n);
-		go.SetActive(true);
+		go.SetActive(wake);
 		return c;
 	}
 
@@ -130,7 +130,9 @@ public class MatchTests
 		score.gameObject.tag = "target";
 		app.targetAirgun = targetAir.gameObject;
 
-		PrefabProvider.Instance.prefabObject = new[] { Prefab<PointPopUI>("pointPop").gameObject, Prefab<BonusHitMessageUI>("bonusHitMessage").gameObject };
+		GameObject hitMessage = Prefab<BonusHitMessageUI>("bonusHitMessage").gameObject;
+		hitMessage.AddComponent<RectTransform>();
+		PrefabProvider.Instance.prefabObject = new[] { Prefab<PointPopUI>("pointPop").gameObject, hitMessage };
 		new GameObject("UIAnchor").tag = "UIAnchor";
 		new GameObject("UIAnchorOver").tag = "UIAnchorOver";
 		Add<RectTransform>(null, "UICanvas").gameObject.tag = "UICanvas";
@@ -159,8 +161,7 @@ public class MatchTests
 		gun = Add<GunControl>(null);
 		for (int id = 0; id < 2; id++)
 		{
-			LimitAllArea limit = Add<LimitAllArea>(null);
-			limit.gameObject.SetActive(false);
+			LimitAllArea limit = Add<LimitAllArea>(null, wake: false);
 			limit.id = id;
 			limit.pointer.position = id == 0 ? new Vector3(-3, 3, 0) : new Vector3(3, -3, 0);
 			limit.gameObject.SetActive(true);
@@ -172,9 +173,9 @@ public class MatchTests
 	// the first-person character exists.
 	void AddTracking()
 	{
-		TrackingAimPoint tracking = Add<TrackingAimPoint>(null);
-		tracking.gameObject.SetActive(false);
+		TrackingAimPoint tracking = Add<TrackingAimPoint>(null, wake: false);
 		AddTo(tracking.gaugeObj[1], typeof(ScopeAimTime), 2);
+		tracking.aimImg[0].AddComponent<RectTransform>();
 		tracking.anchor = gun.aimPoint;
 		tracking.cam = uiCam;
 		tracking.depth = 10;
@@ -268,5 +269,200 @@ public class MatchTests
 		Assert.Equal(50, ud.Coin);
 		Assert.True(ud.airgunSeason[0].stageList[1].isPlayable);
 		Assert.Equal(54f, ud.airgunSeason[0].stageList[0].maxScore);
+	}
+
+	[Fact]
+	public void SkeetStageBreaksAClayInTheConeAndMissesBeside()
+	{
+		StartStage(DCGameMode.ShotGun, 0);
+		TargetLauncherControl launcher = Add<TargetLauncherControl>(null);
+		launcher.clayPref = Prefab<TargetClayMove>("clay").transform;
+		Add<Transform>(launcher.clayPref.gameObject, "anchor");
+		for (int i = 1; i <= 2; i++)
+		{
+			GameObject pad = new GameObject("pad");
+			pad.tag = "pad_" + i;
+			pad.transform.position = new Vector3(-10, 1, 40);
+			pad.transform.rotation = Quaternion.Euler(0, 90, 0);
+		}
+		sub.GameInitShotgun();
+		sub.GameStart();
+		AddTracking();
+		sub.QualifyStart();
+
+		// The graph launches the pair on AIMSTART; the first clay is aimed at once it flies.
+		sub.GameShotInfo();
+		GameObject clay = null;
+		Shoot(() => clay.transform.position, () => { sub.GameAim(); sub.GameClayFire(2); World.Seconds(0.6f); clay = gd.currentTargetObj[0]; });
+		Assert.True(clay == null);
+		sub.GameShotgunShotResult();
+		sub.GameShotInfo();
+		Shoot(() => new Vector3(10, 10, 40), () => sub.GameAim());
+		sub.GameResult();
+
+		Assert.Equal(new[] { 1f, 0f }, gd.scoreboardList[0].scoreList);
+		Assert.Equal(new object[] { 1, 1, false, 0 }, new object[] { gd.noHitCount, ud.shotgunSeason[0].stageList[0].tryNum, ud.shotgunSeason[0].stageList.Count > 1, ud.Coin });
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void AirPistolStageScoresTheAimAndFiresOnTimeOut()
+	{
+		StartStage(DCGameMode.AirPistol, 0);
+		StartAirGame(true);
+		AddTracking();
+		sub.QualifyStart();
+		Assert.Null(gd.mainCam.GetComponent<CameraZoomAnim>());
+
+		// Aimed at the centre (10.9, shown 10); the next shot is fired by the aim gauge after 5 s.
+		sub.GameShotInfo();
+		sub.TargetAirSTART();
+		Shoot(() => target.GetComponentInChildren<TargetScore>().transform.position, () => sub.GameAim());
+		sub.TargetAirSHOT();
+		sub.GameShotResult();
+		sub.GameReload();
+		sub.GameResetGun();
+		sub.GameShotInfo();
+		sub.TargetAirSTART();
+		World.Seconds(5.2f);
+		sub.GameResult();
+
+		Assert.Equal(new[] { 10.9f, 9f }, gd.scoreboardList[0].scoreList);
+		Assert.Equal(19f, ud.airpistolSeason[0].stageList[0].maxScore);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void BonusStageShowsHitsAndMissesAndPaysTheTryMultiplier()
+	{
+		StartStage(DCGameMode.AirGun, 3);
+		sub.GameInitBonus();
+		sub.BonusStart();
+		sub.GameStart();
+		gd.BonusGameHeart = 3;
+		AddTracking();
+		Assert.Equal(DCGameStyle.Bonus, gun.gameStyle);
+		TargetBonusControl bonusTarget = Add<TargetBonusControl>(null);
+		GameObject board = new GameObject("board");
+		board.tag = "target";
+		board.transform.position = new Vector3(0, 0, 10);
+		board.AddComponent<BoxCollider>();
+		board.AddComponent<TriggerLink>().targetControl = bonusTarget.gameObject;
+
+		ScoreboardBonus scoreboard = Add<ScoreboardBonus>(null);
+
+		// Two hits from one InitAim (a bonus stage keeps shooting), then a miss with no heart left.
+		sub.GameShotInfo();
+		sub.GameBonusAim();
+		Shoot(() => board.transform.position, () => { });
+		Shoot(() => board.transform.position, () => { });
+		gd.BonusGameHeart = 0;
+		Shoot(() => new Vector3(3, 3, 10), () => { });
+		BonusHitMessageUI[] messages = UnityEngine.Object.FindObjectsOfType<BonusHitMessageUI>();
+		Assert.Equal(3, messages.Length);
+		Assert.Equal(2, messages.Count(m => m.hitObj.activeSelf));
+		Assert.Equal(new[] { "BREAK", "BREAK" }, bonusTarget.fsm.EventHistory);
+		Assert.Contains("GAMEOVER", sub.fsm.EventHistory);
+		Assert.Equal("2", scoreboard.totalScoreText.text);
+		sub.GameResult();
+
+		// Second multiplier (3) for the first try's result, and the next stage opens.
+		Assert.Equal(new object[] { 6, true }, new object[] { ud.Coin, ud.airgunSeason[0].stageList[4].isPlayable });
+		World.Seconds(1.1f);
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<BonusHitMessageUI>());
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void FinalRoundRanksThePlayerAndPaysFirstGoldOnce()
+	{
+		StartStage(DCGameMode.AirGun, 9);
+		StartAirGame();
+		sub.FinalStart();
+		AirShot(Vector3.zero);
+		AirShot(Vector3.zero);
+		for (int i = 1; i < 6; i++)
+			gd.SetRivalScore(17.5f, i);
+		sub.GameResult();
+
+		StageData stage = ud.airgunSeason[0].stageList[9];
+		Assert.Equal(new object[] { true, 3, 1000, 30, true }, new object[] { gd.newGoldAcquire, stage.finalRank, ud.Coin, ud.MedalScoreAirGun, ud.airgunSeason[0].stageList[10].isPlayable });
+
+		// Played again and second: the silver reward and medal, the gold kept.
+		sub.GameStart();
+		gd.SetPlayerScore(9f);
+		gd.SetRivalScore(10f, 3);
+		sub.GameResult();
+		Assert.Equal(new object[] { false, 3, 1200, 50 }, new object[] { gd.newGoldAcquire, stage.finalRank, ud.Coin, ud.MedalScoreAirGun });
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	// The versus HUD and the computer rival, registered with GameObjectProvider as the scene does.
+	void AddVersusObjects()
+	{
+		GameObject rival = new GameObject("simulation-airgunRivalVS");
+		rival.SetActive(false);
+		rival.AddComponent<SimulationAirgunVS>();
+		GameObjectProvider.Instance.InsertObjectList(new[] { rival, new GameObject("loading"),
+			Add<AirgunVSPTopStateUI>(null, "airgunTopStateVS").gameObject, Add<AirgunVSOTopStateUI>(null, "airgunTopStateVS-rival").gameObject });
+	}
+
+	[Fact]
+	public void VersusFallsBackToTheComputerRivalTakesTheFeeOnceAndKeepsTheWin()
+	{
+		StartStage(DCGameMode.AirGun, 0, GameData.GameType.vsGame);
+		AddVersusObjects();
+		ud.Coin = 1000;
+		VsUI vs = Add<VsUI>(null);
+		vs.ButtonAct_Start();
+		World.Seconds(20);
+		Assert.Equal(new object[] { 900, true, true }, new object[] { ud.Coin, gd.vsPlayerData.isBot, gd.isVSReady });
+
+		// Dead centre each shot (10.9) beats the rival's six shots at most 10.9 under a tie.
+		FieldSpec.Instance.chat1stPoint.position = Vector3.zero;
+		StartAirGame();
+		sub.VSStart();
+		for (int i = 0; i < 6; i++)
+			AirShot(Vector3.zero);
+		World.Seconds(50);
+		Assert.Equal(6, gd.scoreboardList[1].shotCount);
+		Assert.Equal("65.4", GameObjectProvider.Instance.GetObject("airgunTopStateVS").GetComponent<AirgunVSPTopStateUI>().totalScoreText.text);
+		sub.GameResult();
+
+		Assert.Equal(new object[] { 1000, 100 }, new object[] { ud.Coin, (int)ud.airgunVSTotalReward });
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void RandomBattleTakesItsEntryOnceInTheCooldownAndPaysWithoutATotal()
+	{
+		StartStage(DCGameMode.AirGun, 0);
+		AddVersusObjects();
+		ud.Coin = 100;
+		Add<RandomBattleTimerUI>(null);
+		Add<RandomBattleInfoUI>(null).ButtonAct_CoinPlay();
+		World.Frames(1);
+		Add<RandomBattleInfoUI>(null).ButtonAct_CoinPlay();
+		Assert.Equal(50, ud.Coin);
+		Assert.Equal(new[] { "SELECT_STAGE", "RANDOM_BATTLE" }, GameControl.Instance.fsm.EventHistory);
+		Assert.True(gd.isRandomBattleMode && gd.gameType == GameData.GameType.vsGame);
+
+		// The battle's result, as GameFire and the rival post their scores.
+		sub.GameStart();
+		gd.SetPlayerScore(10f);
+		gd.SetRivalScore(9f, 1);
+		sub.GameResult();
+		Assert.Equal(new object[] { 200, 0 }, new object[] { ud.Coin, (int)ud.airgunVSTotalReward });
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void LostConnectionInVersusExitsTheGameFromTheDialogButton()
+	{
+		StartStage(DCGameMode.AirGun, 0, GameData.GameType.vsGame);
+		PrefabProvider.Instance.prefabObject = new[] { Add<Dialogue>(prefabs, "dlg", 2).gameObject };
+		sub.SendMessage("OnApplicationPause", false);
+		UnityEngine.Object.FindObjectOfType<Dialogue>().buttons[0].onClick.Invoke();
+		Assert.Equal("EXIT_GAME", GameControl.Instance.fsm.LastEvent);
 	}
 }
