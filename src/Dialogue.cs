@@ -6,19 +6,16 @@ using UnityEngine.UI;
 /// its label is given. A press (or the ButtonActSelect message GameControl sends on back) hands
 /// the button's index to onSelect, 0 for the first, and closes the dialog.
 /// </summary>
-public class Dialogue : MonoBehaviour {
+public class Dialogue : DlgButtonUI {
 
 	public Text titleText;
 	public Image iconImage;
 	public Text messageText;
-	public Button[] buttons;
 	public Text[] buttonTexts;
-
-	System.Action<int> onSelect;
 
 	// The last three arguments are left at their defaults by every caller and nothing reads them.
 	public void Init(string title, Sprite icon, string message, string button0, string button1, System.Action<int> onSelect = null, bool option = false, string option1 = "", string option2 = "") {
-		this.onSelect = onSelect;
+		Init(onSelect);
 		titleText.text = title;
 		messageText.text = message;
 		iconImage.gameObject.SetActive(icon != null);
@@ -26,18 +23,8 @@ public class Dialogue : MonoBehaviour {
 
 		string[] labels = { button0, button1 };
 		for (int i = 0; i < buttons.Length; i++) {
-			int num = i;
 			buttons[i].gameObject.SetActive(!string.IsNullOrEmpty(labels[i]));
 			buttonTexts[i].text = labels[i];
-			buttons[i].onClick.AddListener(() => ButtonActSelect(num));
 		}
-	}
-
-	public void ButtonActSelect(int num) {
-		System.Action<int> action = onSelect;
-		onSelect = null;
-		Destroy(gameObject);
-		if (action != null)
-			action(num);
 	}
 }

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The "pause" prefab GameControl opens as the exit dialog. A press, or the ButtonActSelect
 /// message GameControl sends on back, hands the button's index to onSelect and closes the dialog.
+/// The other dialogs build on it.
 /// </summary>
 public class DlgButtonUI : MonoBehaviour {
 

@@ -6,18 +6,15 @@ using UnityEngine.UI;
 /// cost. Button 0 confirms; a press hands its index to onSelect and closes the dialog. Empty labels
 /// keep the prefab's own.
 /// </summary>
-public class DlgUnlockSeason : MonoBehaviour {
+public class DlgUnlockSeason : DlgButtonUI {
 
 	public Image seasonImage;
 	public Text seasonNumText;
 	public DCCostControl costControl;
-	public Button[] buttons;
 	public Text[] buttonTexts;
 
-	System.Action<int> onSelect;
-
 	public void Init(DCGameMode gameMode, int seasonNum, System.Action<int> onSelect, string button0, string button1) {
-		this.onSelect = onSelect;
+		Init(onSelect);
 		SeasonStatic season = SeasonStatic.GetSeasonStatic(gameMode, seasonNum);
 		seasonImage.sprite = DCResourceProvider.Load<Sprite>(season.showcaseSpriteName);
 		seasonNumText.text = (seasonNum + 1).ToString();
@@ -25,18 +22,8 @@ public class DlgUnlockSeason : MonoBehaviour {
 
 		string[] labels = { button0, button1 };
 		for (int i = 0; i < buttons.Length; i++) {
-			int num = i;
 			if (!string.IsNullOrEmpty(labels[i]))
 				buttonTexts[i].text = labels[i];
-			buttons[i].onClick.AddListener(() => ButtonActSelect(num));
 		}
-	}
-
-	public void ButtonActSelect(int num) {
-		System.Action<int> action = onSelect;
-		onSelect = null;
-		Destroy(gameObject);
-		if (action != null)
-			action(num);
 	}
 }
