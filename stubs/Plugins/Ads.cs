@@ -50,8 +50,6 @@ public class AdmobHandler : MonoBehaviour
 {
 	private static AdmobHandler instance;
 
-	public bool bannerShown;
-
 	/// <summary>The scene's handler, or one made on first use when the scene holds none.</summary>
 	public static AdmobHandler Instance
 	{
@@ -74,13 +72,11 @@ public class AdmobHandler : MonoBehaviour
 
 	public void ShowBanner()
 	{
-		bannerShown = true;
 		Debug.Log("AdmobHandler.ShowBanner");
 	}
 
 	public void HideBanner()
 	{
-		bannerShown = false;
 		Debug.Log("AdmobHandler.HideBanner");
 	}
 

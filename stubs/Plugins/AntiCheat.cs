@@ -6,7 +6,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
-	public struct ObscuredInt : IEquatable<ObscuredInt>, IFormattable
+	public struct ObscuredInt : IFormattable
 	{
 		public int currentCryptoKey;
 		public int hiddenValue;
@@ -30,31 +30,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator int(ObscuredInt value)
 		{
 			return value.Value;
-		}
-
-		public static ObscuredInt operator ++(ObscuredInt value)
-		{
-			return new ObscuredInt(value.Value + 1);
-		}
-
-		public static ObscuredInt operator --(ObscuredInt value)
-		{
-			return new ObscuredInt(value.Value - 1);
-		}
-
-		public bool Equals(ObscuredInt other)
-		{
-			return Value == other.Value;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredInt && Equals((ObscuredInt)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return Value.GetHashCode();
 		}
 
 		public override string ToString()

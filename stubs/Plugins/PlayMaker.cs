@@ -70,22 +70,6 @@ namespace HutongGames.PlayMaker
 			Owner = owner;
 		}
 
-		public string Name
-		{
-			get { return Owner.FsmName; }
-			set { Owner.FsmName = value; }
-		}
-
-		public string ActiveStateName
-		{
-			get { return Owner.ActiveStateName; }
-		}
-
-		public FsmVariables Variables
-		{
-			get { return Owner.FsmVariables; }
-		}
-
 		public void GotoPreviousState()
 		{
 			Owner.ActiveStateName = Owner.PreviousStateName;
@@ -102,7 +86,7 @@ namespace HutongGames.PlayMaker
 			FsmString variable;
 			if (!strings.TryGetValue(name, out variable))
 			{
-				variable = new FsmString(name);
+				variable = new FsmString();
 				strings[name] = variable;
 			}
 			return variable;
@@ -111,13 +95,7 @@ namespace HutongGames.PlayMaker
 
 	public class FsmString
 	{
-		public string Name;
 		public string Value = "";
-
-		public FsmString(string name)
-		{
-			Name = name;
-		}
 
 		public override string ToString()
 		{

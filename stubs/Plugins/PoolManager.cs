@@ -92,12 +92,6 @@ namespace PathologicalGames
 			get { return transform; }
 		}
 
-		/// <summary>The number of instances spawned now.</summary>
-		public int Count
-		{
-			get { return spawned.Count; }
-		}
-
 		void Awake()
 		{
 			// A pool placed in a scene takes its name from its GameObject, less a trailing "Pool".
@@ -203,11 +197,6 @@ namespace PathologicalGames
 			instance.gameObject.SendMessage("OnDespawned", this, SendMessageOptions.DontRequireReceiver);
 			instance.SetParent(parent);
 			instance.gameObject.SetActive(false);
-		}
-
-		public void DespawnAll()
-		{
-			foreach (Transform instance in spawned.ToArray()) Despawn(instance);
 		}
 
 		private IEnumerator DespawnLater(Transform instance, float seconds)

@@ -3,20 +3,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum QueueMode { CompleteOthers, PlayNow }
+	public enum QueueMode { PlayNow }
 
 	public struct AnimatorStateInfo
 	{
 		public int shortNameHash;
-		public float normalizedTime;
-
-		public bool IsName(string name) { return Animator.StringToHash(name) == shortNameHash; }
 	}
 
 	// The state last played on each layer (layer -1 means the first), and the parameters set.
 	public class Animator : Behaviour
 	{
-		public float speed = 1f;
 		readonly Dictionary<int, AnimatorStateInfo> layers = new Dictionary<int, AnimatorStateInfo>();
 		readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
 
@@ -35,7 +31,7 @@ namespace UnityEngine
 		public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer, normalizedTime); }
 		public void Play(int stateNameHash, int layer, float normalizedTime)
 		{
-			layers[layer < 0 ? 0 : layer] = new AnimatorStateInfo { shortNameHash = stateNameHash, normalizedTime = normalizedTime };
+			layers[layer < 0 ? 0 : layer] = new AnimatorStateInfo { shortNameHash = stateNameHash };
 		}
 		public void CrossFade(string stateName, float transitionDuration) { Play(StringToHash(stateName), -1, 0f); }
 
@@ -48,11 +44,7 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { SetBool(StringToHash(name), true); }
 		public void SetTrigger(int id) { SetBool(id, true); }
-		public void ResetTrigger(string name) { SetBool(StringToHash(name), false); }
-		public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
 		public void SetBool(int id, bool value) { bools[id] = value; }
-		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-		public bool GetBool(int id) { bool v; bools.TryGetValue(id, out v); return v; }
 	}
 
 	public class AnimationClip : Object
@@ -62,14 +54,12 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public AnimationClip clip;
 		public float time;
 		public float speed = 1f;
 		public bool enabled;
 
 		public float length { get { return clip != null ? clip.length : 0f; } }
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 	}
 
 	// Legacy animation: states are made on first use by name; Play marks one playing until Stop.
@@ -84,17 +74,12 @@ namespace UnityEngine
 			{
 				AnimationState s;
 				if (!states.TryGetValue(name, out s)) {
-					states[name] = s = new AnimationState { name = name, clip = clip != null && clip.name == name ? clip : new AnimationClip { name = name } };
+					states[name] = s = new AnimationState { clip = clip != null && clip.name == name ? clip : new AnimationClip { name = name } };
 				}
 				return s;
 			}
 		}
 
-		public bool isPlaying
-		{
-			get { foreach (var s in states.Values) if (s.enabled) return true; return false; }
-		}
-		public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
 
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string animation)
@@ -104,9 +89,10 @@ namespace UnityEngine
 			target.enabled = true;
 			return true;
 		}
+		// PlayNow: the queued animation starts at once.
 		public AnimationState PlayQueued(string animation, QueueMode queue)
 		{
-			if (queue == QueueMode.PlayNow || !isPlaying) Play(animation);
+			Play(animation);
 			return this[animation];
 		}
 		public void Stop()

@@ -27,35 +27,16 @@ namespace UnityEngine
 	[Serializable]
 	public class AnimationCurve
 	{
-		List<Keyframe> list = new List<Keyframe>();
+		List<Keyframe> list;
 
-		public AnimationCurve() { }
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-		public Keyframe[] keys
+		public AnimationCurve(params Keyframe[] keys)
 		{
-			get { return list.ToArray(); }
-			set
-			{
-				list = new List<Keyframe>(value ?? new Keyframe[0]);
-				list.Sort((p, q) => p.time.CompareTo(q.time));
-			}
+			list = new List<Keyframe>(keys ?? new Keyframe[0]);
+			list.Sort((p, q) => p.time.CompareTo(q.time));
 		}
 
 		public int length { get { return list.Count; } }
 		public Keyframe this[int index] { get { return list[index]; } }
-
-		public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-		// Returns the new key's index, or -1 when a key already sits at that time.
-		public int AddKey(Keyframe key)
-		{
-			int i = 0;
-			while (i < list.Count && list[i].time < key.time) i++;
-			if (i < list.Count && list[i].time == key.time) return -1;
-			list.Insert(i, key);
-			return i;
-		}
 
 		public float Evaluate(float time)
 		{
@@ -73,22 +54,6 @@ namespace UnityEngine
 			if (float.IsInfinity(m0) || float.IsInfinity(m1)) return k0.value;
 			float s = (time - k0.time) / dt, s2 = s * s, s3 = s2 * s;
 			return (2f * s3 - 3f * s2 + 1f) * k0.value + (s3 - 2f * s2 + s) * m0 + (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * m1;
-		}
-
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			float tangent = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-		}
-
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-		}
-
-		public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));
 		}
 	}
 }

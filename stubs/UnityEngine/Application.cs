@@ -5,11 +5,9 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer, LinuxPlayer }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
-	public enum SystemLanguage { Arabic, Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Indonesian, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Vietnamese, Unknown }
+	public enum SystemLanguage { Arabic, ChineseSimplified, ChineseTraditional, English, French, German, Indonesian, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Vietnamese }
 
 	public static class Application
 	{
@@ -27,11 +25,7 @@ namespace UnityEngine
 				return path;
 			}
 		}
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar); } }
-		public static string version { get { return "1.0"; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
@@ -40,13 +34,8 @@ namespace UnityEngine
 		public static void Quit() { PlayerLoop.RequestQuit(); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
-		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
-		public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
 		public static void LoadLevelAdditive(string name) { SceneManager.LoadScene(name, LoadSceneMode.Additive); }
 		public static AsyncOperation LoadLevelAsync(string name) { return loading = SceneManager.LoadSceneAsync(name); }
-		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return loading = SceneManager.LoadSceneAsync(name, LoadSceneMode.Additive); }
-		public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-		public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
 		// True while a load started here is still running.
 		public static bool isLoadingLevel { get { return loading != null && !loading.isDone; } }
 	}
@@ -60,7 +49,6 @@ namespace UnityEngine
 
 	public static class SleepTimeout
 	{
-		public const int NeverSleep = -1;
 		public const int SystemSetting = -2;
 	}
 

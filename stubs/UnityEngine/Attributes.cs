@@ -10,31 +10,20 @@ namespace UnityEngine
 
 	public class HeaderAttribute : PropertyAttribute
 	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 
 	public sealed class RangeAttribute : PropertyAttribute
 	{
-		public readonly float min;
-		public readonly float max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 
-	public sealed class TextAreaAttribute : PropertyAttribute
-	{
-		public readonly int minLines;
-		public readonly int maxLines;
-		public TextAreaAttribute() : this(3, 3) { }
-		public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; }
-	}
+	public sealed class TextAreaAttribute : PropertyAttribute { }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute
 	{
-		public string componentMenu { get; }
-		public int componentOrder { get; }
-		public AddComponentMenu(string menuName, int order = 0) { componentMenu = menuName; componentOrder = order; }
+		public AddComponentMenu(string menuName) { }
 	}
 
 	// The component type that must sit on the same GameObject.

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public RenderTexture targetTexture;
 
@@ -38,8 +37,6 @@ namespace UnityEngine
 			get { return m_Aspect > 0f ? m_Aspect : (float)pixelWidth / pixelHeight; }
 			set { m_Aspect = value; }
 		}
-
-		public void ResetAspect() { m_Aspect = -1f; }
 
 		// Nothing is drawn in the stand-in.
 		public void Render() { }
@@ -80,15 +77,5 @@ namespace UnityEngine
 
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
-
-		// Starts on the near plane; perspective rays spread from the camera, orthographic ones run along forward.
-		public Ray ViewportPointToRay(Vector3 position)
-		{
-			Vector3 origin = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			Vector3 dir = orthographic ? transform.rotation * Vector3.forward : origin - transform.position;
-			return new Ray(origin, dir);
-		}
-
-		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.GameObject (Unity is not rebuilt here): components, activation, messages, lookups by name and tag.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -17,7 +16,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			m_name = name;
@@ -25,17 +23,11 @@ namespace UnityEngine
 			Attach(new Transform());
 			PlayerLoop.gameObjects.Add(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		public Transform transform { get { return m_transform; } }
 		public GameObject gameObject { get { return this; } }
-		public Scene scene { get { return SceneManager.SceneOf(transform.root.gameObject.sceneHandle); } }
 		public bool activeSelf { get { return m_active; } }
 		public bool activeInHierarchy { get { return m_active && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy); } }
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -76,13 +68,8 @@ namespace UnityEngine
 				}
 				return m_transform;
 			}
-			foreach (object a in type.GetCustomAttributes(true)) {
-				if (a.GetType().Name != "RequireComponent" && a.GetType().Name != "RequireComponentAttribute") continue;
-				foreach (FieldInfo f in a.GetType().GetFields())
-					if (f.GetValue(a) is Type req && GetComponent(req) == null) AddComponent(req);
-				foreach (PropertyInfo p in a.GetType().GetProperties())
-					if (p.PropertyType == typeof(Type) && p.GetValue(a) is Type req && GetComponent(req) == null) AddComponent(req);
-			}
+			foreach (RequireComponent a in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(a.m_Type0) == null) AddComponent(a.m_Type0);
 			return AddNew(type, true);
 		}
 
@@ -115,21 +102,6 @@ namespace UnityEngine
 			foreach (Transform child in go.m_transform.children) Collect(child.gameObject, type, includeInactive, found);
 		}
 
-		public T GetComponentInParent<T>(bool includeInactive = false) { return (T)(object)GetComponentInParent(typeof(T), includeInactive); }
-		public Component GetComponentInParent(Type type, bool includeInactive = false)
-		{
-			Component[] all = GetComponentsInParent(type, includeInactive);
-			return all.Length > 0 ? all[0] : null;
-		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return Array.ConvertAll(GetComponentsInParent(typeof(T), includeInactive), c => (T)(object)c); }
-		public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
-		{
-			var found = new List<Component>();
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(type));
-			return found.ToArray();
-		}
-
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
@@ -138,20 +110,6 @@ namespace UnityEngine
 			if (!PlayerLoop.Message(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			foreach (GameObject go in Array.ConvertAll(GetComponentsInChildren(typeof(Transform)), c => c.gameObject)) any |= PlayerLoop.Message(go, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (Transform t = m_transform; t != null; t = t.m_parent) if (t.gameObject.activeInHierarchy) any |= PlayerLoop.Message(t.gameObject, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 
 		// Active objects only; a name with slashes is a path from a root object.
 		public static GameObject Find(string name)

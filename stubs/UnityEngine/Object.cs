@@ -9,8 +9,6 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
-		int instanceId;
 		internal string m_name = "";
 		internal bool destroyed;
 
@@ -19,7 +17,6 @@ namespace UnityEngine
 			get { return this is Component c && !ReferenceEquals(c.m_gameObject, null) ? c.m_gameObject.m_name : m_name; }
 			set { if (this is Component c && !ReferenceEquals(c.m_gameObject, null)) c.m_gameObject.m_name = value; else m_name = value; }
 		}
-		public int GetInstanceID() { return instanceId != 0 ? instanceId : (instanceId = ++nextId); }
 		public override string ToString() { return destroyed ? "null" : name + " (" + GetType().FullName + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -38,7 +35,6 @@ namespace UnityEngine
 			PlayerLoop.pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + Math.Max(0f, t)));
 		}
 		public static void DestroyImmediate(Object obj) { PlayerLoop.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { PlayerLoop.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -64,19 +60,13 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static Object Instantiate(Object original) { return Clone(original, null, false, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, new KeyValuePair<Vector3, Quaternion>(position, rotation)); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, new KeyValuePair<Vector3, Quaternion>(position, rotation)); }
+		public static Object Instantiate(Object original) { return Clone(original, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, new KeyValuePair<Vector3, Quaternion>(position, rotation)); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
 		// Copies the hierarchy with its components' serialized state; references into the copy are remapped to the copy.
-		static Object Clone(Object original, Transform parent, bool worldSpace, KeyValuePair<Vector3, Quaternion>? pose)
+		static Object Clone(Object original, KeyValuePair<Vector3, Quaternion>? pose)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -95,9 +85,8 @@ namespace UnityEngine
 					if (pair.Key is Component sc && !(sc is Transform)) CopyFields(sc, pair.Value, sc.GetType(), map, 0);
 				root.m_name = srcGo.m_name + "(Clone)";
 				Transform t = root.transform, st = srcGo.transform;
-				if (parent != null) t.SetParent(parent, false);
 				if (pose.HasValue) { t.position = pose.Value.Key; t.rotation = pose.Value.Value; }
-				else if (parent == null || worldSpace) { t.position = st.position; t.rotation = st.rotation; }
+				else { t.position = st.position; t.rotation = st.rotation; }
 			} finally { PlayerLoop.deferAwake--; }
 			PlayerLoop.FlushAwake();
 			return map[original] as Object;

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public void Play() { foreach (var p in GetComponentsInChildren<ParticleSystem>()) p.isPlaying = true; }
 		public void Stop() { foreach (var p in GetComponentsInChildren<ParticleSystem>()) p.isPlaying = false; }
 		public void Clear() { foreach (var p in GetComponentsInChildren<ParticleSystem>()) p.particleCount = 0; }
-		public void Emit(int count) { particleCount += count; }
 
 		public bool IsAlive(bool withChildren)
 		{

@@ -1,8 +1,6 @@
 // Stand-in for Unity's physics bodies (Rigidbody, Cloth): forces change the velocities held; no simulation moves the body.
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
@@ -12,18 +10,12 @@ namespace UnityEngine
 		public float mass = 1f;
 		public bool isKinematic;
 
-		// A force acts for one fixed step; an impulse at once. Kinematic bodies take no forces.
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		// A force acts for one fixed step. Kinematic bodies take no forces.
+		public void AddForce(Vector3 force)
 		{
-			if (isKinematic) return;
-			switch (mode) {
-				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force * (1f / mass); break;
-				default: velocity += force; break;
-			}
+			if (!isKinematic) velocity += force * (Time.fixedDeltaTime / mass);
 		}
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
+		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force); }
 		public void AddTorque(Vector3 torque)
 		{
 			if (!isKinematic) angularVelocity += torque * (Time.fixedDeltaTime / mass);

@@ -56,12 +56,12 @@ namespace UnityEngine
 				while (Time.fixedDeltaTime > 0f && Time.m_fixedTime + Time.fixedDeltaTime <= Time.m_time + 1e-4f) {
 					Time.m_fixedTime += Time.fixedDeltaTime;
 					Time.inFixedStep = true;
-					try { Broadcast("FixedUpdate"); Resume(1); } finally { Time.inFixedStep = false; }
+					try { Broadcast("FixedUpdate"); } finally { Time.inFixedStep = false; }
 				}
 				Broadcast("Update");
 				Resume(0);
 				Broadcast("LateUpdate");
-				Resume(2);
+				Resume(1);
 				for (bool again = true; again; ) {
 					again = false;
 					foreach (var d in pendingDestroys.ToArray()) {
@@ -285,7 +285,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray()) if (co.owner == (object)owner && which(co)) Finish(co);
 		}
 
-		// phase 0: after Update; 1: after each FixedUpdate; 2: end of frame.
+		// phase 0: after Update; 1: end of frame.
 		static void Resume(int phase)
 		{
 			foreach (Coroutine co in coroutines.ToArray()) {
@@ -293,8 +293,7 @@ namespace UnityEngine
 				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { Finish(co); continue; }
 				object w = co.waitFor;
 				bool ready;
-				if (w is WaitForEndOfFrame) ready = phase == 2;
-				else if (w is WaitForFixedUpdate) ready = phase == 1;
+				if (w is WaitForEndOfFrame) ready = phase == 1;
 				else if (phase != 0 || co.yieldFrame >= Time.frameCount) ready = false;
 				else if (w is WaitForSeconds) ready = Time.time >= co.resumeAt;
 				else if (w is AsyncOperation op) ready = op.isDone;

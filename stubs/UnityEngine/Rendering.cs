@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 		Material[] shared = new Material[1];
@@ -106,20 +105,9 @@ namespace UnityEngine
 			foreach (var kv in source.values) values[kv.Key] = kv.Value;
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public bool HasProperty(string name) { return values.ContainsKey(name); }
 		public void SetColor(string name, Color value) { values[name] = value; }
-		public Color GetColor(string name) { return Get(name, Color.white); }
 		public void SetFloat(string name, float value) { values[name] = value; }
-		public float GetFloat(string name) { return Get(name, 0f); }
 		public void SetTextureOffset(string name, Vector2 value) { values[name + "_Offset"] = value; }
-		public Vector2 GetTextureOffset(string name) { return Get(name + "_Offset", Vector2.zero); }
-
-		T Get<T>(string name, T fallback)
-		{
-			object v;
-			return values.TryGetValue(name, out v) ? (T)v : fallback;
-		}
 	}
 
 	public class Mesh : Object
@@ -144,24 +132,17 @@ namespace UnityEngine
 		public int height;
 	}
 
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Texture { }
 
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
-		public int depth;
-
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 	}
 
 	// A blank sprite has an empty rect; bounds follow the rect at 100 pixels per unit, centred.
 	public class Sprite : Object
 	{
-		public Texture2D texture;
 		public Rect rect;
 		public float pixelsPerUnit = 100f;
 
@@ -178,7 +159,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public Color color = Color.white;
 	}
 
 	public struct UIVertex
@@ -201,7 +181,6 @@ namespace UnityEngine
 			get { return slots.Length; }
 			set { Array.Resize(ref slots, value); }
 		}
-		public Material GetMaterial(int index) { return slots[index]; }
 		public void SetMaterial(Material material, int index) { slots[index] = material; }
 		public void SetMaterial(Material material, Texture texture)
 		{
@@ -242,6 +221,7 @@ namespace UnityEngine
 	}
 }
 
+// src only imports this namespace.
 namespace UnityEngine.Rendering
 {
 	public enum AmbientMode { Skybox, Trilight, Flat = 3, Custom }

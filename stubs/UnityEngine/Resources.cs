@@ -10,8 +10,6 @@ namespace UnityEngine
 	{
 		byte[] data;
 
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { data = bytes; }
 
 		public byte[] bytes { get { return data; } }
@@ -35,7 +33,6 @@ namespace UnityEngine
 			loaded.Clear();
 		}
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		public static Object Load(string path, Type systemTypeInstance)

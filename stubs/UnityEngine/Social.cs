@@ -24,8 +24,6 @@ namespace UnityEngine
 	public class LocalUser
 	{
 		public bool authenticated { get; private set; }
-		public string userName { get { return authenticated ? "Player" : ""; } }
-		public string id { get { return authenticated ? "local-player" : ""; } }
 
 		public void Authenticate(Action<bool> callback)
 		{

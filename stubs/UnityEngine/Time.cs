@@ -3,20 +3,16 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static float m_time, m_deltaTime, m_fixedTime, m_unscaledTime, m_unscaledDeltaTime, m_smoothDeltaTime, m_realtime, m_levelStart;
+		internal static float m_time, m_deltaTime, m_fixedTime, m_smoothDeltaTime, m_realtime;
 		internal static int m_frameCount;
 		internal static bool inFixedStep;
 		static float m_timeScale = 1f;
 
 		public static float time { get { return inFixedStep ? m_fixedTime : m_time; } }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : m_deltaTime; } }
-		public static float unscaledTime { get { return m_unscaledTime; } }
-		public static float unscaledDeltaTime { get { return m_unscaledDeltaTime; } }
 		public static float smoothDeltaTime { get { return m_smoothDeltaTime; } }
-		public static float fixedTime { get { return m_fixedTime; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float realtimeSinceStartup { get { return m_realtime; } }
-		public static float timeSinceLevelLoad { get { return m_time - m_levelStart; } }
 		public static int frameCount { get { return m_frameCount; } }
 		public static float timeScale
 		{
@@ -26,8 +22,6 @@ namespace UnityEngine
 
 		internal static void Advance(float dt)
 		{
-			m_unscaledDeltaTime = dt;
-			m_unscaledTime += dt;
 			m_realtime += dt;
 			m_deltaTime = dt * m_timeScale;
 			m_time += m_deltaTime;
@@ -36,7 +30,7 @@ namespace UnityEngine
 		}
 		internal static void Reset()
 		{
-			m_time = m_deltaTime = m_fixedTime = m_unscaledTime = m_unscaledDeltaTime = m_smoothDeltaTime = m_realtime = m_levelStart = 0f;
+			m_time = m_deltaTime = m_fixedTime = m_smoothDeltaTime = m_realtime = 0f;
 			m_frameCount = 0;
 			inFixedStep = false;
 			m_timeScale = 1f;

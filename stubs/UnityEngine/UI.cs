@@ -8,7 +8,6 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public Material material;
-		public bool raycastTarget = true;
 	}
 
 	public class MaskableGraphic : Graphic { }
@@ -52,15 +51,12 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
-	// Values are kept within min and max (rounded when wholeNumbers); a change raises onValueChanged.
+	// Values are kept within min and max (rounded when wholeNumbers).
 	public class Slider : Selectable
 	{
-		public class SliderEvent : UnityEvent<float> { }
-
 		public float minValue;
 		public float maxValue = 1f;
 		public bool wholeNumbers;
-		public SliderEvent onValueChanged = new SliderEvent();
 		float current;
 
 		public float value
@@ -68,11 +64,8 @@ namespace UnityEngine.UI
 			get { return current; }
 			set
 			{
-				float v = Mathf.Clamp(value, minValue, maxValue);
-				if (wholeNumbers) v = Mathf.Round(v);
-				if (v == current) return;
-				current = v;
-				onValueChanged.Invoke(v);
+				current = Mathf.Clamp(value, minValue, maxValue);
+				if (wholeNumbers) current = Mathf.Round(current);
 			}
 		}
 	}

@@ -17,15 +17,11 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			task = Task.Run(() => Fetch(url));
 		}
 
-		public string url { get; }
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return isDone ? failure : null; } }
-		public byte[] bytes { get { return isDone ? data : new byte[0]; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(data) : ""; } }
 		public override bool keepWaiting { get { return !isDone; } }
 

@@ -42,7 +42,10 @@ public static class BootScene
 		gopObj.SetActive(true);
 
 		GameObject prefabProviderObj = Inactive(root, "PrefabProvider");
-		prefabProviderObj.AddComponent<PrefabProvider>().prefabObject = new GameObject[0];
+		// The exit dialog GameControl opens in the title ("pause"): button 0 quits, 1 cancels.
+		GameObject pause = Child(prefabs, "pause");
+		pause.AddComponent<DlgButtonUI>().buttons = new Button[] { Child(pause, "yes").AddComponent<Button>(), Child(pause, "no").AddComponent<Button>() };
+		prefabProviderObj.AddComponent<PrefabProvider>().prefabObject = new GameObject[] { pause };
 		prefabProviderObj.SetActive(true);
 
 		GameObject spriteProviderObj = Inactive(root, "SpriteProvider");

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: boots scene 0 of the game on the stand-in engine, presses the
-// start button once the loading screen shows it, and ends when the title scene has loaded.
+// start button once the loading screen shows it, and in the title scene leaves through the exit dialog.
 using System;
 using System.IO;
 using UnityEngine;
@@ -40,6 +40,16 @@ public static class Program
 		}
 		Console.WriteLine("[start] loading gauge reached " + (gaugeWidth * 100f).ToString("0") + " % of its width");
 		Console.WriteLine("[start] player " + DataClass.Instance.gameData.playerData.name + " entered the title scene");
+
+		// The title's quit, as its graph calls it: the exit dialog, whose first button saves and quits.
+		GameControl.Instance.PopAppExitDialogue();
+		UnityEngine.Object.FindObjectOfType<DlgButtonUI>().buttons[0].onClick.Invoke();
+		if (!PlayerLoop.RunUntil(() => PlayerLoop.QuitRequested, 5f))
+		{
+			Console.WriteLine("[start] the exit dialog did not quit the game");
+			return 1;
+		}
+		Console.WriteLine("[start] quit through the exit dialog at " + Time.time.ToString("0.00") + " s; progress saved: " + File.Exists(Path.Combine(Application.persistentDataPath, "userData.bytes")));
 		return 0;
 	}
 }

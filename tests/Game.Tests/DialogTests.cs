@@ -124,7 +124,6 @@ public class DialogTests
 		string path = World.Start();
 		SceneManager.LoadScene("title");
 		World.Frames(1);
-		Prefab("pause", go => go.AddComponent<DlgButtonUI>().buttons = new Button[] { Add<Button>(go, "quit"), Add<Button>(go, "cancel") });
 		DataClass.Instance.userData.Bucks = 30;
 
 		GameControl.Instance.PopAppExitDialogue();

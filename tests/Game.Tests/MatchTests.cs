@@ -65,6 +65,7 @@ public class MatchTests
 		if (t == typeof(Renderer)) t = typeof(MeshRenderer);
 		if (t == typeof(CircleGauge)) t = typeof(ImageCircleGauge);
 		if (typeof(Component).IsAssignableFrom(t)) return Add(t, parent, name, 2);
+		if (t == typeof(AnimationCurve)) return new AnimationCurve();
 		if (typeof(UnityEngine.Object).IsAssignableFrom(t) || t == typeof(string) || t.GetConstructor(Type.EmptyTypes) == null) return null;
 		return Activator.CreateInstance(t);
 	}
