@@ -83,7 +83,9 @@ public class DataClass : MonoBehaviour
 		{
 			return AppData.Instance.randomBattleMatchReward;
 		}
-		return AppData.Instance.matchRewardCost[gameData.MatchRewardIndex];
+		// The winner takes both fees: the tier's reward is twice its fee, as the versus screen shows.
+		DCCost fee = AppData.Instance.matchRewardCost[gameData.MatchRewardIndex];
+		return new DCCost(fee.type, fee.amount * 2);
 	}
 
 	// Boosts bought for a game that was never played are taken back.

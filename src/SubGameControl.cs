@@ -599,6 +599,10 @@ public class SubGameControl : MonoBehaviour
             stage.maxScore = Mathf.Max(stage.maxScore, total);
             UpdateMissionFlag(stage, gameData);
             dc.OnMissionDataChange.doAction();
+            // Stars won on a replay open the match's final round once its bonus stage is open.
+            int final = stage.stageNum / 10 * 10 + 9;
+            if (stage.stageNum < final - 1 && gameData.currentSeasonData.stageList.Count > final - 1 && gameData.currentSeasonData.stageList[final - 1].isPlayable)
+                OpenStage(gameData, final);
 
             switch (dc.GetStageType())
             {

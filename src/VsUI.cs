@@ -108,6 +108,8 @@ public class VsUI : DCAnimateClose
 
     public void ButtonAct_Start()
     {
+        // A 1:1 match is no random battle, whatever was played before.
+        DataClass.Instance.gameData.isRandomBattleMode = false;
         if (!FirebaseDBManager.Instance.CheckNetwork())
         {
             Dialogue errorCheck = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor").GetComponent<Dialogue>();

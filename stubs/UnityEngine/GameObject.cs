@@ -48,6 +48,7 @@ namespace UnityEngine
 		internal Component AddNew(Type type, bool enabled)
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
+			if (!IsEngine(type)) FillSerialized(c, 0);
 			if (c is Behaviour b) b.m_enabled = enabled;
 			Attach(c);
 			if (c is Behaviour nb) PlayerLoop.Added(nb);

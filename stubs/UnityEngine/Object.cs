@@ -109,11 +109,36 @@ namespace UnityEngine
 		}
 
 		// Unity copies a script's serialized fields (public or [SerializeField]); an engine component keeps all its state.
-		static bool IsEngine(Type t) { return t.Assembly == typeof(Object).Assembly; }
+		internal static bool IsEngine(Type t) { return t.Assembly == typeof(Object).Assembly; }
 		static bool Serialized(FieldInfo f, bool engine)
 		{
 			if (f.IsNotSerialized || f.IsInitOnly && !engine) return false;
 			return engine || f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+		}
+
+		// A new script's serialized fields are filled as Unity's serializer fills them: "" for a
+		// string, empty arrays and lists, a new object of a [Serializable] class.
+		internal static void FillSerialized(object obj, int depth)
+		{
+			if (depth > 7) return;
+			for (Type t = obj.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (!Serialized(f, false) || f.GetValue(obj) != null || !SerializedType(f.FieldType, false)) continue;
+					Type ft = f.FieldType;
+					object v = ft == typeof(string) ? "" : ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft);
+					if (!(v is string) && !(v is Array) && !(v is IList)) FillSerialized(v, depth + 1);
+					f.SetValue(obj, v);
+				}
+		}
+
+		static bool SerializedType(Type t, bool element)
+		{
+			if (t == typeof(string)) return true;
+			if (element) return t.IsValueType || typeof(Object).IsAssignableFrom(t) || SerializedType(t, false) && !t.IsArray && !t.IsGenericType;
+			if (t.IsArray) return t.GetArrayRank() == 1 && SerializedType(t.GetElementType(), true);
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && SerializedType(t.GetGenericArguments()[0], true);
+			return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+				&& (t.Namespace == null || !t.Namespace.StartsWith("System")) && t.GetConstructor(Type.EmptyTypes) != null;
 		}
 
 		static void CopyFields(object src, object dst, Type type, Dictionary<object, object> map, int depth)

@@ -414,6 +414,7 @@ public class MatchTests
 		StartStage(DCGameMode.AirGun, 0, GameData.GameType.vsGame);
 		AddVersusObjects();
 		ud.Coin = 1000;
+		gd.isRandomBattleMode = true; // left from an earlier random battle
 		VsUI vs = Add<VsUI>(null);
 		vs.ButtonAct_Start();
 		World.Seconds(20);
@@ -430,7 +431,7 @@ public class MatchTests
 		Assert.Equal("65.4", GameObjectProvider.Instance.GetObject("airgunTopStateVS").GetComponent<AirgunVSPTopStateUI>().totalScoreText.text);
 		sub.GameResult();
 
-		Assert.Equal(new object[] { 1000, 100 }, new object[] { ud.Coin, (int)ud.airgunVSTotalReward });
+		Assert.Equal(new object[] { 1100, 200 }, new object[] { ud.Coin, (int)ud.airgunVSTotalReward });
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
