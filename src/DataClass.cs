@@ -16,7 +16,7 @@ public class DataClass : MonoBehaviour
 
 	public DCAction OnMissionDataChange;
 
-	const string userDataFile = "userData";
+	public const string userDataFile = "userData";
 
 	void Awake()
 	{

@@ -39,7 +39,7 @@ public class PlayServiceUI : MonoBehaviour {
 	// The save goes to the cloud as DCFileManager packs it, as base64 text.
 	public void ButtonAct_CloudSave(){
 		DataClass.Instance.SaveUserData();
-		ICloudManager.GetInstance().SaveCloud(System.Convert.ToBase64String(DCFileManager.ObjectToByteArray("userData")));
+		ICloudManager.GetInstance().SaveCloud(System.Convert.ToBase64String(DCFileManager.ObjectToByteArray(DataClass.userDataFile)));
 	}
 		
 	public void ButtonAct_CloudLoad(){
