@@ -83,7 +83,6 @@ public class MatchTests
 	void StartStage(DCGameMode mode, int stageNum, GameData.GameType type = GameData.GameType.singleGame, string dataPath = null)
 	{
 		World.Start(dataPath);
-		BoostStatic.dict = null;
 		prefabs = new GameObject("prefabs");
 		prefabs.SetActive(false);
 

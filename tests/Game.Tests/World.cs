@@ -16,6 +16,9 @@ public static class World
 		((Hashtable)typeof(DCFileManager).GetField("fileCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		ItemStatic.dict = null;
 		SeasonStatic.dict = null;
+		BoostStatic.dict = null;
+		DCResources.cache = null;
+		DCResources.tagCache = null;
 		DCResourceProvider.preparedDict = null;
 		DCResourceProvider.preparedList = null;
 		GameControl.pauseDepth = 0;
