@@ -181,7 +181,7 @@ public class iTween : MonoBehaviour
 	private void Apply(float percentage)
 	{
 		float t = Ease(easeType, Math.Clamp(percentage, 0f, 1f));
-		Vector3 value = path != null ? PointOnPath(t) : Lerp(from, to, t);
+		Vector3 value = path != null ? PointOnPath(t) : Vector3.LerpUnclamped(from, to, t);
 		switch (kind)
 		{
 			case Kind.Move:
@@ -211,7 +211,7 @@ public class iTween : MonoBehaviour
 			{
 				float segment = pathLengths[i] - pathLengths[i - 1];
 				float share = segment > 0f ? (along - pathLengths[i - 1]) / segment : 1f;
-				return Lerp(path[i - 1], path[i], share);
+				return Vector3.LerpUnclamped(path[i - 1], path[i], share);
 			}
 		}
 		return path[path.Length - 1];
@@ -259,11 +259,6 @@ public class iTween : MonoBehaviour
 	{
 		if (value is T) return (T)value;
 		return (T)Enum.Parse(typeof(T), value.ToString(), true);
-	}
-
-	private static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-	{
-		return a + (b - a) * t;
 	}
 
 	/// <summary>The turn from angle a to angle b the short way round, in -180..180.</summary>
