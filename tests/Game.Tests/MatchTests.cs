@@ -24,12 +24,12 @@ public class MatchTests
 
 	// A new object under parent whose public fields left empty get objects of their types (arrays
 	// of n), set while it is inactive, as a scene's serialized fields are before it wakes.
-	static T Add<T>(GameObject parent, string name = null, int n = 6, bool wake = true) where T : Component
+	internal static T Add<T>(GameObject parent, string name = null, int n = 6, bool wake = true) where T : Component
 	{
 		return (T)Add(typeof(T), parent == null ? null : parent.transform, name ?? typeof(T).Name, n, wake);
 	}
 
-	static Component Add(Type type, Transform parent, string name, int n, bool wake = true)
+	internal static Component Add(Type type, Transform parent, string name, int n, bool wake = true)
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
@@ -39,7 +39,7 @@ public class MatchTests
 		return c;
 	}
 
-	static Component AddTo(GameObject go, Type type, int n = 6)
+	internal static Component AddTo(GameObject go, Type type, int n = 6)
 	{
 		Component c = go.AddComponent(type);
 		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
