@@ -18,10 +18,10 @@ public class ImageCircleGauge : CircleGauge
         }
 
         // color
-        if (oldfill != colorAmt)
+        if (oldcolor != colorAmt)
         {
             circleGaugeImg.color = UnityEngine.Color.Lerp(colorStart, colorEnd, colorAmt);
-            oldfill = colorAmt;
+            oldcolor = colorAmt;
         }
     }
 }

@@ -30,9 +30,7 @@ public class LoadRecentBGSceneAdd : MonoBehaviour {
 				loadSceneName = SeasonStatic.shotgunList[DataClass.Instance.userData.GetRecentSeasonNum(DCGameMode.ShotGun)].backgroundSceneName;
 				break;
 			case DCGameMode.AirPistol:
-				// This case reads the AirPistol season number but builds an "airgunSeason" key, so
-				// it looks up an airgun season entry.
-				loadSceneName = SeasonStatic.dict["airgunSeason" + (DataClass.Instance.userData.GetRecentSeasonNum(DCGameMode.AirPistol) + 1).ToString("D2")].backgroundSceneName;
+				loadSceneName = SeasonStatic.airpistolList[DataClass.Instance.userData.GetRecentSeasonNum(DCGameMode.AirPistol)].backgroundSceneName;
 				break;
 		}
 		

@@ -38,9 +38,12 @@ public class PercentText : MonoBehaviour {
 					
 			}
 			// The tenths digit comes from the distance to the integer part. 0.1234 gives 12.34,
-			// which rounds to a digit of 3. A rounded 10 is not carried over into the integer
-			// part.
+			// which rounds to a digit of 3. A rounded 10 is carried over into the integer part.
 			int valPercentDot = Mathf.RoundToInt( Mathf.Abs(valPercent - valPercentInt)  * 10f);
+			if(valPercentDot == 10){
+				valPercentDot = 0;
+				valPercentInt += val >= 0 ? 1 : -1;
+			}
 
 			if(valPercentDot > 0){
 				percentText.text = (string.IsNullOrEmpty(prefix) ? string.Empty : prefix) + string.Format("{0}.<size={1}>{2}%</size>", valPercentInt, lowTextSize, valPercentDot);

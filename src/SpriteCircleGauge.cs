@@ -25,12 +25,10 @@ public class SpriteCircleGauge : CircleGauge
 			mat.SetFloat("_Fill", fillAmt);
 			oldfill = fillAmt;
 		}
-		// oldfill is shared by fill and color, so each branch can trigger the other on the next
-		// call.
-		if(oldfill != colorAmt)
+		if(oldcolor != colorAmt)
 		{
 			circleGaugeRanderer.color = Color.Lerp(colorStart, colorEnd, colorAmt);
-			oldfill = colorAmt;
+			oldcolor = colorAmt;
 		}
 	}
 }

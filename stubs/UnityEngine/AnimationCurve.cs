@@ -23,11 +23,16 @@ namespace UnityEngine
 		}
 	}
 
-	// Cubic Hermite between keys using their tangents; held constant before the first key and after the last.
+	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+	// Cubic Hermite between keys using their tangents; outside the keys a Loop or PingPong wrap mode repeats
+	// the curve, any other holds the first or last value.
 	[Serializable]
 	public class AnimationCurve
 	{
 		List<Keyframe> list;
+		public WrapMode preWrapMode = WrapMode.ClampForever;
+		public WrapMode postWrapMode = WrapMode.ClampForever;
 
 		public AnimationCurve(params Keyframe[] keys)
 		{
@@ -42,6 +47,14 @@ namespace UnityEngine
 		{
 			int n = list.Count;
 			if (n == 0) return 0f;
+			float first = list[0].time, span = list[n - 1].time - first;
+			WrapMode mode = time < first ? preWrapMode : postWrapMode;
+			if (span > 0f && (time < first || time > first + span) && (mode == WrapMode.Loop || mode == WrapMode.PingPong)) {
+				float period = mode == WrapMode.Loop ? span : 2f * span;
+				float u = (time - first) % period;
+				if (u < 0f) u += period;
+				time = first + (u > span ? period - u : u);
+			}
 			if (time <= list[0].time) return list[0].value;
 			if (time >= list[n - 1].time) return list[n - 1].value;
 			int i = 1;

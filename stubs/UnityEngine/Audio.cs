@@ -13,7 +13,11 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
+		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
+
+		// A source that plays on awake starts its clip whenever it is enabled (a pooled copy on each spawn).
+		void OnEnable() { if (playOnAwake && clip != null) Play(); }
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's immediate-mode GUI (GUI, GUISkin, GUIStyle): nothing is drawn and no button is ever pressed.
+// Stand-in for Unity's immediate-mode GUI (GUI, GUISkin, GUIStyle): nothing is drawn; a button is pressed by the host's mouse.
 namespace UnityEngine
 {
 	public class GUIStyle
@@ -16,6 +16,12 @@ namespace UnityEngine
 		public static GUISkin skin = new GUISkin();
 
 		public static void Label(Rect position, string text) { }
-		public static bool Button(Rect position, string text) { return false; }
+		// True in the frame the mouse button goes down inside position (GUI y counts from the top of the screen).
+		public static bool Button(Rect position, string text)
+		{
+			Vector3 m = Input.mousePosition;
+			float y = Screen.height - m.y;
+			return Input.GetMouseButtonDown(0) && m.x >= position.x && m.x < position.x + position.width && y >= position.y && y < position.y + position.height;
+		}
 	}
 }

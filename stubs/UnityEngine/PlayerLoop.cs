@@ -61,6 +61,7 @@ namespace UnityEngine
 				Broadcast("Update");
 				Resume(0);
 				Broadcast("LateUpdate");
+				Broadcast("OnGUI");
 				Resume(1);
 				for (bool again = true; again; ) {
 					again = false;

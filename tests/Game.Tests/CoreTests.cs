@@ -90,9 +90,33 @@ public class CoreTests
 
 		text.text = "stale";
 		Localization.language = "korean";
-		// No Korean text in the table: English is shown.
-		Assert.Equal("You win!", text.text);
+		Assert.Equal("승리!", text.text);
 		Assert.Equal("noSuchKey", Localization.Get("noSuchKey"));
+	}
+
+	[Fact]
+	public void RecentAirPistolSeasonLoadsItsOwnBackground()
+	{
+		World.Start();
+		// The season catalogue the scene holds: one air rifle season, two air pistol seasons.
+		foreach (string name in new[] { "airgunSeason01", "airpistolSeason01", "airpistolSeason02" })
+		{
+			SeasonStatic season = MatchTests.Add<SeasonStatic>(null, name);
+			season.gameMode = name.StartsWith("airgun") ? DCGameMode.AirGun : DCGameMode.AirPistol;
+			season.backgroundSceneName = "bg-" + name;
+		}
+		SeasonStatic.MakeList();
+		FieldSpec field = null;
+		PlayerLoop.RegisterScene("bg-airpistolSeason02", 20, () => field = MatchTests.Add<FieldSpec>(null, "field", 2));
+		UserData user = DataClass.Instance.userData;
+		user.recentGameMode = DCGameMode.AirPistol;
+		user.SetRecentSeasonNum(DCGameMode.AirPistol, 1);
+
+		new GameObject("lobby").AddComponent<LoadRecentBGSceneAdd>();
+		World.Frames(1);
+		Assert.NotNull(field);
+		Assert.False(field.fieldCam[0].gameObject.activeSelf);
+		Assert.True(field.fieldCam[1].gameObject.activeSelf);
 	}
 
 	[Fact]
