@@ -40,7 +40,10 @@ public class CharOutfit : MonoBehaviour {
     	
         Camera cam = camT.GetComponentInChildren<Camera>();
         if (cam != null)
-            gameData.mainCam = gameData.scopeCam = cam;
+            gameData.mainCam = cam;
+        // The rifle scope's own camera sits under the gun's anchor, which TrackingAimPoint turns
+        // toward the aim point.
+        gameData.scopeCam = transform.Find("anchor").GetComponentInChildren<Camera>();
         
     	if (gameData.selectedGameMode != DCGameMode.AirPistol) {
     		gameData.zoomCam = cam.gameObject.AddComponent<CameraZoomAnim>();

@@ -106,8 +106,20 @@ public class DataClass : MonoBehaviour
 		return false;
 	}
 
+	// gameData's current season and stage are the user's recent ones, as a stage slot sets them; a
+	// versus match, which picks no stage, plays at them too (the air target's size and sway).
+	public void SetCurrentStage()
+	{
+		DCGameMode mode = userData.recentGameMode;
+		int season = userData.GetRecentSeasonNum(mode);
+		gameData.currentSeasonStatic = SeasonStatic.GetSeasonStatic(mode, season);
+		gameData.currentSeasonData = userData.GetSeasonData(mode)[season];
+		gameData.currentStageData = gameData.currentSeasonData.stageList[userData.GetRecentStageNum(mode)];
+	}
+
 	public void MakeRandomBattleData()
 	{
+		SetCurrentStage();
 		gameData.gameType = GameData.GameType.vsGame;
 		gameData.isRandomBattleMode = true;
 		gameData.vsPlayerData = new CharacterData(true, false);

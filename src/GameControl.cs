@@ -249,9 +249,11 @@ public class GameControl : MonoBehaviour
 		
 	public void EndGameShowAds()
 	{
+		AdmobHandler.Instance.ShowInterstitial();
 	}
 
 	public void RequestEndGameAds()
 	{
+		AdmobHandler.Instance.RequestInterstitial();
 	}
 }

@@ -182,6 +182,7 @@ public class GameData {
 	}
 
 	public void SetupScoreList() {
+		IsShootOffMode = false;
 		if (gameType == GameType.singleGame)
 		{
 			if (selectedGameMode == DCGameMode.AirGun)

@@ -48,10 +48,7 @@ public class StageSlotUI : MonoBehaviour
 		userData.recentGameMode = gameMode;
 		userData.SetRecentSeasonNum(gameMode, gameData.selectedSeason);
 		userData.SetRecentStageNum(gameMode, stageNum);
-		
-		gameData.currentSeasonStatic = SeasonStatic.GetSeasonStatic(gameMode, gameData.selectedSeason);
-		gameData.currentSeasonData = userData.GetSeasonData(gameMode)[gameData.selectedSeason];
-		gameData.currentStageData = gameData.currentSeasonData.stageList[stageNum];
+		DataClass.Instance.SetCurrentStage();
 		
 		GameControl.Instance.fsm.SendEvent("SELECT_STAGE");
 	}

@@ -561,8 +561,10 @@ public class SubGameControl : MonoBehaviour
 
     /// <summary>
     /// Keeps the result in userData and saves it: tries, best score, missions, rewards and the
-    /// stages the result opens. A versus win pays the match reward (a tie is a loss, as on the
-    /// result screen); only non-random battles add it to the mode's running total.
+    /// stages the result opens. A versus match level after its regular round goes to a shoot-off
+    /// (the graph plays its shots and calls this again); then a win pays the match reward (still
+    /// level is a loss, as on the result screen); only non-random battles add it to the mode's
+    /// running total.
     /// </summary>
     public void GameResult()
     {
@@ -570,6 +572,12 @@ public class SubGameControl : MonoBehaviour
         GameData gameData = dc.gameData;
         UserData userData = dc.userData;
         float total = gameData.GetTotalScore();
+        if (gameData.gameType == GameData.GameType.vsGame && !gameData.IsShootOffMode && total == gameData.scoreboardList[1].GetTotalScore())
+        {
+            gameData.IsShootOffMode = true;
+            gameData.ResetShotCount();
+            return;
+        }
         dc.isGameEnd = true;
         gameData.newGoldAcquire = false;
 

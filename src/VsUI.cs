@@ -110,6 +110,7 @@ public class VsUI : DCAnimateClose
     {
         // A 1:1 match is no random battle, whatever was played before.
         DataClass.Instance.gameData.isRandomBattleMode = false;
+        DataClass.Instance.SetCurrentStage();
         if (!FirebaseDBManager.Instance.CheckNetwork())
         {
             Dialogue errorCheck = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor").GetComponent<Dialogue>();

@@ -121,7 +121,8 @@ public class MatchTests
 			app.charObj[i] = Prefab<CharOutfit>("char").gameObject;
 			app.charObj[i].GetComponent<CharOutfit>().fpsCamPoint = null;
 			app.char1stObj[i] = Prefab<CharOutfit>("char1st").gameObject;
-			Add<Transform>(app.char1stObj[i], "anchor");
+			// The gun's anchor holds the rifle scope's camera, tilted against TrackingAimPoint's 2 degrees.
+			Add<Camera>(Add<Transform>(app.char1stObj[i], "anchor").gameObject, "scope").transform.localRotation = Quaternion.Euler(-2, 0, 0);
 		}
 		TargetAirControl targetAir = Prefab<TargetAirControl>("target");
 		TargetScore score = (TargetScore)AddTo(targetAir.scaleAnchor.gameObject, typeof(TargetScore));
@@ -138,7 +139,7 @@ public class MatchTests
 		Add<RectTransform>(null, "UICanvas").gameObject.tag = "UICanvas";
 		gd.playerData = new CharacterData(false, false);
 
-		// The graph's values and the player's progress, then the stage slot.
+		// The graph's values and the player's progress, then the stage slot (a versus picks none).
 		gd.selectedGameMode = mode;
 		gd.gameType = type;
 		gd.selectedSeason = 0;
@@ -146,7 +147,7 @@ public class MatchTests
 			ud.GetSeasonData(mode)[0].stageList.Add(new StageData(mode, i, true));
 		StageSlotUI slot = Add<StageSlotUI>(null);
 		slot.Init(mode, stageNum);
-		slot.ButtonAct_Select();
+		if (type == GameData.GameType.singleGame) slot.ButtonAct_Select();
 
 		// The game scene.
 		FieldSpec field = Add<FieldSpec>(null);
@@ -208,7 +209,7 @@ public class MatchTests
 	{
 		sub.GameShotInfo();
 		sub.TargetAirSTART();
-		Shoot(() => world, () => { sub.GameAim(); if (gd.selectedGameMode == DCGameMode.AirGun) sub.CamZoomIn(); });
+		Shoot(() => world, () => { sub.GameAim(); if (gd.selectedGameMode == DCGameMode.AirGun) { sub.CamZoomIn(); World.Seconds(0.3f); } });
 		sub.TargetAirSHOT();
 		if (gd.selectedGameMode == DCGameMode.AirGun) sub.CamZoomOut();
 		sub.GameShotResult();
@@ -226,6 +227,7 @@ public class MatchTests
 		control.TargetSetMode();
 		control.TargetMove();
 		sub.GameStart();
+		AddTracking();
 	}
 
 	// ---- jobs ----
@@ -238,12 +240,13 @@ public class MatchTests
 		sub.QualifyStart();
 		Assert.Equal(DCGameStyle.AirGun, gun.gameStyle);
 
-		// The reticle follows the drag; the shot goes where the scope looks (0.31 off centre: 9).
+		// The reticle follows the drag and the scope turns with it: 0.75 off the centre is 0.5 of the
+		// ring distance (1.5) and scores 6, the shots at the centre 10 each (the camera 0.31 aside).
 		Vector3 before = gun.aimPoint.position;
 		sub.GameShotInfo();
 		sub.TargetAirSTART();
 		float fov = 0;
-		Shoot(() => new Vector3(1, 2, 10), () => { sub.GameAim(); sub.CamZoomIn(); World.Seconds(0.3f); fov = gd.mainCam.fieldOfView; });
+		Shoot(() => new Vector3(0.75f, 0, 10), () => { sub.GameAim(); sub.CamZoomIn(); World.Seconds(0.3f); fov = gd.mainCam.fieldOfView; });
 		Assert.True(fov < 60f);
 		Assert.NotEqual(before, gun.aimPoint.position);
 		Assert.Equal(new[] { "AIMSTART", "FIRE" }, sub.fsm.EventHistory.Where(e => e == "AIMSTART" || e == "FIRE"));
@@ -254,13 +257,13 @@ public class MatchTests
 		sub.GameResetGun();
 		sub.TargetAirNEXT();
 		for (int i = 1; i < 6; i++)
-			AirShot(Vector3.zero);
+			AirShot(Vector3.forward * 10);
 		sub.GameWin();
 		sub.GameResult();
 
-		Assert.Equal(54f, gd.GetTotalScore());
+		Assert.Equal(56f, gd.GetTotalScore());
 		StageData stage = ud.airgunSeason[0].stageList[0];
-		Assert.Equal(new object[] { 1, 54f, true, 50, true }, new object[] { stage.tryNum, stage.maxScore, gd.lastGameBreakRecord, ud.Coin, ud.airgunSeason[0].stageList[1].isPlayable });
+		Assert.Equal(new object[] { 1, 56f, true, 50, true }, new object[] { stage.tryNum, stage.maxScore, gd.lastGameBreakRecord, ud.Coin, ud.airgunSeason[0].stageList[1].isPlayable });
 		Assert.Empty(PlayerLoop.Errors);
 
 		// The next start reads the result back.
@@ -268,7 +271,7 @@ public class MatchTests
 		World.Start(path);
 		Assert.Equal(50, ud.Coin);
 		Assert.True(ud.airgunSeason[0].stageList[1].isPlayable);
-		Assert.Equal(54f, ud.airgunSeason[0].stageList[0].maxScore);
+		Assert.Equal(56f, ud.airgunSeason[0].stageList[0].maxScore);
 	}
 
 	[Fact]
@@ -310,7 +313,6 @@ public class MatchTests
 	{
 		StartStage(DCGameMode.AirPistol, 0);
 		StartAirGame(true);
-		AddTracking();
 		sub.QualifyStart();
 		Assert.Null(gd.mainCam.GetComponent<CameraZoomAnim>());
 
@@ -379,10 +381,10 @@ public class MatchTests
 		StartStage(DCGameMode.AirGun, 9);
 		StartAirGame();
 		sub.FinalStart();
-		AirShot(Vector3.zero);
-		AirShot(Vector3.zero);
+		AirShot(Vector3.forward * 10);
+		AirShot(Vector3.forward * 10);
 		for (int i = 1; i < 6; i++)
-			gd.SetRivalScore(17.5f, i);
+			gd.SetRivalScore(21.7f, i);
 		sub.GameResult();
 
 		StageData stage = ud.airgunSeason[0].stageList[9];
@@ -410,7 +412,9 @@ public class MatchTests
 	[Fact]
 	public void VersusFallsBackToTheComputerRivalTakesTheFeeOnceAndKeepsTheWin()
 	{
-		StartStage(DCGameMode.AirGun, 0, GameData.GameType.vsGame);
+		// No stage picked in this run: the target is sized for the stage played last (25: 0.945).
+		StartStage(DCGameMode.AirGun, 25, GameData.GameType.vsGame);
+		ud.SetRecentStageNum(DCGameMode.AirGun, 25);
 		AddVersusObjects();
 		ud.Coin = 1000;
 		gd.isRandomBattleMode = true; // left from an earlier random battle
@@ -420,17 +424,59 @@ public class MatchTests
 		Assert.Equal(new object[] { 900, true, true }, new object[] { ud.Coin, gd.vsPlayerData.isBot, gd.isVSReady });
 
 		// Dead centre each shot (10.9) beats the rival's six shots at most 10.9 under a tie.
-		FieldSpec.Instance.chat1stPoint.position = Vector3.zero;
 		StartAirGame();
+		Assert.Equal(1.5f * 0.945f, target.GetComponent<TargetAirControl>().scaleAnchor.localScale.x, 4);
 		sub.VSStart();
 		for (int i = 0; i < 6; i++)
-			AirShot(Vector3.zero);
+			AirShot(Vector3.forward * 10);
 		World.Seconds(50);
 		Assert.Equal(6, gd.scoreboardList[1].shotCount);
 		Assert.Equal("65.4", GameObjectProvider.Instance.GetObject("airgunTopStateVS").GetComponent<AirgunVSPTopStateUI>().totalScoreText.text);
 		sub.GameResult();
 
 		Assert.Equal(new object[] { 1100, 200 }, new object[] { ud.Coin, (int)ud.airgunVSTotalReward });
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void LevelVersusGoesToItsShootOffWhichStillLevelIsALoss()
+	{
+		StartStage(DCGameMode.AirGun, 0, GameData.GameType.vsGame);
+		AddVersusObjects();
+		string save = System.IO.Path.Combine(Application.persistentDataPath, "userData.bytes");
+
+		// 59.8 : 59.8 after the regular six shots, as GameFire and the rival post them.
+		sub.GameStart();
+		for (int i = 0; i < 6; i++)
+		{
+			gd.SetPlayerScore(i == 0 ? 9.8f : 10f);
+			gd.SetRivalScore(i == 5 ? 9.8f : 10f, 1);
+		}
+		sub.GameResult();
+		Assert.True(gd.IsShootOffMode);
+		Assert.Equal(new object[] { 0, 0, 59.8f, false, false }, new object[] { gd.scoreboardList[0].shotCount, gd.scoreboardList[1].shotCount, gd.scoreboardList[1].GetTotalScore(), DataClass.Instance.isGameEnd, System.IO.File.Exists(save) });
+
+		// The shoot-off's two shots each end level again: a loss, settled and saved, nothing paid.
+		for (int i = 0; i < 2; i++)
+		{
+			gd.SetPlayerScore(10.5f);
+			gd.SetRivalScore(10.5f, 1);
+		}
+		sub.GameResult();
+		Assert.Equal(new object[] { true, 80.8f, true, true, 0 }, new object[] { gd.IsShootOffMode, gd.GetTotalScore(), DataClass.Instance.isGameEnd, System.IO.File.Exists(save), ud.Coin });
+
+		// The graph's end of the game asks the ad network for an interstitial and shows it.
+		System.IO.TextWriter console = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		GameControl.Instance.RequestEndGameAds();
+		GameControl.Instance.EndGameShowAds();
+		Console.SetOut(console);
+		Assert.Equal(new[] { "AdmobHandler.RequestInterstitial", "AdmobHandler.ShowInterstitial" }, log.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+
+		// The next match starts without the shoot-off.
+		sub.GameStart();
+		Assert.False(gd.IsShootOffMode);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
