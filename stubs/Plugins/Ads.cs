@@ -1,7 +1,8 @@
 // Stands in for the ad networks (publisher SDK, ad mediation, AdMob). Ads are not rebuilt: each
 // request is logged, and a rewarded video reports "watched" (as an ad network's test mode does)
-// unless ADSController.VideoReady says no video is ready.
+// unless ADSController.VideoReady says no video is ready. SDK.Shown keeps the ads asked for.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public enum ADType { EscKey, SS2S_Interstitial, Admost_Interstitial, AD_CASHSHOP }
@@ -9,6 +10,7 @@ public enum ADType { EscKey, SS2S_Interstitial, Admost_Interstitial, AD_CASHSHOP
 public class SDK
 {
 	private static SDK instance;
+	public static readonly List<ADType> Shown = new List<ADType>();
 
 	public static SDK GetInstence()
 	{
@@ -19,6 +21,7 @@ public class SDK
 	public static void ShowAD(ADType type)
 	{
 		Debug.Log("SDK.ShowAD " + type);
+		Shown.Add(type);
 	}
 
 	public void ShowADVideo(Action onSuccess, Action onFail)

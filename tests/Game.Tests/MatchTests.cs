@@ -80,7 +80,7 @@ public class MatchTests
 
 	// Boots the game, builds the catalogue, AppData and the game scene, and selects stage stageNum of
 	// season 0 (the earlier ones already played) as StageSlotUI does.
-	void StartStage(DCGameMode mode, int stageNum, GameData.GameType type = GameData.GameType.singleGame, string dataPath = null)
+	internal void StartStage(DCGameMode mode, int stageNum, GameData.GameType type = GameData.GameType.singleGame, string dataPath = null)
 	{
 		World.Start(dataPath);
 		prefabs = new GameObject("prefabs");
@@ -398,7 +398,7 @@ public class MatchTests
 	}
 
 	// The versus HUD and the computer rival, registered with GameObjectProvider as the scene does.
-	void AddVersusObjects()
+	internal void AddVersusObjects()
 	{
 		GameObject rival = new GameObject("simulation-airgunRivalVS");
 		rival.SetActive(false);
