@@ -172,7 +172,7 @@ public class DialogTests
 	static readonly DCItemType[] baseTypes = { DCItemType.Airgun, DCItemType.Shotgun, DCItemType.Airpistol, DCItemType.Scope, DCItemType.Glove, DCItemType.Bullet, DCItemType.Goggle, DCItemType.License };
 
 	// The item catalogue the scene holds: the base items and one more air gun for 100 bucks.
-	static void ItemCatalogue()
+	internal static void ItemCatalogue()
 	{
 		GameObject catalogue = new GameObject("items");
 		for (int i = 0; i <= baseItems.Length; i++)
@@ -188,7 +188,7 @@ public class DialogTests
 		ItemStatic.MakeList();
 	}
 
-	static ShopUI Shop()
+	internal static ShopUI Shop()
 	{
 		GameObject go = Inactive("shop");
 		ShopUI shop = go.AddComponent<ShopUI>();

@@ -11,7 +11,8 @@ public static class World
 	public static string Start(string dataPath = null)
 	{
 		PlayerLoop.Reset();
-		// What a new process would have: no start flag, no cached files, no registered catalogues.
+		// What a new process would have: no start flag, no cached files, no registered catalogues,
+		// music at full volume.
 		StartFlag.isStart = false;
 		((Hashtable)typeof(DCFileManager).GetField("fileCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		ItemStatic.dict = null;
@@ -22,6 +23,7 @@ public static class World
 		DCResourceProvider.preparedDict = null;
 		DCResourceProvider.preparedList = null;
 		GameControl.pauseDepth = 0;
+		typeof(MusicManager).GetField("musicVolume", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1f);
 
 		if (dataPath == null)
 		{
