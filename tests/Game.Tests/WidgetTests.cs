@@ -1,0 +1,234 @@
+// Providers, pools, UI widgets, effects and sound (issue 11): each job tried through the game's own
+// classes, with the objects its scene or prefab would hold built here.
+using System.Collections.Generic;
+using System.Linq;
+using PathologicalGames;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class WidgetTests
+{
+	static AudioSource Playing(AudioClip clip)
+	{
+		return Object.FindObjectsOfType<AudioSource>().FirstOrDefault(s => s.clip == clip && s.isPlaying);
+	}
+
+	[Fact]
+	public void ProvidersStartAndCopyByNameAndThePoolReusesWhatItTookBack()
+	{
+		World.Start();
+		// Two scene objects under one name start and quit with the panel that links them.
+		GameObject[] bars = { DialogTests.Inactive("topBar"), DialogTests.Inactive("topBar") };
+		GameObjectProvider.Instance.InsertObjectList(bars);
+		GameObject panel = DialogTests.Inactive("panel");
+		panel.AddComponent<DCToggleLink>().linkedObj = new[] { "topBar" };
+		panel.SetActive(true);
+		Assert.All(bars, bar => Assert.True(bar.activeSelf));
+		panel.SetActive(false);
+		Assert.All(bars, bar => Assert.False(bar.activeSelf));
+
+		// A button copies a prefab by name under the tagged anchor, keeping the prefab's local place,
+		// from PrefabProvider's list and then from the resource table, whose "fx" set is cached.
+		GameObject anchor = new GameObject("UIAnchor") { tag = "UIAnchor" };
+		anchor.transform.position = new Vector3(50, 0, 0);
+		DialogTests.Prefab("badge", go => go.transform.localPosition = new Vector3(0, 10, 0));
+		GameObject resources = DialogTests.Inactive("resources");
+		resources.AddComponent<DCResourceProvider>().resourcesList = new List<DCResourceProvider.ResourceEntity> {
+			new DCResourceProvider.ResourceEntity { name = "badge", path = "fx/badge", type = DCResourceProvider.ResourceType.GameObject, tag = "fx" } };
+		resources.SetActive(true);
+		Resources.Register("fx/badge", DialogTests.Asset("badgeOld"));
+		Button press = DialogTests.Add<Button>(anchor, "button");
+		DCButtonToInstance button = press.gameObject.AddComponent<DCButtonToInstance>();
+		button.prefabName = "badge";
+		button.parentTag = "UIAnchor";
+		press.onClick.Invoke();
+		Transform copy = anchor.transform.GetChild(1);
+		Assert.Equal("badge(Clone)", copy.name);
+		Assert.Equal(new Vector3(50, 10, 0), copy.position);
+
+		button.loadResource = true;
+		press.onClick.Invoke();
+		Resources.Register("fx/badge", DialogTests.Asset("badgeNew"));
+		press.onClick.Invoke();
+		DCResourceProvider.UnloadTagSet("fx");
+		press.onClick.Invoke();
+		string[] names = Enumerable.Range(2, 3).Select(i => anchor.transform.GetChild(i).name).ToArray();
+		Assert.Equal(new[] { "badgeOld(Clone)", "badgeOld(Clone)", "badgeNew(Clone)" }, names);
+
+		// An animation's sound event plays through the "audio" pool; a finished sound goes back
+		// and the next is played on it.
+		Resources.Register("sound/shot", new AudioClip { length = 0.2f });
+		DCAnimToSound gun = new GameObject("gun").AddComponent<DCAnimToSound>();
+		gun.SoundPop("shot");
+		SpawnPool pool = PoolManager.Pools["audio"];
+		Transform first = pool.group.GetChild(0);
+		Assert.True(first.GetComponent<AudioSource>().isPlaying);
+		World.Seconds(0.3f);
+		Assert.False(pool.IsSpawned(first));
+		gun.SoundPop("shot");
+		gun.SoundPop("shot");
+		Assert.True(pool.IsSpawned(first));
+		Assert.Equal(2, pool.group.childCount);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void TabGroupRadioAndToggleButtonsAndTheSoloAreaShowTheChosenPanel()
+	{
+		World.Start();
+		// The scene's tab buttons call the group's TabSelect: marks and pages move together.
+		DCTabSelect marks = MatchTests.Add<DCTabSelect>(null, "marks", 2), pages = MatchTests.Add<DCTabSelect>(null, "pages", 2);
+		GameObject groupObj = DialogTests.Inactive("tabGroup");
+		DCTabGroupSelect group = groupObj.AddComponent<DCTabGroupSelect>();
+		group.tabGroup = new DCTab[] { marks, pages };
+		group.firstTabs = 1;
+		System.Action<int> shows = n => Assert.All(new[] { marks, pages }, tab => Assert.Equal(new[] { n == 0, n == 1 }, tab.tabs.Select(t => t.activeSelf)));
+		groupObj.SetActive(true);
+		shows(1);
+		group.TabSelect(0);
+		shows(0);
+
+		// Radio buttons: each opens its panel and closes its sibling; pressed again it closes.
+		GameObject[] panels = { DialogTests.Inactive("rankPanel"), DialogTests.Inactive("missionPanel") };
+		GameObjectProvider.Instance.InsertObjectList(panels);
+		Button[] radios = new Button[2];
+		for (int i = 0; i < 2; i++)
+		{
+			radios[i] = DialogTests.Add<Button>(groupObj, "radio" + i);
+			DCButtonToRadioToggle radio = radios[i].gameObject.AddComponent<DCButtonToRadioToggle>();
+			radio.toggleObjectName = panels[i].name;
+			radio.siblingToggleObjName = new[] { panels[1 - i].name };
+			radio.siblingToggleObj = new GameObject[0];
+		}
+		radios[0].onClick.Invoke();
+		Assert.True(panels[0].activeSelf);
+		radios[1].onClick.Invoke();
+		Assert.Equal(new[] { false, true }, panels.Select(p => p.activeSelf));
+		radios[1].onClick.Invoke();
+		Assert.False(panels[1].activeSelf);
+
+		// The popup area holds one panel: opening the shop closes the options the toggle opened.
+		new GameObject("popup").AddComponent<SoloUIManager>();
+		GameObject[] popups = { DialogTests.Inactive("option"), DialogTests.Inactive("shop") };
+		foreach (GameObject popup in popups)
+		{
+			popup.AddComponent<SoloAssign>().soloName = "popup";
+		}
+		GameObjectProvider.Instance.InsertObjectList(popups);
+		Button toggle = DialogTests.Add<Button>(groupObj, "optionButton");
+		toggle.gameObject.AddComponent<DCButtonToToggleObject>().toggleObjectName = "option";
+		toggle.onClick.Invoke();
+		Assert.True(popups[0].activeSelf);
+		GameObjectProvider.Instance.StartupObject("shop");
+		Assert.Equal(new[] { false, true }, popups.Select(p => p.activeSelf));
+		toggle.onClick.Invoke();
+		Assert.Equal(new[] { true, false }, popups.Select(p => p.activeSelf));
+		toggle.onClick.Invoke();
+		Assert.False(popups[0].activeSelf);
+	}
+
+	[Fact]
+	public void EffectsCountColourMoveAndFlipFramesOverTime()
+	{
+		World.Start();
+		// A looping crowd sound that the scene starts with a half-second fade: a count from 0 to
+		// 100 % of its volume in steps.
+		GameObject crowd = DialogTests.Inactive("crowd");
+		AudioSource source = crowd.AddComponent<AudioSource>();
+		source.volume = 0.8f;
+		source.loop = true;
+		source.clip = Resources.Load<AudioClip>("sound/crowd");
+		crowd.AddComponent<DCAudioControl>().fadeTime = 0.5f;
+		crowd.SetActive(true);
+		World.Frames(1);
+		Assert.False(source.enabled);
+
+		// A hit marker that fades out, rises and flips through four frames over one second.
+		AnimationCurve curve = new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(1, 1, 1, 1));
+		GameObject fx = DialogTests.Inactive("hitMarker");
+		DCColorAnim colour = fx.AddComponent<DCColorAnim>();
+		colour.img = fx.AddComponent<Image>();
+		colour.animCurve = curve;
+		colour.startColor = Color.white;
+		colour.endColor = new Color(1, 1, 1, 0);
+		DCLocalPosAnim move = fx.AddComponent<DCLocalPosAnim>();
+		move.pos1 = new Vector3(0, 0, 0);
+		move.pos2 = new Vector3(0, 100, 0);
+		move.animCurve = curve;
+		DCImageSeqAnim frames = fx.AddComponent<DCImageSeqAnim>();
+		frames.imgSprite = DialogTests.Add<Image>(fx, "frame");
+		frames.spriteSeq = Enumerable.Range(0, 4).Select(i => Resources.Load<Sprite>("fx/hit" + i)).ToArray();
+		frames.animCurve = curve;
+
+		GameObjectProvider.Instance.StartupObject(crowd);
+		fx.SetActive(true);
+		Assert.True(source.isPlaying);
+		Assert.Equal(0f, source.volume);
+		World.Seconds(0.25f);
+		Assert.InRange(source.volume, 0.01f, 0.79f);
+		World.Seconds(0.45f);
+		Assert.InRange(colour.img.color.a, 0.29f, 0.31f);
+		Assert.InRange(fx.transform.localPosition.y, 69f, 71f);
+		Assert.Equal("hit2", frames.imgSprite.sprite.name);
+		// They run on game time: a paused game holds them.
+		GameControl.PauseGame();
+		World.Seconds(1f);
+		Assert.InRange(fx.transform.localPosition.y, 69f, 71f);
+		Assert.InRange(colour.img.color.a, 0.29f, 0.31f);
+		GameControl.ResumeGame();
+
+		World.Seconds(0.5f);
+		Assert.Equal(0.8f, source.volume);
+		Assert.Equal(colour.endColor, colour.img.color);
+		Assert.Equal(new Vector3(0, 100, 0), fx.transform.localPosition);
+		Assert.Equal("hit3", frames.imgSprite.sprite.name);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void SoundPopsAtTheEffectVolumeAndMusicFadesANewTrackIn()
+	{
+		World.Start();
+		AudioClip pop = new AudioClip { length = 0.5f };
+		Resources.Register("sound/uiPop", pop);
+		GameObject popup = DialogTests.Inactive("popup");
+		popup.AddComponent<DCSoundPop>().soundName = "uiPop";
+		OptionUI option = MatchTests.Add<OptionUI>(null, "option");
+
+		popup.SetActive(true);
+		Assert.Equal(1f, Playing(pop).volume);
+		World.Seconds(0.6f);
+		Assert.Null(Playing(pop));
+		// Effects off in the options: the next pop is silent.
+		option.ButtonAct_Effect();
+		popup.SetActive(false);
+		popup.SetActive(true);
+		Assert.Equal(0f, Playing(pop).volume);
+
+		// The title music fades out and the match music fades in to full volume.
+		AudioClip title = new AudioClip(), match = new AudioClip();
+		MusicManager.play(title, 0f, 0f);
+		AudioSource music = Playing(title);
+		Assert.Equal(1f, music.volume);
+		MusicManager.play(match, 1f, 0.5f);
+		World.Seconds(0.25f);
+		Assert.Same(title, music.clip);
+		Assert.InRange(music.volume, 0.01f, 0.99f);
+		World.Seconds(0.75f);
+		Assert.Same(match, music.clip);
+		Assert.InRange(music.volume, 0.01f, 0.99f);
+		World.Seconds(2f);
+		Assert.Equal(1f, music.volume);
+
+		// With music off in the options a new track stays silent.
+		option.ButtonAct_Music();
+		MusicManager.play(title, 1f, 0.5f);
+		World.Seconds(2f);
+		Assert.Same(title, music.clip);
+		Assert.True(music.isPlaying);
+		Assert.Equal(0f, music.volume);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+}
