@@ -37,6 +37,12 @@ namespace UnityEngine
 			foreach (Behaviour b in behaviours.ToArray()) if (b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnApplicationQuit");
 		}
 
+		// The app going to the background (true) or coming back (false): OnApplicationPause on every active script.
+		public static void SetPaused(bool paused)
+		{
+			foreach (Behaviour b in behaviours.ToArray()) if (b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnApplicationPause", paused);
+		}
+
 		public static void SetKey(KeyCode key, bool down) { if (down) Input.setKeys.Add(key); else Input.setKeys.Remove(key); }
 		public static void SetMouse(Vector3 position, bool leftButtonDown) { Input.setMousePosition = position; Input.setMouse = leftButtonDown; }
 		public static void SetTouches(params Touch[] touches) { Input.setTouches = touches ?? new Touch[0]; }

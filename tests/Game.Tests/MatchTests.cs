@@ -508,7 +508,7 @@ public class MatchTests
 	{
 		StartStage(DCGameMode.AirGun, 0, GameData.GameType.vsGame);
 		PrefabProvider.Instance.prefabObject = new[] { Add<Dialogue>(prefabs, "dlg", 2).gameObject };
-		sub.SendMessage("OnApplicationPause", false);
+		PlayerLoop.SetPaused(false);
 		UnityEngine.Object.FindObjectOfType<Dialogue>().buttons[0].onClick.Invoke();
 		Assert.Equal("EXIT_GAME", GameControl.Instance.fsm.LastEvent);
 	}

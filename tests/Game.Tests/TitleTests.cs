@@ -126,9 +126,9 @@ public class TitleTests
 		GameObjectProvider.Instance.InsertObject(menu);
 		World.Frames(1);
 		// The host tells the app it went to the background and came back.
-		sub.SendMessage("OnApplicationPause", true);
+		PlayerLoop.SetPaused(true);
 		Assert.False(menu.activeSelf);
-		sub.SendMessage("OnApplicationPause", false);
+		PlayerLoop.SetPaused(false);
 		Assert.True(menu.activeSelf && GameControl.Instance.exitMenuIsPop);
 		Assert.Equal(0f, Time.timeScale);
 
@@ -136,7 +136,7 @@ public class TitleTests
 		Assert.Equal(0.5f, Time.timeScale);
 		// Over a result the menu stays shut.
 		sub.fsm.ActiveStateName = "win";
-		sub.SendMessage("OnApplicationPause", false);
+		PlayerLoop.SetPaused(false);
 		Assert.False(menu.activeSelf);
 		Assert.Empty(PlayerLoop.Errors);
 	}

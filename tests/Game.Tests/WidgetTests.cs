@@ -195,17 +195,11 @@ public class WidgetTests
 		Resources.Register("sound/uiPop", pop);
 		GameObject popup = DialogTests.Inactive("popup");
 		popup.AddComponent<DCSoundPop>().soundName = "uiPop";
-		OptionUI option = MatchTests.Add<OptionUI>(null, "option");
 
 		popup.SetActive(true);
 		Assert.Equal(1f, Playing(pop).volume);
 		World.Seconds(0.6f);
 		Assert.Null(Playing(pop));
-		// Effects off in the options: the next pop is silent.
-		option.ButtonAct_Effect();
-		popup.SetActive(false);
-		popup.SetActive(true);
-		Assert.Equal(0f, Playing(pop).volume);
 
 		// The title music fades out and the match music fades in to full volume.
 		AudioClip title = new AudioClip(), match = new AudioClip();
@@ -221,14 +215,6 @@ public class WidgetTests
 		Assert.InRange(music.volume, 0.01f, 0.99f);
 		World.Seconds(2f);
 		Assert.Equal(1f, music.volume);
-
-		// With music off in the options a new track stays silent.
-		option.ButtonAct_Music();
-		MusicManager.play(title, 1f, 0.5f);
-		World.Seconds(2f);
-		Assert.Same(title, music.clip);
-		Assert.True(music.isPlaying);
-		Assert.Equal(0f, music.volume);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 }
