@@ -25,8 +25,8 @@ public class DCAnimateDespawn : DCObject {
 
 	void QuitEnd(){
 		OnActionEnd.OnAction -= QuitEnd;
-		// The pool named by poolName is looked up with no existence check.
-		if (PoolManager.Pools[poolName].IsSpawned(transform)) {
+		// An empty or unknown poolName falls back to the base quit.
+		if (PoolManager.Pools.ContainsKey(poolName) && PoolManager.Pools[poolName].IsSpawned(transform)) {
 			PoolManager.Pools[poolName].Despawn(transform);
 		}else {
 			base.Quit();

@@ -17,15 +17,15 @@ public class DCFontReplace : MonoBehaviour
 		//UI Label
 		if (lbl != null) {
 			defaultFont = lbl.font;
-		}
 
-		if (lbl.resizeTextForBestFit) {
-			defaultSize = lbl.resizeTextMaxSize;
-		} else {
-			defaultSize = lbl.fontSize;
-		}
+			if (lbl.resizeTextForBestFit) {
+				defaultSize = lbl.resizeTextMaxSize;
+			} else {
+				defaultSize = lbl.fontSize;
+			}
 
-		defaultLineSpace = lbl.lineSpacing;
+			defaultLineSpace = lbl.lineSpacing;
+		}
 	}
 
 	void OnEnable ()
@@ -74,12 +74,12 @@ public class DCFontReplace : MonoBehaviour
 
 				var data = app.GetLocalData (Localization.language);
 				if (data != null || opt != null) {
-					lbl.font = opt != null && opt.font != null ? opt.font : data.font;
-					lbl.lineSpacing = opt != null && opt.defaultLineSpacing > 0 ? opt.defaultLineSpacing : data.defaultLineSpacing <= 0 ? defaultLineSpace : data.defaultLineSpacing;
+					lbl.font = opt != null && opt.font != null ? opt.font : data != null ? data.font : defaultFont;
+					lbl.lineSpacing = opt != null && opt.defaultLineSpacing > 0 ? opt.defaultLineSpacing : data == null || data.defaultLineSpacing <= 0 ? defaultLineSpace : data.defaultLineSpacing;
 					if (lbl.resizeTextForBestFit) {
-						lbl.resizeTextMaxSize = Mathf.FloorToInt (defaultSize * (opt != null && opt.defaultFontScale > 0 ? opt.defaultFontScale : data.defaultFontScale <= 0 ? 1 : data.defaultFontScale));
+						lbl.resizeTextMaxSize = Mathf.FloorToInt (defaultSize * (opt != null && opt.defaultFontScale > 0 ? opt.defaultFontScale : data == null || data.defaultFontScale <= 0 ? 1 : data.defaultFontScale));
 					} else {
-						lbl.fontSize = Mathf.FloorToInt (defaultSize * (opt != null && opt.defaultFontScale > 0 ? opt.defaultFontScale : data.defaultFontScale <= 0 ? 1 : data.defaultFontScale));
+						lbl.fontSize = Mathf.FloorToInt (defaultSize * (opt != null && opt.defaultFontScale > 0 ? opt.defaultFontScale : data == null || data.defaultFontScale <= 0 ? 1 : data.defaultFontScale));
 					}
 				}
 			}

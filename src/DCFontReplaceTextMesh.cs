@@ -52,7 +52,7 @@ public class DCFontReplaceTextMesh : MonoBehaviour {
 				
 				var data = app.GetLocalData (Localization.language);
 				if (data != null || opt != null) {
-					lbl.font = opt != null && opt.font != null ? opt.font : data.font;
+					lbl.font = opt != null && opt.font != null ? opt.font : data != null ? data.font : defaultFont;
 					lbl.GetComponent<MeshRenderer>().sharedMaterial = lbl.font.material;
 				}
 			}

@@ -41,13 +41,13 @@ public class DCLinkPosition : MonoBehaviour
 	
 	public void Update () 
 	{
-		// Checks the object rather than the cached transform; a field assigned directly after
-		// Awake leaves the cached transform stale.
+		// Reads the object's transform rather than the cached one, which a field assigned
+		// directly after Awake leaves stale.
 		if (this.anchorObj==null)
 		{
 			return;
 		}
 		// Copies world position only; rotation and scale are left alone.
-		this.myTransform.position = this.anchorTransform.position;
+		this.myTransform.position = this.anchorObj.transform.position;
 	}
 }

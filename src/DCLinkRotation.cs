@@ -41,13 +41,13 @@ public class DCLinkRotation : MonoBehaviour
 	
 	public void Update () 
 	{
-		// Checks the object rather than the cached transform; a field assigned directly after
-		// Awake leaves the cached transform stale.
+		// Reads the object's transform rather than the cached one, which a field assigned
+		// directly after Awake leaves stale.
 		if (this.anchorObj==null)
 		{
 			return;
 		}
 		// Copies world rotation only; position and scale are left alone.
-		this.myTransform.rotation = this.anchorTransform.rotation;
+		this.myTransform.rotation = this.anchorObj.transform.rotation;
 	}
 }

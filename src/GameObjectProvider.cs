@@ -148,7 +148,7 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			for (int i = 0; i < this.objectStock[oType].Count; i++)
 			{
-				if (!this.objectStock[oType][i].gameObject.activeSelf)
+				if (this.objectStock[oType][i] != null && !this.objectStock[oType][i].gameObject.activeSelf)
 				{
 					return this.objectStock[oType][i];
 				}
@@ -231,7 +231,7 @@ public class GameObjectProvider : MonoBehaviour
 
 	public PlayMakerFSM GetFSM(string fsmName)
 	{
-		if (this.fsmStock.ContainsKey(fsmName))
+		if (this.fsmStock != null && this.fsmStock.ContainsKey(fsmName))
 		{
 			return this.fsmStock[fsmName];
 		}
@@ -345,6 +345,10 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		foreach (GameObject gameObject in this.objectStock[oType])
 		{
+			if (gameObject == null)
+			{
+				continue;
+			}
 			this.StartupObject(gameObject, null);
 			foreach (object obj in gameObject.transform)
 			{
@@ -421,6 +425,10 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		foreach (GameObject gameObject in this.objectStock[oType])
 		{
+			if (gameObject == null)
+			{
+				continue;
+			}
 			this.QuitObject(gameObject);
 			foreach (object obj in gameObject.transform)
 			{

@@ -2,9 +2,16 @@ using UnityEngine;
 
 public class ShaderAssign : MonoBehaviour 
 {
+	Material mat;
+	
 	void OnEnable()
 	{
-		Material mat = new Material(Shader.Find("Standard"));
+		mat = new Material(Shader.Find("Standard"));
 		GetComponent<Renderer>().sharedMaterial = mat;
+	}
+	
+	void OnDisable()
+	{
+		Destroy(mat);
 	}
 }

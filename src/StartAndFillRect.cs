@@ -4,6 +4,11 @@ public class StartAndFillRect : MonoBehaviour
 {
 	public float extendSize;
 	
+	void Start()
+	{
+		RectToFill();
+	}
+	
 	void RectToFill()
 	{
 		// Stretches to the parent with extendSize added on each axis, centred.

@@ -82,15 +82,20 @@ public class CoreTests
 	public void LanguageChangeRelabelsLiveLabels()
 	{
 		World.Start();
+		new GameObject("AppData").AddComponent<AppData>();
 		GameObject go = new GameObject("label");
 		Text text = go.AddComponent<Text>();
 		go.AddComponent<UILocalize>().key = "youWin";
+		// The label's own entry scales its Korean text; the app-wide data has no Korean entry.
+		go.AddComponent<DCFontReplace>().opt = new[] { new LocalData { localCode = "korean", defaultFontScale = 1.5f } };
 		World.Frames(1);
 		Assert.Equal("You win!", text.text);
 
 		text.text = "stale";
 		Localization.language = "korean";
 		Assert.Equal("승리!", text.text);
+		Assert.Equal(21, text.fontSize);
+		Assert.Empty(PlayerLoop.Errors);
 		Assert.Equal("noSuchKey", Localization.Get("noSuchKey"));
 	}
 

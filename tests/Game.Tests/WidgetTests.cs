@@ -72,6 +72,57 @@ public class WidgetTests
 		Assert.True(pool.IsSpawned(first));
 		Assert.Equal(2, pool.group.childCount);
 		Assert.Empty(PlayerLoop.Errors);
+
+		// A killed member stays listed: the next free one is the live hidden one, and the group
+		// still starts and quits the other members with their children.
+		GameObject[] coins = { new GameObject("coin"), DialogTests.Inactive("coin") };
+		DialogTests.Add<Transform>(coins[1], "shine").gameObject.SetActive(false);
+		GameObjectProvider.Instance.InsertObjectList(coins);
+		GameObjectProvider.Instance.KillObject(coins[0]);
+		World.Frames(1);
+		Assert.Same(coins[1], GameObjectProvider.Instance.GetObjectNotActive("coin"));
+		GameObjectProvider.Instance.StartupChildObject("coin");
+		Assert.True(coins[1].transform.GetChild(0).gameObject.activeSelf);
+		GameObjectProvider.Instance.QuitChildObject("coin");
+		Assert.False(coins[1].activeSelf);
+
+		// A closing toast not taken from a pool (no pool named) falls back to a plain close.
+		GameObject toast = new GameObject("toast");
+		toast.AddComponent<DCAnimateDespawn>();
+		GameObjectProvider.Instance.QuitObject(toast);
+		Assert.False(toast.activeSelf);
+
+		// A scene's provider that prepared no FSM answers an unknown name with null.
+		Object.Destroy(GameObjectProvider.Instance.gameObject);
+		World.Frames(1);
+		GameObject holder = DialogTests.Inactive("GameObjectProvider");
+		holder.AddComponent<GameObjectProvider>();
+		holder.SetActive(true);
+		Assert.Null(GameObjectProvider.Instance.GetFSM("GameControl"));
+	}
+
+	[Fact]
+	public void LinkedMarkersFollowTheirAnchorAndABackdropFillsItsPanel()
+	{
+		World.Start();
+		// A marker whose anchor is set after it woke follows that anchor's place and turn.
+		GameObject marker = new GameObject("marker"), anchor = new GameObject("target");
+		anchor.transform.position = new Vector3(1, 2, 3);
+		anchor.transform.rotation = Quaternion.Euler(0, 90, 0);
+		marker.AddComponent<DCLinkPosition>().anchorObj = anchor;
+		marker.AddComponent<DCLinkRotation>().anchorObj = anchor;
+		World.Frames(1);
+		Assert.Equal(anchor.transform.position, marker.transform.position);
+		Assert.Equal(anchor.transform.rotation, marker.transform.rotation);
+
+		// A backdrop stretches over its panel, extendSize larger on each axis.
+		RectTransform panel = new GameObject("panel").AddComponent<RectTransform>();
+		panel.sizeDelta = new Vector2(300, 200);
+		RectTransform backdrop = DialogTests.Add<RectTransform>(panel.gameObject, "backdrop");
+		backdrop.gameObject.AddComponent<StartAndFillRect>().extendSize = 20;
+		World.Frames(1);
+		Assert.Equal(new Vector2(320, 220), backdrop.rect.size);
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]
@@ -127,6 +178,13 @@ public class WidgetTests
 		Assert.Equal(new[] { true, false }, popups.Select(p => p.activeSelf));
 		toggle.onClick.Invoke();
 		Assert.False(popups[0].activeSelf);
+
+		// A panel of an area whose manager is not there yet opens and closes untracked.
+		GameObject side = DialogTests.Inactive("sidePanel");
+		side.AddComponent<SoloAssign>().soloName = "sideArea";
+		side.SetActive(true);
+		side.SetActive(false);
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]
