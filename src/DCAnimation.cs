@@ -61,17 +61,17 @@ public class DCAnimation : MonoBehaviour {
         anim.OnIntervalInt = intervalHandler;
         anim.OnAnimFinish = finishHandler;
         anim.curStep = 1;
+        anim.curTime = 0;
         anim.isRealTimeAnim = isRealTimeAnim;
 
         anim.Play();
     }
 
     /// <summary>
-    /// Forwards without the real-time flag, so disableDestroy lands in the isRealTimeAnim parameter
-    /// and the default true is always used for disableDestroy.
+    /// Forwards on game time (not real time), passing disableDestroy on.
     /// </summary>
     public static void AddCountAnim(GameObject obj, long startNum, long endNum, int step, float duration, System.Action<long> intervalHandler, System.Action finishHandle, bool disableDestroy = true) {
-        AddCountAnim(obj, startNum, endNum, step, duration, false, intervalHandler, finishHandle, disableDestroy);
+        AddCountAnim(obj, startNum, endNum, step, duration, false, intervalHandler, finishHandle, false, disableDestroy);
     }
     public static void AddCountFloatAnim(GameObject obj, float startNum, float endNum, int step, float duration, bool overwrite, System.Action<float> intervalHandler, System.Action finishHandler, bool disableDestroy = true) {
         DCAnimation anim;
@@ -94,6 +94,7 @@ public class DCAnimation : MonoBehaviour {
         anim.OnIntervalFloat = intervalHandler;
         anim.OnAnimFinish = finishHandler;
         anim.curStep = 1;
+        anim.curTime = 0;
 
         anim.Play();
     }
@@ -154,6 +155,7 @@ public class DCAnimation : MonoBehaviour {
                         OnIntervalInt(fromInt);
                     }
                     Stop();
+                    return;
                 }
                 // Interval between steps, e.g. 2 s over 50 steps gives 0.04 s; a zero step count
                 // divides by zero.
@@ -165,6 +167,7 @@ public class DCAnimation : MonoBehaviour {
                         OnIntervalFloat(fromFloat);
                     }
                     Stop();
+                    return;
                 }
                 intervalDuration = totalDuration / stepInt;
                 break;

@@ -97,7 +97,7 @@ public class DCAudioControl : DCObject {
 	}
 	
 	public void audioEnd(){
-		aSrc.volume = 0;
+		aSrc.volume = volume;
 		aSrc.Stop();
 		aSrc.enabled = false;
 		stat = Stat.ready;

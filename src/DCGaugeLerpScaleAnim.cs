@@ -57,7 +57,8 @@ public class DCGaugeLerpScaleAnim : MonoBehaviour
 		{
 			if (this.gaugeImage != null)
 			{
-				return this.val;
+				Vector3 scale = this.gaugeImage.transform.localScale;
+				return this.x ? scale.x : (this.y ? scale.y : scale.z);
 			}
 			return 0f;
 		}

@@ -47,12 +47,12 @@ public class DCMatChangeAnimation : MonoBehaviour
 		}
 
 		float timer = Time.time - startTime;
-		// After the duration the materials are restored and the animation stops, though this frame
-		// still evaluates the curve below.
+		// After the duration the materials are restored and the animation stops.
 		if (timer>duration)
 		{
 			DefaultMat();
 			isStart = false;
+			return;
 		}
 
 		// Acts as a switch: a curve value of 1 or more shows the changed materials, anything lower

@@ -51,7 +51,7 @@ public class DCRandomMoveToPoint : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// startTime set to -1 marks the move as started, so it fires once per enable.
-		if(startTime>0 && Time.time>startTime+startDelay){
+		if(startTime>=0 && Time.time>startTime+startDelay){
 			startTime=-1;
 			StartMove();
 		}

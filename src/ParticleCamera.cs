@@ -20,7 +20,7 @@ public class ParticleCamera : MonoBehaviour {
 		_renderTexture = new RenderTexture(Screen.width/2, Screen.height/2, 16);
 		GetComponent<Camera>().targetTexture = _renderTexture;
 		StartCoroutine(RenderParticles());
-		gameObject.SetActive(false);
+		GetComponent<Camera>().enabled = false;
 	}
 
 	IEnumerator RenderParticles(){

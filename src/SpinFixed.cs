@@ -38,7 +38,7 @@ public class SpinFixed : MonoBehaviour
 		// With a Rigidbody the spin runs in FixedUpdate, otherwise in Update, never both.
 		if (GetComponent<Rigidbody>() != null)
 		{
-			ApplyDelta(ignoreTimeScale ? realDelta : Time.smoothDeltaTime);
+			ApplyDelta(ignoreTimeScale ? realDelta : Time.fixedDeltaTime);
 		}
 	}
 

@@ -33,7 +33,7 @@ public class SpinFixedInterval : MonoBehaviour
 	{
 		if (GetComponent<Rigidbody>() != null)
 		{
-			timer += ignoreTimeScale ? realDelta : Time.smoothDeltaTime;
+			timer += ignoreTimeScale ? realDelta : Time.fixedDeltaTime;
 			
 			// Each time the timer passes interval it resets and turns by a fixed step, so the spin
 			// speed depends on interval, not frame rate.

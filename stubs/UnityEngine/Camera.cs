@@ -38,8 +38,12 @@ namespace UnityEngine
 			set { m_Aspect = value; }
 		}
 
+		public delegate void CameraCallback(Camera cam);
+		// Raised after a camera renders; the loop renders no camera by itself, only Render() does.
+		public static CameraCallback onPostRender;
+
 		// Nothing is drawn in the stand-in.
-		public void Render() { }
+		public void Render() { if (onPostRender != null) onPostRender(this); }
 
 		// Half the view's height and width at the given distance along the camera's forward.
 		void HalfExtents(float depth, out float halfW, out float halfH)

@@ -107,6 +107,7 @@ namespace UnityEngine
 
 		public void SetColor(string name, Color value) { values[name] = value; }
 		public void SetFloat(string name, float value) { values[name] = value; }
+		public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) ? (float)v : 0f; }
 		public void SetTextureOffset(string name, Vector2 value) { values[name + "_Offset"] = value; }
 	}
 

@@ -132,6 +132,16 @@ public class WidgetTests
 	[Fact]
 	public void EffectsCountColourMoveAndFlipFramesOverTime()
 	{
+		// A badge built with the first scene wakes at time zero; after its delay it drifts to a
+		// point of its range (here one point).
+		PlayerLoop.Reset();
+		DCRandomMoveToPoint drift = new GameObject("badge").AddComponent<DCRandomMoveToPoint>();
+		drift.minRange = drift.maxRange = new Vector3(0, 50, 0);
+		drift.speed = 100f;
+		drift.startDelay = 0.1f;
+		World.Seconds(1f);
+		Assert.Equal(new Vector3(0, 50, 0), drift.transform.localPosition);
+
 		World.Start();
 		// A looping crowd sound that the scene starts with a half-second fade: a count from 0 to
 		// 100 % of its volume in steps.
@@ -142,6 +152,13 @@ public class WidgetTests
 		source.clip = Resources.Load<AudioClip>("sound/crowd");
 		crowd.AddComponent<DCAudioControl>().fadeTime = 0.5f;
 		crowd.SetActive(true);
+		// A cheer without a fade.
+		GameObject cheer = DialogTests.Inactive("cheer");
+		AudioSource cheerSource = cheer.AddComponent<AudioSource>();
+		cheerSource.volume = 0.6f;
+		cheerSource.clip = Resources.Load<AudioClip>("sound/cheer");
+		DCAudioControl cheerControl = cheer.AddComponent<DCAudioControl>();
+		cheer.SetActive(true);
 		World.Frames(1);
 		Assert.False(source.enabled);
 
@@ -184,6 +201,47 @@ public class WidgetTests
 		Assert.Equal(colour.endColor, colour.img.color);
 		Assert.Equal(new Vector3(0, 100, 0), fx.transform.localPosition);
 		Assert.Equal("hit3", frames.imgSprite.sprite.name);
+
+		// The cheer, quit and then restarted as the audio pool restarts a sound (enable, init,
+		// Startup), plays at its own volume again.
+		GameObjectProvider.Instance.StartupObject(cheer);
+		GameObjectProvider.Instance.QuitObject(cheer);
+		cheer.SetActive(true);
+		cheerControl.init();
+		cheerControl.Startup();
+		Assert.Equal(0.6f, cheerSource.volume);
+
+		// The aim gauges follow their amounts (ScopeAimTime sets them each frame) also where the
+		// two are equal: full and red at first, then the colour halfway and the fill to match.
+		ImageCircleGauge image = DialogTests.Inactive("aimGauge").AddComponent<ImageCircleGauge>();
+		image.circleGaugeImg = image.gameObject.AddComponent<Image>();
+		SpriteCircleGauge sprite = DialogTests.Inactive("aimSprite").AddComponent<SpriteCircleGauge>();
+		sprite.circleGaugeRanderer = sprite.gameObject.AddComponent<SpriteRenderer>();
+		sprite.circleGaugeRanderer.sharedMaterial = new Material();
+		image.gameObject.SetActive(true);
+		sprite.gameObject.SetActive(true);
+		World.Frames(1);
+		Assert.Equal(Color.red, image.circleGaugeImg.color);
+		Assert.Equal(Color.red, sprite.circleGaugeRanderer.color);
+		image.colorAmt = sprite.colorAmt = 0.5f;
+		World.Frames(1);
+		image.fillAmt = sprite.fillAmt = 0.5f;
+		World.Frames(1);
+		Assert.Equal(0.5f, image.circleGaugeImg.fillAmount);
+		Assert.Equal(0.5f, sprite.circleGaugeRanderer.material.GetFloat("_Fill"));
+
+		// The particle camera renders its texture when it wakes and then once a frame.
+		GameObject particles = DialogTests.Inactive("particleCamera");
+		Camera particleCam = particles.AddComponent<Camera>();
+		particleCam.orthographic = true;
+		particles.AddComponent<ParticleCamera>();
+		int renders = 0;
+		Camera.CameraCallback counter = cam => renders += cam == particleCam ? 1 : 0;
+		Camera.onPostRender += counter;
+		particles.SetActive(true);
+		World.Frames(3);
+		Camera.onPostRender -= counter;
+		Assert.Equal(4, renders);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
