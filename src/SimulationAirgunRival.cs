@@ -59,6 +59,9 @@ public class SimulationAirgunRival : MonoBehaviour
 
     void Update()
     {
+        if (rivalShotTime == null)
+            return;
+
         for (int i = 0; i < 5; i++)
             UpdateRival(i);
     }

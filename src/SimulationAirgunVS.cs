@@ -67,6 +67,9 @@ public class SimulationAirgunVS : MonoBehaviour
 
     void Update()
     {
+        if (rivalShotTime == null)
+            return;
+
         for (int i = 0; i < rivalShotTime.Length; i++)
             UpdateRival(i);
     }

@@ -56,6 +56,9 @@ public class SimulationShotgunRival : MonoBehaviour
 
     void Update()
     {
+        if (rivalShotTime == null)
+            return;
+
         for (int i = 0; i < 5; i++)
             UpdateRival(i);
     }

@@ -77,6 +77,9 @@ public class SimulationShotgunVS : MonoBehaviour
 
     void Update()
     {
+        if (rivalShotTime == null)
+            return;
+
         for (int i = 0; i < rivalShotTime.Length; i++)
             UpdateRival(i);
     }

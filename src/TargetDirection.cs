@@ -40,6 +40,10 @@ public class TargetDirection : MonoBehaviour {
                 this.SetTargetAnchorActive(false);
             }
         }
+        else
+        {
+            this.SetTargetAnchorActive(false);
+        }
     }
 
 	private float GetAngle2Float(float angle)

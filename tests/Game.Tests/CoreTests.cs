@@ -24,6 +24,8 @@ public class CoreTests
 		Assert.NotNull(DataClass.Instance);
 		Assert.NotNull(SettingData.Instance);
 		Assert.NotNull(DataClass.Instance.gameData.playerData);
+		// These scenes hold no season catalogue: its lists are made from none without an error.
+		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]

@@ -399,6 +399,22 @@ public class MatchTests
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
+	[Fact]
+	public void RivalSimulationsWaitQuietlyInAGameSceneOpenedWithoutTheStartScene()
+	{
+		// The game scene played on its own: no start flag and no DataClass when its rival
+		// simulations wake, so they have nothing to run.
+		PlayerLoop.Reset();
+		StartFlag.isStart = false;
+		GameObject rivals = new GameObject("simulations");
+		rivals.AddComponent<SimulationAirgunRival>();
+		rivals.AddComponent<SimulationShotgunRival>();
+		rivals.AddComponent<SimulationAirgunVS>();
+		rivals.AddComponent<SimulationShotgunVS>();
+		World.Frames(3);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
 	// The versus HUD and the computer rival, registered with GameObjectProvider as the scene does.
 	internal void AddVersusObjects()
 	{
