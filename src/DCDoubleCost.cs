@@ -14,7 +14,7 @@ public class DCDoubleCost {
             double a = 0;
             try
             {
-                a = double.Parse(amountS);
+                a = double.Parse(amountS, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -24,9 +24,9 @@ public class DCDoubleCost {
 		}
         set
         {
-            // Parse and ToString use the current culture, so the decimal separator follows the
-            // device setting.
-            amountS = value.ToString();
+            // Parse and ToString use the invariant culture, so the decimal separator is a dot
+            // whatever the device setting.
+            amountS = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 	}
 	public double addBase;
@@ -35,6 +35,6 @@ public class DCDoubleCost {
 	
 	public DCDoubleCost(DCCostType  cType, double amt = 0) {
         type = cType;
-        amountS = amt.ToString();
+        amountS = amt.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

@@ -113,9 +113,10 @@ public static void writeDCFileData(string path, DCFileData jbfd)
 }
 public static void writeFileData(string path, DCFileData jbfd)
 {
+    string fileID = string.IsNullOrEmpty(userID) ? path : userID + path;
     jbfd.writeTime = DateTime.Now;
-    EncryptAndSerialize<DCFileData>(internalPath + "/" + path + ".bytes", jbfd);
-    fileCache[path] = jbfd;
+    EncryptAndSerialize<DCFileData>(internalPath + "/" + fileID + ".bytes", jbfd);
+    fileCache[fileID] = jbfd;
 }
 public static DCFileData readDCFileData(string path)
 {
@@ -263,7 +264,7 @@ public static T readFileBodyT<T>(string path) where T : class
     {
         try
         {
-            return tmp.fileBody as T;
+            return (T)tmp.fileBody;
         }
         catch
         {
@@ -494,6 +495,8 @@ public static T DecryptAndDeserializeFromTextAsset<T>(string filename)
 {
     DESCryptoServiceProvider cryptic = new DESCryptoServiceProvider();
     var tmp = (TextAsset)Resources.Load(filename, typeof(TextAsset));
+    if (tmp == null)
+        return default(T);
 
     using (Stream fs = new MemoryStream(tmp.bytes))
     {

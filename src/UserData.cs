@@ -441,13 +441,15 @@ public class UserData
         if (!purchasedItemList.Contains("aPistol01"))
         {
             purchasedItemList.Add("aPistol01");
-            equippedItemList.Add("aPistol01");
+            if (!equippedItemList.Contains("aPistol01"))
+                equippedItemList.Add("aPistol01");
         }
 
         if (!purchasedItemList.Contains("goggle01"))
         {
             purchasedItemList.Add("goggle01");
-            equippedItemList.Add("goggle01");
+            if (!equippedItemList.Contains("goggle01"))
+                equippedItemList.Add("goggle01");
         }
     }
 

@@ -65,6 +65,27 @@ public class CoreTests
 	}
 
 	[Fact]
+	public void FileWrittenForAUserIsReadBackForThatUser()
+	{
+		string path = World.Start();
+		DCFileManager.userID = "player1";
+		try
+		{
+			UserData saved = new UserData();
+			saved.Bucks = 30;
+			DCFileManager.writeFileData(DataClass.userDataFile, new DCFileData(DataClass.userDataFile, saved));
+			Assert.Same(saved, DCFileManager.readFileBodyT<UserData>(DataClass.userDataFile));
+
+			World.Start(path);
+			Assert.Equal(30, DataClass.Instance.userData.Bucks);
+		}
+		finally
+		{
+			DCFileManager.userID = string.Empty;
+		}
+	}
+
+	[Fact]
 	public void SettingsAreKeptAcrossStarts()
 	{
 		string path = World.Start();

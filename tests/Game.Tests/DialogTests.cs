@@ -445,6 +445,26 @@ public class DialogTests
 	}
 
 	[Fact]
+	public void DoubleCostShowsItsSavedAmountOnACommaDecimalDevice()
+	{
+		World.Start();
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		try
+		{
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+			DCDoubleCost saved = new DCDoubleCost(DCCostType.bucks, 2.75);
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			DCCostControl cost = CostControl(new GameObject("price"));
+			cost.CostDouble = saved;
+			Assert.Equal("3", cost.amountText.text);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
 	public void BucksCounterCountsToTheNewBalance()
 	{
 		World.Start();
