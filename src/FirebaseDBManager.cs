@@ -56,11 +56,12 @@ public class FirebaseDBManager: MonoBehaviour {
             pingReceiveTime += Time.deltaTime;
             shootingTime += Time.deltaTime;
 
-            // A ping goes out roughly every 1.5 seconds, and only the ping timer is reset here.
+            // A ping goes out roughly every 1.5 seconds; an answered ping (state 2) resets the
+            // receive timer.
             if (pingTime > 1.5f)
             {
                 pingTime = 0;
-                BattlePing((int state) => { });
+                BattlePing((int state) => { if (state == 2) pingReceiveTime = 0; });
                                     
             }
 
@@ -328,9 +329,8 @@ public class FirebaseDBManager: MonoBehaviour {
             // Any previous room listener flag is cleared before the new room path is set.
             RoomListenerRemove();
 
-            // Only AirGun uses the air path here, while CheckRoom sends every mode except ShotGun
-            // to the air path.
-            if (DataClass.Instance.gameData.selectedGameMode == DCGameMode.AirGun)
+            // Every mode except ShotGun uses the air path, the path CheckRoom searches.
+            if (DataClass.Instance.gameData.selectedGameMode != DCGameMode.ShotGun)
             {
                 this.roomName = "/room/air/room_" + userID;
             }
@@ -376,14 +376,18 @@ public class FirebaseDBManager: MonoBehaviour {
                 return;
             }
 
+            coroutingData = DelayBooleanData(callback);
+            StartCoroutine(coroutingData);
+
             // Success is reported before roomName is set, so code run by the callback still sees
             // the previous roomName.
+            StopCoroutine(coroutingData);
             if (callback != null)
             {
                 callback(true);
             }
 
-            if (DataClass.Instance.gameData.selectedGameMode == DCGameMode.AirGun)
+            if (DataClass.Instance.gameData.selectedGameMode != DCGameMode.ShotGun)
             {
                 this.roomName = "/room/air/" + room;
             }
@@ -724,22 +728,22 @@ public class FirebaseDBManager: MonoBehaviour {
 	}
 
     /// <summary>
-    /// Same joining for scores, using float's default ToString; e.g. [9.5, 10] gives "9.5,10".
+    /// Same joining for scores, written with a decimal point in any culture; e.g. [9.5, 10] gives "9.5,10".
     /// </summary>
     string GetScoreListToString(List<float> list)
     {
         string str = string.Empty;
         if (list.Count == 1)
         {
-            str += list[0];
+            str += list[0].ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (list.Count > 1)
         {
             for (int loop = 0; loop < list.Count - 1; loop++)
             {
-                str += list[loop] + ",";
+                str += list[loop].ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
             }
-            str += list[list.Count - 1];
+            str += list[list.Count - 1].ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
         return str;
     }

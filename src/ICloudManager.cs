@@ -51,7 +51,10 @@ public class ICloudManager : MonoBehaviour
     {
         Debug.Log("UnityLog1");
 #if UNITY_IPHONE
-       iCloudSaveData(strMessage);
+        if (!UnityEngine.Application.isEditor)
+        {
+            iCloudSaveData(strMessage);
+        }
 #elif UNITY_ANDROID
 #endif
     }

@@ -45,12 +45,13 @@ public class NTPTime : MonoBehaviour {
 			timer += Time.deltaTime;
 			yield return null;
 		}
-		if (string.IsNullOrEmpty(www.error) && !failed) {
-			var timestamp = System.Text.RegularExpressions.Regex.Match(www.text,"(?<=\\btime=\")[^\"]*").Value;
+		long microseconds = 0;
+		// A reply without a numeric time= value fails like an error does.
+		if (string.IsNullOrEmpty(www.error) && !failed && long.TryParse(System.Text.RegularExpressions.Regex.Match(www.text,"(?<=\\btime=\")[^\"]*").Value, out microseconds)) {
 			// Takes the quoted value after time= and divides it by 1000, treating it as
 			// microseconds: 1,000,000 becomes 1000 ms, one second after the Unix epoch, and the
 			// result is then made local.
-			double  milliseconds = Convert.ToInt64(timestamp) / 1000.0;
+			double  milliseconds = microseconds / 1000.0;
 			dateTime = new DateTime(1970, 1, 1).AddMilliseconds(milliseconds).ToLocalTime();
 			
 			isReady = true;
@@ -63,5 +64,6 @@ public class NTPTime : MonoBehaviour {
 			if (timeRecieve != null)
 				timeRecieve(false,DateTime.Now);
 		}
+		www.Dispose();
 	}
 }

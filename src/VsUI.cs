@@ -100,6 +100,7 @@ public class VsUI : DCAnimateClose
 
         DataClass.Instance.gameData.OnMatchRewardIndexChange.OnAction -= UpdateMatchReward;
         SettingData.Instance.OnSettingChange.OnAction -= UpdateFlagCode;
+        FirebaseDBManager.Instance.OnVSPlayerChange.OnAction -= VSPlayerChange;
 
         // Leaving the screen always clears this player's room entry, whatever state matchmaking is
         // in.
@@ -142,14 +143,14 @@ public class VsUI : DCAnimateClose
                 if (type.Equals("A"))
                 {
                     // The callback can come after the screen has closed; listeners and coroutines
-                    // are only attached while it is active.
+                    // are only attached while it is active, on every reply.
                     if (this.gameObject.activeSelf)
                     {
                         FirebaseDBManager.Instance.OnVSPlayerChange.OnAction += VSPlayerChange;
                         StartCoroutine(WaitOtherPlyer());
                     }
                 }
-                else if (type.Equals("B"))
+                else if (type.Equals("B") && this.gameObject.activeSelf)
                 {
                     FirebaseDBManager.Instance.LoadUserData((bool success) =>
                     {
@@ -167,7 +168,7 @@ public class VsUI : DCAnimateClose
                         }
                     });
                 }
-                else
+                else if (this.gameObject.activeSelf)
                 {
                     StartCoroutine(WaitOtherPlyer());
                 }
@@ -282,8 +283,10 @@ public class VsUI : DCAnimateClose
     {
         Debug.Log("VSPlayerChange : " + name);
 
-        // Unsubscribed at once so only the first joining player is taken.
+        // Unsubscribed at once so only the first joining player is taken, and the wait for a
+        // rival (WaitOtherPlyer, the only coroutine running here) stops so no bot replaces them.
         FirebaseDBManager.Instance.OnVSPlayerChange.OnAction -= VSPlayerChange;
+        StopAllCoroutines();
 
         FirebaseDBManager.Instance.LoadUserData((bool success) =>
         {

@@ -439,6 +439,32 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void VersusWithARealRivalKeepsTheRivalWhilePingsAnswerAndTakesTheFeeOnce()
+	{
+		StartStage(DCGameMode.AirPistol, 0, GameData.GameType.vsGame);
+		AddVersusObjects();
+		ud.Coin = 1000;
+		Add<VsUI>(null).ButtonAct_Start();
+		// The pistol's room is kept under the air path, where CheckRoom looks for it.
+		Assert.StartsWith("/room/air/", FirebaseDBManager.Instance.roomName);
+
+		// A rival joins within the seven seconds: the database's part keeps the rival's id and
+		// profile and raises the join event.
+		World.Seconds(2);
+		FirebaseDBManager.Instance.vsPlayerID = "rival";
+		gd.vsPlayerData = new CharacterData("rival", "Rival", string.Empty, "KR", string.Empty);
+		FirebaseDBManager.Instance.OnVSPlayerChange.doAction("rival");
+		World.Seconds(8);
+		Assert.Equal(new object[] { 900, false }, new object[] { ud.Coin, gd.vsPlayerData.isBot });
+
+		// The pre-match screen readies the battle; answered pings keep the rival past five seconds.
+		Add<StartVSInfoUI>(null);
+		World.Seconds(16);
+		Assert.Equal(new object[] { false, true }, new object[] { gd.vsPlayerData.isBot, gd.isVSReady });
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
 	public void LevelVersusGoesToItsShootOffWhichStillLevelIsALoss()
 	{
 		StartStage(DCGameMode.AirGun, 0, GameData.GameType.vsGame);

@@ -107,6 +107,7 @@ public class ProgressTests
 		{
 			Answer(server, "200 OK", "<timestamp time=\"1500000000123000\" delay=\"0\"/>");
 			Answer(server, "500 Internal Server Error", "");
+			Answer(server, "200 OK", "<timestamp delay=\"0\"/>");
 		});
 		try
 		{
@@ -115,6 +116,9 @@ public class ProgressTests
 			(bool ok, DateTime time) = AskTime();
 			Assert.False(ok);
 			Assert.InRange(time, before, DateTime.Now);
+			// A reply without its time is a failure too: the device clock, and the service ready again.
+			Assert.False(AskTime().Item1);
+			Assert.True(NTPTime.Instance.isReady);
 			Assert.True(serving.Wait(1000));
 		}
 		finally
