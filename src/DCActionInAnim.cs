@@ -41,7 +41,7 @@ public class DCActionInAnim : MonoBehaviour {
         if (prefabObj == null) return;
         if (num < 0 || num >= prefabObj.Length) return;
         
-		GameObject g = (GameObject)Instantiate (prefabObj [num]);
+		GameObject g = Instantiate (prefabObj [num]);
 		g.transform.position = transform.position;
 	}
 
@@ -97,25 +97,25 @@ public class DCActionInAnim : MonoBehaviour {
 	}
 
 	public void mesageToObject(string msg) {
-        DCObject obj = gameObject.GetComponent<DCObject>()as DCObject;
+        DCObject obj = gameObject.GetComponent<DCObject>();
         if (obj == null) return;
         obj.Message(msg);
     }
 
     public void sendActionStart() {
-        DCObject obj = gameObject.GetComponent<DCObject>() as DCObject;
+        DCObject obj = gameObject.GetComponent<DCObject>();
         if (obj == null) return;
         obj.OnActionStart.doAction();
     }
 
     public void sendActionImpact() {
-        DCObject obj = gameObject.GetComponent<DCObject>() as DCObject;
+        DCObject obj = gameObject.GetComponent<DCObject>();
         if (obj == null) return;
         obj.OnActionImpact.doAction();
     }
 
     public void sendActionEnd() {
-        DCObject obj = gameObject.GetComponent<DCObject>() as DCObject;
+        DCObject obj = gameObject.GetComponent<DCObject>();
         if (obj == null) return;
         obj.OnActionEnd.doAction();
     }

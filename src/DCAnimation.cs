@@ -234,7 +234,7 @@ public class DCAnimation : MonoBehaviour {
                     curTime = 0;
                     // Value is from + (to - from) * step / steps; e.g. from 0 to 100 over 4 steps
                     // gives 25, 50, 75, 100, with the last step landing exactly on the end value.
-                    long n = (long)((fromInt) + (long)(((double)(toInt - fromInt) * curStep) / (stepInt)));
+                    long n = (fromInt) + (long)(((double)(toInt - fromInt) * curStep) / (stepInt));
                     if(OnIntervalInt != null) { OnIntervalInt(n); }
                     curStep++;
                     if(curStep > stepInt) { Stop(); }
@@ -244,7 +244,7 @@ public class DCAnimation : MonoBehaviour {
                 if(curTime > intervalDuration) {
                     curTime = 0;
                     // Same interpolation in floating point, so the final step reaches toFloat.
-                    float n = (float)((fromFloat) + (toFloat - fromFloat) * curStep / stepInt);
+                    float n = (fromFloat) + (toFloat - fromFloat) * curStep / stepInt;
                     if(OnIntervalFloat != null) { OnIntervalFloat(n); }
                     curStep++;
                     if(curStep > stepInt) { Stop(); }

@@ -44,7 +44,7 @@ public class LimitAllArea : MonoBehaviour {
 	Vector2 GetPosition(Vector3 pos){
 		Vector3 screenPosition = cam.WorldToScreenPoint(pos);
 		screenPosition.z = cam.nearClipPlane;
-		return (Vector2)cam.ScreenToWorldPoint(screenPosition);
+		return cam.ScreenToWorldPoint(screenPosition);
 	}
 	
 }

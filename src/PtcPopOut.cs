@@ -22,7 +22,7 @@ public class PtcPopOut : MonoBehaviour {
 		
 		GameObject bulletPrefab; 
 		// The equipped bullet item must have an entry in ItemStatic.dict, or the lookup throws.
-		bulletPrefab = Resources.Load<GameObject>(ItemStatic.dict[userData.GetEquippedItemOf(DCItemType.Bullet)].playablePrefabPath) as GameObject;
+		bulletPrefab = Resources.Load<GameObject>(ItemStatic.dict[userData.GetEquippedItemOf(DCItemType.Bullet)].playablePrefabPath);
 		
 		bulletMeshPoint.FillObject(bulletPrefab, false);
 	}
