@@ -48,24 +48,23 @@ public class DCFragment : MonoBehaviour
 			this.fragmentAnchor = base.transform;
 		}
 		// Counts the fragments still alive; Update decrements it as fragments expire.
-		this.fragmentCount = (float)this.fragmentAnchor.childCount;
+		this.fragmentCount = this.fragmentAnchor.childCount;
 		this.lifeArray = new float[this.fragmentAnchor.childCount];
 		this.fragmentObjectArray = new GameObject[this.fragmentAnchor.childCount];
 		this.fragmentObjectPos = new Vector3[this.fragmentAnchor.childCount];
 		this.fragmentObjectRot = new Vector3[this.fragmentAnchor.childCount];
-		int num = 0;
-		foreach (object obj in this.fragmentAnchor)
+		int index = 0;
+		foreach (Transform fragment in this.fragmentAnchor)
 		{
-			Transform transform = (Transform)obj;
 			// Lifetime is drawn from life ± lifeVariable/2, for example life 3 and lifeVariable 1
 			// give 2.5 to 3.5 seconds.
-			this.lifeArray[num] = UnityEngine.Random.Range(this.life - this.lifeVariable / 2f, this.life + this.lifeVariable / 2f) + this.startTime;
-			this.fragmentObjectArray[num] = transform.gameObject;
-			this.fragmentObjectPos[num] = transform.localPosition;
-			this.fragmentObjectRot[num] = transform.localEulerAngles;
+			this.lifeArray[index] = UnityEngine.Random.Range(this.life - this.lifeVariable / 2f, this.life + this.lifeVariable / 2f) + this.startTime;
+			this.fragmentObjectArray[index] = fragment.gameObject;
+			this.fragmentObjectPos[index] = fragment.localPosition;
+			this.fragmentObjectRot[index] = fragment.localEulerAngles;
 			// Fragments stay frozen in place until OnEnable releases them.
-			transform.GetComponent<Rigidbody>().isKinematic = true;
-			num++;
+			fragment.GetComponent<Rigidbody>().isKinematic = true;
+			index++;
 		}
 	}
 
@@ -74,26 +73,25 @@ public class DCFragment : MonoBehaviour
 		this.isActive = true;
 		this.startTime = Time.time;
 		// Restores the count, because Update lowered it during the previous run.
-		this.fragmentCount = (float)this.fragmentAnchor.childCount;
-		int num = 0;
-		foreach (GameObject gameObject in this.fragmentObjectArray)
+		this.fragmentCount = this.fragmentAnchor.childCount;
+		int index = 0;
+		foreach (GameObject fragmentObject in this.fragmentObjectArray)
 		{
-			gameObject.SetActive(true);
+			fragmentObject.SetActive(true);
 		}
-		foreach (object obj in this.fragmentAnchor)
+		foreach (Transform fragment in this.fragmentAnchor)
 		{
-			Transform transform = (Transform)obj;
-			transform.localPosition = this.fragmentObjectPos[num];
-			transform.localEulerAngles = this.fragmentObjectRot[num];
+			fragment.localPosition = this.fragmentObjectPos[index];
+			fragment.localEulerAngles = this.fragmentObjectRot[index];
 			// Stored as an absolute expiry time, so Update can compare it directly with Time.time.
-			this.lifeArray[num] = UnityEngine.Random.Range(this.life - this.lifeVariable / 2f, this.life + this.lifeVariable / 2f) + this.startTime;
-			transform.GetComponent<Rigidbody>().isKinematic = false;
-			transform.GetComponent<Rigidbody>().velocity = Vector3.zero;
+			this.lifeArray[index] = UnityEngine.Random.Range(this.life - this.lifeVariable / 2f, this.life + this.lifeVariable / 2f) + this.startTime;
+			fragment.GetComponent<Rigidbody>().isKinematic = false;
+			fragment.GetComponent<Rigidbody>().velocity = Vector3.zero;
 			// Centre is exploPoint if set, otherwise this object, with a radius of 10; power 500
 			// with variable 100 gives 450 to 550.
-			transform.GetComponent<Rigidbody>().AddExplosionForce(UnityEngine.Random.Range(this.exploPower - this.exploPowerVariable / 2f, this.exploPower + this.exploPowerVariable / 2f), (!(this.exploPoint != null)) ? base.transform.position : this.exploPoint.position, 10f);
-			transform.GetComponent<Rigidbody>().angularVelocity = new Vector3(UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed), UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed), UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed));
-			num++;
+			fragment.GetComponent<Rigidbody>().AddExplosionForce(UnityEngine.Random.Range(this.exploPower - this.exploPowerVariable / 2f, this.exploPower + this.exploPowerVariable / 2f), (!(this.exploPoint != null)) ? base.transform.position : this.exploPoint.position, 10f);
+			fragment.GetComponent<Rigidbody>().angularVelocity = new Vector3(UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed), UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed), UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed));
+			index++;
 		}
 	}
 
@@ -113,7 +111,7 @@ public class DCFragment : MonoBehaviour
 				this.fragmentCount -= 1f;
 			}
 		}
-		if ((double)this.fragmentCount <= 0.0)
+		if (this.fragmentCount <= 0f)
 		{
 			this.quit();
 		}

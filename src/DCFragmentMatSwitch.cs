@@ -24,27 +24,24 @@ public class DCFragmentMatSwitch : MonoBehaviour
 		IEnumerator enumerator = this.matAnchor.GetEnumerator();
 		if (enumerator.MoveNext())
 		{
-			Transform transform = (Transform)enumerator.Current;
-			this.defaultMat = transform.GetComponent<Renderer>().material;
+			this.defaultMat = ((Transform)enumerator.Current).GetComponent<Renderer>().material;
 		}
 	}
 
 	public void SetToDefaultMat()
 	{
-		foreach (object obj in this.matAnchor)
+		foreach (Transform child in this.matAnchor)
 		{
-			Transform transform = (Transform)obj;
-			transform.GetComponent<Renderer>().material = this.defaultMat;
+			child.GetComponent<Renderer>().material = this.defaultMat;
 		}
 	}
 
 	public void ReplaceMat(int num)
 	{
-		foreach (object obj in this.matAnchor)
+		foreach (Transform child in this.matAnchor)
 		{
-			Transform transform = (Transform)obj;
 			// num must be a valid index into replaceMat.
-			transform.GetComponent<Renderer>().material = this.replaceMat[num];
+			child.GetComponent<Renderer>().material = this.replaceMat[num];
 		}
 	}
 }
