@@ -71,29 +71,29 @@ public class DCHoverMove : MonoBehaviour
 
 	private float GetRandomYPos()
 	{
-		float num = UnityEngine.Random.Range(-this.range, this.range);
+		float offset = UnityEngine.Random.Range(-this.range, this.range);
 		// Clamps the offset so that the current world y plus the offset stays within the limits: y
 		// 4, upper limit 5 and offset 2 give 1. The lower limit is checked last, so it wins.
-		if (this.useLimit && base.transform.position.y + num > this.upperLimit)
+		if (this.useLimit && base.transform.position.y + offset > this.upperLimit)
 		{
-			num = this.upperLimit - base.transform.position.y;
+			offset = this.upperLimit - base.transform.position.y;
 		}
-		if (this.useLimit && base.transform.position.y + num < this.lowLimit)
+		if (this.useLimit && base.transform.position.y + offset < this.lowLimit)
 		{
-			num = this.lowLimit - base.transform.position.y;
+			offset = this.lowLimit - base.transform.position.y;
 		}
-		return num;
+		return offset;
 	}
 
-	private Vector3[] GetLoopPath(int num)
+	private Vector3[] GetLoopPath(int count)
 	{
-		Vector3[] array = new Vector3[num];
-		for (int i = 0; i < num; i++)
+		Vector3[] path = new Vector3[count];
+		for (int i = 0; i < count; i++)
 		{
 			// Axes that are turned off keep the initPos component.
-			array[i] = this.initPos + new Vector3((!this.x) ? 0f : UnityEngine.Random.Range(-this.range, this.range), (!this.y) ? 0f : this.GetRandomYPos(), (!this.z) ? 0f : UnityEngine.Random.Range(-this.range, this.range));
+			path[i] = this.initPos + new Vector3((!this.x) ? 0f : UnityEngine.Random.Range(-this.range, this.range), (!this.y) ? 0f : this.GetRandomYPos(), (!this.z) ? 0f : UnityEngine.Random.Range(-this.range, this.range));
 		}
-		return array;
+		return path;
 	}
 
 	public void MoveAnim()

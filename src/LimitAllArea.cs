@@ -29,11 +29,11 @@ public class LimitAllArea : MonoBehaviour {
 		Vector2 pivotPos = GetPosition(pointer.position);
 		GunControl.Instance.SetLimitAllArea(id, pivotPos);
 		if(id == 0){
-			Vector2 vector = new Vector2(pointer.anchoredPosition.x - currentWidth, pointer.anchoredPosition.y + currentHeight);
-			GunControl.Instance.SetlimitMoveArea(id, vector);
+			Vector2 moveLimit = new Vector2(pointer.anchoredPosition.x - currentWidth, pointer.anchoredPosition.y + currentHeight);
+			GunControl.Instance.SetlimitMoveArea(id, moveLimit);
 		}else{
-			Vector2 vector = new Vector2(pointer.anchoredPosition.x + currentWidth, pointer.anchoredPosition.y - currentHeight);
-			GunControl.Instance.SetlimitMoveArea(id, vector);
+			Vector2 moveLimit = new Vector2(pointer.anchoredPosition.x + currentWidth, pointer.anchoredPosition.y - currentHeight);
+			GunControl.Instance.SetlimitMoveArea(id, moveLimit);
 		}
 	}
 	
