@@ -29,11 +29,11 @@ public class LimitAllArea : MonoBehaviour {
 		Vector2 pivotPos = GetPosition(pointer.position);
 		GunControl.Instance.SetLimitAllArea(id, pivotPos);
 		if(id == 0){
-			Vector2 vector = new Vector2(pointer.anchoredPosition.x - currentWidth, pointer.anchoredPosition.y + currentHeight);
-			GunControl.Instance.SetlimitMoveArea(id, vector);
+			Vector2 moveLimit = new Vector2(pointer.anchoredPosition.x - currentWidth, pointer.anchoredPosition.y + currentHeight);
+			GunControl.Instance.SetlimitMoveArea(id, moveLimit);
 		}else{
-			Vector2 vector = new Vector2(pointer.anchoredPosition.x + currentWidth, pointer.anchoredPosition.y - currentHeight);
-			GunControl.Instance.SetlimitMoveArea(id, vector);
+			Vector2 moveLimit = new Vector2(pointer.anchoredPosition.x + currentWidth, pointer.anchoredPosition.y - currentHeight);
+			GunControl.Instance.SetlimitMoveArea(id, moveLimit);
 		}
 	}
 	
@@ -44,7 +44,7 @@ public class LimitAllArea : MonoBehaviour {
 	Vector2 GetPosition(Vector3 pos){
 		Vector3 screenPosition = cam.WorldToScreenPoint(pos);
 		screenPosition.z = cam.nearClipPlane;
-		return (Vector2)cam.ScreenToWorldPoint(screenPosition);
+		return cam.ScreenToWorldPoint(screenPosition);
 	}
 	
 }
