@@ -89,7 +89,7 @@ public class DCFragment : MonoBehaviour
 			fragment.GetComponent<Rigidbody>().velocity = Vector3.zero;
 			// Centre is exploPoint if set, otherwise this object, with a radius of 10; power 500
 			// with variable 100 gives 450 to 550.
-			fragment.GetComponent<Rigidbody>().AddExplosionForce(UnityEngine.Random.Range(this.exploPower - this.exploPowerVariable / 2f, this.exploPower + this.exploPowerVariable / 2f), (!(this.exploPoint != null)) ? base.transform.position : this.exploPoint.position, 10f);
+			fragment.GetComponent<Rigidbody>().AddExplosionForce(UnityEngine.Random.Range(this.exploPower - this.exploPowerVariable / 2f, this.exploPower + this.exploPowerVariable / 2f), (this.exploPoint == null) ? base.transform.position : this.exploPoint.position, 10f);
 			fragment.GetComponent<Rigidbody>().angularVelocity = new Vector3(UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed), UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed), UnityEngine.Random.Range(-this.torqueSpeed, this.torqueSpeed));
 			index++;
 		}
