@@ -168,14 +168,14 @@ public class GameData {
 	//경쟁자의 이름은 숫자만큼 이름을 적어야되고 순서도 경쟁자 리스트 순서대로 해야된다.
 	//이 변수가 스코어 리스트를 담당한다.(스코어 변경 불가능 - 변경해도 원래대로 불러옴) 실제 스코어 리스트는 DataClass.Instance.localscoreList의 ScoreClass다. 
 	//scoreboardList[로컬플레이를 한 유저/0] 경쟁자1[1] 경쟁자2[2] 경쟁자3[3] 경쟁자4[4] 경쟁자5[5].. 쭈 ~ 욱
-	List<ScoreboardData> MakeScoreboardList(int count, DCGameMode gameMode, int scoreType, params string[] playerName)
+	List<ScoreboardData> MakeScoreboardList(int count, DCGameMode gameMode, int scoreType, params string[] playerNames)
 	{
 		List<ScoreboardData> list = new List<ScoreboardData> ();
 
 		for (int i = 0; i < count; ++i) {
 			// Missing names become empty strings, so count may exceed the names given; 2 slots
 			// with 6 names keep only the first two.
-			list.Add (new ScoreboardData (gameMode, scoreType, playerName == null || playerName.Length <= i ? string.Empty : playerName [i]));
+			list.Add (new ScoreboardData (gameMode, scoreType, playerNames == null || playerNames.Length <= i ? string.Empty : playerNames [i]));
 		}
 
 		return list;
@@ -255,7 +255,7 @@ public class GameData {
 		{
 			// Versus play always has two slots: index 0 for the local player and index 1 for the
 			// rival.
-			scoreboardList = MakeScoreboardList (2, (DCGameMode)selectedGameMode, (int)ScoreType.DUEL_MATCH, 
+			scoreboardList = MakeScoreboardList (2, selectedGameMode, (int)ScoreType.DUEL_MATCH, 
 				"YOU", "KEDI", "JAMES", "SIMSON", "STEVE", "CHALES");
 		}
 	}
