@@ -92,28 +92,28 @@ public class ScoreboardData
         return GetTotalScore( scoreType );
     }
 
-    public float GetProperScore( int count )
+    public float GetProperScore( int index )
     {
-        return GetProperScore( count, scoreType );        
+        return GetProperScore( index, scoreType );        
     }
 
     /// <summary>
     /// Returns 0 for an index past the recorded shots and for any unlisted game mode. Callers can
     /// therefore query fixed slots, such as four or six, without checking the count first.
     /// </summary>
-    public float GetProperScore( int count, int type )
+    public float GetProperScore( int index, int type )
     {
-        if( count >= scoreList.Count )
+        if( index >= scoreList.Count )
             return 0f;
 
         switch( gameMode )
         {
             case DCGameMode.AirGun:
-                return ConvertProperScoreAirgun( scoreList[ count ], type );
+                return ConvertProperScoreAirgun( scoreList[ index ], type );
             case DCGameMode.ShotGun:
-                return ConvertProperScoreShotgun( scoreList[count], type );
+                return ConvertProperScoreShotgun( scoreList[index], type );
             case DCGameMode.AirPistol:
-                return ConvertProperScoreAirgun( scoreList[count], type );
+                return ConvertProperScoreAirgun( scoreList[index], type );
         }
         return 0f;
     }
@@ -122,21 +122,21 @@ public class ScoreboardData
     {
         float totalScore = 0;
 
-        int loopcent;
+        int summedShots;
 
         // In the two versus states only the first six shots are summed, and any later shots are
         // left out of the total.
         if( GameControl.Instance.fsm.ActiveStateName.Equals( "shotgunVS" ) ||
             GameControl.Instance.fsm.ActiveStateName.Equals( "airgunVS" ) )
         {
-            loopcent = Mathf.Clamp( scoreList.Count, 0, 6 );
+            summedShots = Mathf.Clamp( scoreList.Count, 0, 6 );
         }
         else
         {
-            loopcent = scoreList.Count;
+            summedShots = scoreList.Count;
         }
 
-        for( int i = 0; i < loopcent; i++ )
+        for( int i = 0; i < summedShots; i++ )
         {
             totalScore += GetProperScore( i, type );
         }
@@ -219,10 +219,10 @@ public class ScoreboardData
         {
             if( specScore == GetProperScore( i ) )
             {
-                ScoreboardAirgun sco = GameObject.FindObjectOfType<ScoreboardAirgun>();
-                if( sco != null )
+                ScoreboardAirgun scoreboard = GameObject.FindObjectOfType<ScoreboardAirgun>();
+                if( scoreboard != null )
                 {
-                    sco.SetMarkMissionSpec( i );
+                    scoreboard.SetMarkMissionSpec( i );
                 }
 
                 count++;
@@ -257,19 +257,19 @@ public class ScoreboardData
     /// Uses the same raw thresholds as GetPerfectShotCount. Returns false past the recorded shots
     /// and for any unlisted mode.
     /// </summary>
-    public bool IsPerfectShot( int count )
+    public bool IsPerfectShot( int index )
     {
-        if( count >= scoreList.Count )
+        if( index >= scoreList.Count )
             return false;
 
         switch( gameMode )
         {
             case DCGameMode.AirGun:
-                return scoreList[count] >= 10.5f;
+                return scoreList[index] >= 10.5f;
             case DCGameMode.ShotGun:
-                return scoreList[count] >= 2f;
+                return scoreList[index] >= 2f;
             case DCGameMode.AirPistol:
-                return scoreList[count] >= 10.5f;
+                return scoreList[index] >= 10.5f;
         }
         return false;
     }
