@@ -50,7 +50,7 @@ public class ScoreboardData
     /// </summary>
     private float ConvertProperScoreAirgun( float score, int type )
     {
-        if( type == 0 )
+        if( type == (int)ScoreType.GAME_ITEM )
         {
             return Mathf.Floor( score );
         }
@@ -66,7 +66,7 @@ public class ScoreboardData
     /// </summary>
     private float ConvertProperScoreShotgun( float score, int type )
     {
-        if( type < 2 )
+        if( type < (int)ScoreType.DUEL_MATCH )
         {
             return Mathf.Clamp( score, 0, 1 );
         }
@@ -160,7 +160,7 @@ public class ScoreboardData
             switch( gameMode )
             {
                 case DCGameMode.AirGun:
-                    perfectCount += scoreList[i] < 10.5f ? 0 : 1;
+                    perfectCount += scoreList[i] < DCConst.airRiflePerfectShot ? 0 : 1;
                     break;
                 case DCGameMode.ShotGun:
                     perfectCount += scoreList[i] < 2f ? 0 : 1;
@@ -265,7 +265,7 @@ public class ScoreboardData
         switch( gameMode )
         {
             case DCGameMode.AirGun:
-                return scoreList[index] >= 10.5f;
+                return scoreList[index] >= DCConst.airRiflePerfectShot;
             case DCGameMode.ShotGun:
                 return scoreList[index] >= 2f;
             case DCGameMode.AirPistol:
