@@ -55,7 +55,7 @@ public class DataClass : MonoBehaviour
 	// 0 qualifying stage, 1 bonus stage (steps 3 and 8 of a match), 2 final round (step 9).
 	public int GetStageType()
 	{
-		int step = userData.GetRecentStageNum() % 10;
+		int step = userData.GetRecentStageNum() % DCConst.matchSize;
 		if (step == 3 || step == 8)
 		{
 			return 1;

@@ -71,7 +71,7 @@ public class SeasonStatic : MonoBehaviour
     
     public int GetTargetScore(int stageNum)
     {
-		int lastDigit = stageNum % 10;    
+		int lastDigit = stageNum % DCConst.matchSize;    
 		if( lastDigit == 3 || lastDigit >= 8 )	{	return 0;	}
 		
         return Mathf.Clamp(Mathf.FloorToInt(targetScoreCurve.Evaluate(stageNum)), 0, 60);

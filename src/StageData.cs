@@ -23,8 +23,8 @@ public class StageData : System.Object
 		this.stageNum = stageNum;
 		this.isPlayable = isPlayable;
 		
-		int stageStep = stageNum % 10;
-		int matchNum = stageNum / 10;
+		int stageStep = stageNum % DCConst.matchSize;
+		int matchNum = stageNum / DCConst.matchSize;
 		
 		missionList = new List<MissionData>();
 		switch(gameMode)
@@ -114,10 +114,10 @@ public class StageData : System.Object
 		}
 		
 		// Match n covers stage indices n*10 to n*10+9, cut at the list end.
-		int firstIndex = matchNum * 10;
+		int firstIndex = matchNum * DCConst.matchSize;
 		
 		int starCount = 0;
-		for(int i=0 ; i<10; i++)
+		for(int i=0 ; i<DCConst.matchSize; i++)
 		{
 			if(i+firstIndex >= stageList.Count)
 			{
