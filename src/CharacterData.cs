@@ -138,14 +138,14 @@ public class CharacterData {
 	}
 	
 	string[] GetStringToBotArray() {
-		string d = string.Format("aGun0{0},sGun0{1},scope0{2},glove0{3},bullet0{4},license0{5}",
+		string itemCodes = string.Format("aGun0{0},sGun0{1},scope0{2},glove0{3},bullet0{4},license0{5}",
 			Random.Range(1, 5),
 			Random.Range(1, 5),
 			Random.Range(1, 8),
 			Random.Range(1, 6),
 			Random.Range(1, 5),
 			Random.Range(1, 5));
-		string[] arr = d.Split(',');
+		string[] arr = itemCodes.Split(',');
 		return arr;
 	}
 	

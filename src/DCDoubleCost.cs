@@ -11,16 +11,16 @@ public class DCDoubleCost {
 	/// </summary>
 	public double Amount {
 		get {
-            double a = 0;
+            double amount = 0;
             try
             {
-                a = double.Parse(amountS, System.Globalization.CultureInfo.InvariantCulture);
+                amount = double.Parse(amountS, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch
             {
                 UnityEngine.Debug.Log("string is not double type");
             }
-            return a;
+            return amount;
 		}
         set
         {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GUITestButton : MonoBehaviour {
 
-	string str;
+	string message;
 	Rect rect = new Rect ();
 
     public AudioClip sound;
@@ -32,7 +32,7 @@ public class GUITestButton : MonoBehaviour {
         rect.y = (Screen.height) / 10;
         rect.width = Screen.width * 0.3f;
         rect.height = Screen.height * 0.1f*2/3;
-        GUI.Label(rect, str);
+        GUI.Label(rect, message);
 
         rect.y = rect.y + rect.height + 10;
         if (GUI.Button(rect, "Play music"))
@@ -57,16 +57,16 @@ public class GUITestButton : MonoBehaviour {
         rect.y = rect.y + rect.height + 10;
         if (GUI.Button(rect, "unity is ready?"))
         {
-            str = "is Ready ? " + UnityAdsHandler.Instance.IsReady();
+            message = "is Ready ? " + UnityAdsHandler.Instance.IsReady();
 
         }
 
         rect.y = rect.y + rect.height + 10;
         if (GUI.Button(rect, "show unityads"))
         {
-            str = "show unityads";
+            message = "show unityads";
             UnityAdsHandler.Instance.ShowRewardedAd((bool success) => {
-                str = "show unity :" + success;
+                message = "show unity :" + success;
             });
         }
 

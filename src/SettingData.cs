@@ -275,9 +275,9 @@ public class SettingData : MonoBehaviour
         TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider();
         des.Key = _secret;
         des.Mode = System.Security.Cryptography.CipherMode.ECB;
-        ICryptoTransform desEncrypt = des.CreateDecryptor();
+        ICryptoTransform desDecrypt = des.CreateDecryptor();
  
-        byte[] descryptMessage = desEncrypt.TransformFinalBlock(dataByte, 0, dataByte.Length);
+        byte[] descryptMessage = desDecrypt.TransformFinalBlock(dataByte, 0, dataByte.Length);
         return System.Text.Encoding.UTF8.GetString(descryptMessage);
     }
 }

@@ -657,10 +657,10 @@ public class UserData
             }
         }
 
-        string emptyTypeItem = GetBaseItemOF(itemType);
-        EmptyTypeItem(emptyTypeItem);
+        string baseItem = GetBaseItemOF(itemType);
+        EmptyTypeItem(baseItem);
 
-        return emptyTypeItem;
+        return baseItem;
     }
 
     string GetBaseItemOF(DCItemType itemType)
@@ -719,10 +719,10 @@ public class UserData
 
     public void EquipItem(ItemStatic itemData)
     {
-        string back = GetEquippedItemOf(itemData.itemType);
-        if (!string.IsNullOrEmpty(back))
+        string previousItem = GetEquippedItemOf(itemData.itemType);
+        if (!string.IsNullOrEmpty(previousItem))
         {
-            equippedItemList.Remove(back);
+            equippedItemList.Remove(previousItem);
         }
 
         equippedItemList.Add(itemData.gameObject.name);
