@@ -106,17 +106,17 @@ public static void saveDataFile(string path)
     catch { }
 
 }
-public static void writeDCFileData(string path, DCFileData jbfd)
+public static void writeDCFileData(string path, DCFileData fileData)
 {
-    jbfd.writeTime = DateTime.Now;
-    EncryptAndSerialize<DCFileData>(path, jbfd);
+    fileData.writeTime = DateTime.Now;
+    EncryptAndSerialize<DCFileData>(path, fileData);
 }
-public static void writeFileData(string path, DCFileData jbfd)
+public static void writeFileData(string path, DCFileData fileData)
 {
     string fileID = string.IsNullOrEmpty(userID) ? path : userID + path;
-    jbfd.writeTime = DateTime.Now;
-    EncryptAndSerialize<DCFileData>(internalPath + "/" + fileID + ".bytes", jbfd);
-    fileCache[fileID] = jbfd;
+    fileData.writeTime = DateTime.Now;
+    EncryptAndSerialize<DCFileData>(internalPath + "/" + fileID + ".bytes", fileData);
+    fileCache[fileID] = fileData;
 }
 public static DCFileData readDCFileData(string path)
 {
@@ -125,10 +125,10 @@ public static DCFileData readDCFileData(string path)
 //==========================================
 public static object readOriginalFileBody(string path)
 {
-    var tmp = getOriginalFileData(path);
-    if (tmp != null)
+    var fileData = getOriginalFileData(path);
+    if (fileData != null)
     {
-        return tmp.FileBody;
+        return fileData.FileBody;
     }
     return null;
 
@@ -249,31 +249,31 @@ public static DCFileData getFileDataFromBackup(string path)
 }
 public static object readFileBody(string path)
 {
-    var tmp = getFileData(path);
-    if (tmp != null)
+    var fileData = getFileData(path);
+    if (fileData != null)
     {
-        return tmp.FileBody;
+        return fileData.FileBody;
     }
     return null;
 
 }
 public static T readFileBodyT<T>(string path) where T : class
 {
-    var tmp = getFileData(path);
-    if (tmp != null)
+    var fileData = getFileData(path);
+    if (fileData != null)
     {
         try
         {
-            return (T)tmp.fileBody;
+            return (T)fileData.fileBody;
         }
         catch
         {
-            tmp = getFileDataFromBackup(path);
-            if (tmp != null)
+            fileData = getFileDataFromBackup(path);
+            if (fileData != null)
             {
                 try
                 {
-                    return tmp.fileBody as T;
+                    return fileData.fileBody as T;
                 }
                 catch
                 {
@@ -290,20 +290,20 @@ public static T readFileBodyT<T>(string path) where T : class
 }
 public static object readFileBodyFromBackup(string path)
 {
-    var tmp = getFileDataFromBackup(path);
-    if (tmp != null)
+    var fileData = getFileDataFromBackup(path);
+    if (fileData != null)
     {
-        return tmp.FileBody;
+        return fileData.FileBody;
     }
     return null;
 
 }
 public static object readDCFileBody(string path)
 {
-    var tmp = readDCFileData(path);
-    if (tmp != null)
+    var fileData = readDCFileData(path);
+    if (fileData != null)
     {
-        return tmp.FileBody;
+        return fileData.FileBody;
     }
     return null;
 }
@@ -377,11 +377,11 @@ public static T StringToObject<T>(string str)
 
     return restoredObject;
 }
-public static T ByteArrayToObject<T>(byte[] str)
+public static T ByteArrayToObject<T>(byte[] bytes)
 {
     T restoredObject;
 
-    using (MemoryStream memoryStream = new MemoryStream(str))
+    using (MemoryStream memoryStream = new MemoryStream(bytes))
     {
         BinaryFormatter binaryFormatterRestore = new BinaryFormatter();
         restoredObject = (T)binaryFormatterRestore.Deserialize(memoryStream);
@@ -393,30 +393,30 @@ public static T ByteArrayToObject<T>(byte[] str)
 public static byte[] ToByteArray<T>(T data)
 {
 
-    byte[] restoredObject;
+    byte[] bytes;
 
     using (MemoryStream memoryStream = new MemoryStream())
     {
-        BinaryFormatter binaryFormatterRestore = new BinaryFormatter();
-        binaryFormatterRestore.Serialize(memoryStream, data);
-        restoredObject = memoryStream.ToArray();
+        BinaryFormatter binaryFormatter = new BinaryFormatter();
+        binaryFormatter.Serialize(memoryStream, data);
+        bytes = memoryStream.ToArray();
     }
 
-    return restoredObject;
+    return bytes;
 }
 
 public static string ToString<T>(T data)
 {
-    string restoredObject;
+    string text;
 
     using (MemoryStream memoryStream = new MemoryStream())
     {
-        BinaryFormatter binaryFormatterRestore = new BinaryFormatter();
-        binaryFormatterRestore.Serialize(memoryStream, data);
-        restoredObject = Convert.ToBase64String(memoryStream.ToArray());
+        BinaryFormatter binaryFormatter = new BinaryFormatter();
+        binaryFormatter.Serialize(memoryStream, data);
+        text = Convert.ToBase64String(memoryStream.ToArray());
     }
 
-    return restoredObject;
+    return text;
 }
 
 public static DCFileData FromString(byte[] input)
@@ -494,11 +494,11 @@ public static T DecryptAndDeserialize<T>(string filename)
 public static T DecryptAndDeserializeFromTextAsset<T>(string filename)
 {
     DESCryptoServiceProvider cryptic = new DESCryptoServiceProvider();
-    var tmp = (TextAsset)Resources.Load(filename, typeof(TextAsset));
-    if (tmp == null)
+    var textAsset = (TextAsset)Resources.Load(filename, typeof(TextAsset));
+    if (textAsset == null)
         return default(T);
 
-    using (Stream fs = new MemoryStream(tmp.bytes))
+    using (Stream fs = new MemoryStream(textAsset.bytes))
     {
         using (CryptoStream cs = new CryptoStream(fs, cryptic.CreateDecryptor(
             System.Text.Encoding.UTF8.GetBytes("f4%~3^n#")
