@@ -23,7 +23,7 @@ public class DCAnimateClose : DCObject {
 
 	// Use this for initialization
 	void Awake () {
-		anim = gameObject.GetComponent<Animator>() as Animator;
+		anim = gameObject.GetComponent<Animator>();
         if(anim == null) { return; }
         // Records the entry state so Startup can rewind an object that was reused mid-exit.
         defaultSateName = anim.GetCurrentAnimatorStateInfo(0).shortNameHash;

@@ -11,7 +11,7 @@ public class DCAnimateDespawn : DCObject {
 	
 	// Use this for initialization
 	void Awake () {
-		if(anim == null){ anim = gameObject.GetComponent<Animator>() as Animator; }
+		if(anim == null){ anim = gameObject.GetComponent<Animator>(); }
 	}
 
 	public override void Quit () {				

@@ -169,7 +169,7 @@ public class DCResourceProvider : MonoBehaviour {
 		// arg is handed to DCObject.Startup only when not null; a prefab without DCObject is
 		// logged.
 		if(obj!=null){
-			GameObject go = (GameObject)GameObject.Instantiate(obj);
+			GameObject go = GameObject.Instantiate(obj);
 			if(parentObject!=null){
 				DCUtility.setToChild(go, parentObject, true);
 			}
@@ -188,7 +188,7 @@ public class DCResourceProvider : MonoBehaviour {
 	public static GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null, GameObject parentObject = null){
 		if(obj!=null){
 			// With a parent, setToChild gets the same position and rotation and unit scale.
-			GameObject go = (GameObject)GameObject.Instantiate(obj,pos,rot);
+			GameObject go = GameObject.Instantiate(obj,pos,rot);
 			if(parentObject!=null){
 				DCUtility.setToChild(go, parentObject, pos, rot, Vector3.one, true);
 			}

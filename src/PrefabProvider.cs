@@ -89,7 +89,7 @@ public class PrefabProvider : MonoBehaviour {
 	/// </summary>
 	public GameObject InstancePrefab(GameObject obj, object arg = null, GameObject parentObject = null){
 		if(obj != null){
-			GameObject ins = Instantiate(obj) as GameObject;
+			GameObject ins = Instantiate(obj);
 			if(parentObject != null){
 				DCUtility.setToChild(ins, parentObject, true);
 			}
@@ -106,7 +106,7 @@ public class PrefabProvider : MonoBehaviour {
 	
 	public GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null, GameObject parentObject = null){
 		if(obj != null){
-			GameObject ins = Instantiate(obj, pos, rot) as GameObject;
+			GameObject ins = Instantiate(obj, pos, rot);
 			if(parentObject != null){
 				DCUtility.setToChild(ins, parentObject, pos, rot, Vector3.one, true);
 			}
