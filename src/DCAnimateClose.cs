@@ -19,14 +19,14 @@ public class DCAnimateClose : DCObject {
 	public bool isKill;
 	protected float quitStartTime;
 
-    private int defaultSateName;
+    private int defaultStateHash;
 
 	// Use this for initialization
 	void Awake () {
 		anim = gameObject.GetComponent<Animator>();
         if(anim == null) { return; }
         // Records the entry state so Startup can rewind an object that was reused mid-exit.
-        defaultSateName = anim.GetCurrentAnimatorStateInfo(0).shortNameHash;
+        defaultStateHash = anim.GetCurrentAnimatorStateInfo(0).shortNameHash;
 
         if (exitTriggerHash == 0) {
             exitTriggerHash = Animator.StringToHash("exitTrigger");
@@ -47,7 +47,7 @@ public class DCAnimateClose : DCObject {
             if (isKill) OnActionEnd.OnAction -= KillEnd;
             if (isQuit) OnActionEnd.OnAction -= QuitEnd;
 
-            anim.Play(defaultSateName, -1, 0);
+            anim.Play(defaultStateHash, -1, 0);
             isQuit = false;
             isKill = false;
         }
@@ -107,10 +107,10 @@ public class DCAnimateClose : DCObject {
 		if(!isQuit && !isKill)return;
 		if(quitDuration < Time.time - quitStartTime){
 			// The flags are cleared before finishing so this path runs only once.
-			bool b = isQuit;
+			bool wasQuit = isQuit;
 			isQuit = false;
             isKill = false;
-            if (b) {
+            if (wasQuit) {
                 QuitEnd();
             } else {
 				KillEnd();
