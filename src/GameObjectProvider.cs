@@ -74,12 +74,12 @@ public class GameObjectProvider : MonoBehaviour
 		Transform[] array = this.grabAnchor;
 		for (int i = 0; i < array.Length; i++)
 		{
-			Transform transform = array[i];
+			Transform anchor = array[i];
 			// Only direct children of each anchor are registered, not deeper descendants.
-			foreach (object obj in transform)
+			foreach (object obj in anchor)
 			{
-				Transform transform2 = (Transform)obj;
-				this.InsertObject(transform2.gameObject);
+				Transform child = (Transform)obj;
+				this.InsertObject(child.gameObject);
 			}
 		}
 	}
@@ -343,17 +343,17 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject gameObject in this.objectStock[oType])
+		foreach (GameObject member in this.objectStock[oType])
 		{
-			if (gameObject == null)
+			if (member == null)
 			{
 				continue;
 			}
-			this.StartupObject(gameObject, null);
-			foreach (object obj in gameObject.transform)
+			this.StartupObject(member, null);
+			foreach (object obj in member.transform)
 			{
-				Transform transform = (Transform)obj;
-				this.StartupObject(transform.gameObject, null);
+				Transform child = (Transform)obj;
+				this.StartupObject(child.gameObject, null);
 			}
 		}
 	}
@@ -423,17 +423,17 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject gameObject in this.objectStock[oType])
+		foreach (GameObject member in this.objectStock[oType])
 		{
-			if (gameObject == null)
+			if (member == null)
 			{
 				continue;
 			}
-			this.QuitObject(gameObject);
-			foreach (object obj in gameObject.transform)
+			this.QuitObject(member);
+			foreach (object obj in member.transform)
 			{
-				Transform transform = (Transform)obj;
-				this.QuitObject(transform.gameObject);
+				Transform child = (Transform)obj;
+				this.QuitObject(child.gameObject);
 			}
 		}
 	}
@@ -456,11 +456,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject gameObject in this.objectStock[oType])
+		foreach (GameObject obj in this.objectStock[oType])
 		{
-			if (!(gameObject == null) && !(gameObject.tag == "GOPExcept"))
+			if (!(obj == null) && !(obj.tag == "GOPExcept"))
 			{
-				gameObject.SetActive(false);
+				obj.SetActive(false);
 			}
 		}
 	}
@@ -476,11 +476,11 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		foreach (string key in this.objectStock.Keys)
 		{
-			foreach (GameObject gameObject in this.objectStock[key])
+			foreach (GameObject obj in this.objectStock[key])
 			{
-				if (gameObject != null && gameObject.activeSelf && gameObject.tag != "GOPExcept")
+				if (obj != null && obj.activeSelf && obj.tag != "GOPExcept")
 				{
-					gameObject.SetActive(false);
+					obj.SetActive(false);
 				}
 			}
 		}
@@ -499,11 +499,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			if (DCUtility.getIndexOfArray<string>(exceptObjct, key) < 0)
 			{
-				foreach (GameObject gameObject in this.objectStock[key])
+				foreach (GameObject obj in this.objectStock[key])
 				{
-					if (gameObject != null && gameObject.activeSelf && gameObject.tag != "GOPExcept")
+					if (obj != null && obj.activeSelf && obj.tag != "GOPExcept")
 					{
-						gameObject.SetActive(false);
+						obj.SetActive(false);
 					}
 				}
 			}
@@ -564,14 +564,14 @@ public class GameObjectProvider : MonoBehaviour
 
 	public GameObject InstanceResource(string oType, object arg = null, GameObject parentObj = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, arg, parentObj);
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, arg, parentObj);
 	}
 
 	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, GameObject parentObj = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, pos, rot, arg, parentObj);
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, pos, rot, arg, parentObj);
 	}
 
 	/// <summary>
@@ -579,14 +579,14 @@ public class GameObjectProvider : MonoBehaviour
 	/// </summary>
 	public GameObject InstanceResource(string oType, object arg = null, string parentObject = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, arg, GameObject.FindGameObjectWithTag(parentObject));
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, arg, GameObject.FindGameObjectWithTag(parentObject));
 	}
 
 	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
 	}
 
 	/// <summary>
@@ -600,11 +600,11 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		foreach (string key in this.objectStock.Keys)
 		{
-			foreach (GameObject gameObject in this.objectStock[key])
+			foreach (GameObject obj in this.objectStock[key])
 			{
-				if (gameObject != null && gameObject.activeSelf)
+				if (obj != null && obj.activeSelf)
 				{
-					this.QuitObject(gameObject);
+					this.QuitObject(obj);
 				}
 			}
 		}
@@ -620,11 +620,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			if (DCUtility.getIndexOfArray<string>(exceptObjct, key) < 0)
 			{
-				foreach (GameObject gameObject in this.objectStock[key])
+				foreach (GameObject obj in this.objectStock[key])
 				{
-					if (gameObject != null && gameObject.activeSelf)
+					if (obj != null && obj.activeSelf)
 					{
-						this.QuitObject(gameObject);
+						this.QuitObject(obj);
 					}
 				}
 			}
