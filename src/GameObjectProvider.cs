@@ -373,8 +373,7 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		else
 		{
-			DCObject component = obj.GetComponent<DCObject>();
-			component.Quit();
+			obj.GetComponent<DCObject>().Quit();
 		}
 	}
 
