@@ -26,13 +26,13 @@ public class ParticleWaitTest : MonoBehaviour
 	{
 		SpawnPool particlesPool = PoolManager.Pools[particlesPoolName];
 		ParticleSystem prefab = particleSystemPrefab;
-		Vector3 prefabXform = particleSystemPrefab.transform.position;
+		Vector3 prefabPos = particleSystemPrefab.transform.position;
 		Quaternion prefabRot = particleSystemPrefab.transform.rotation;
 		
 		while(true)
 		{
 			yield return new WaitForSeconds(spawnInterval);
-			ParticleSystem emitter = particlesPool.Spawn(prefab, prefabXform, prefabRot);
+			ParticleSystem emitter = particlesPool.Spawn(prefab, prefabPos, prefabRot);
 			
 			// IsAlive(true) also checks child systems; polling every 3 seconds means the next step
 			// can trail the real finish by up to 3 seconds.
@@ -43,11 +43,11 @@ public class ParticleWaitTest : MonoBehaviour
 			
 			// Below demonstrates the fix. Without the fix, this loop should reveal
 			// particle systems that are killed while still active.
-			ParticleSystem inst = particlesPool.Spawn(prefab, prefabXform, prefabRot);
+			ParticleSystem inst = particlesPool.Spawn(prefab, prefabPos, prefabRot);
 			// The second argument delays this despawn by 2 seconds.
 			particlesPool.Despawn(inst.transform, 2);
 			yield return new WaitForSeconds(2);
-			particlesPool.Spawn(prefab, prefabXform, prefabRot);
+			particlesPool.Spawn(prefab, prefabPos, prefabRot);
 		}
 	}
 }
