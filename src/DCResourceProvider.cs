@@ -151,19 +151,19 @@ public class DCResourceProvider : MonoBehaviour {
 	/// <summary>
 	/// Parents the result under the object found by this tag string.
 	/// </summary>
-	public static GameObject InstancePrefab(string oType, object arg = null, string parentObject = null){
-		GameObject p = GameObject.FindGameObjectWithTag(parentObject);
-		return InstancePrefab(oType, arg, p);
+	public static GameObject InstancePrefab(string oType, object arg = null, string parentTag = null){
+		GameObject parent = GameObject.FindGameObjectWithTag(parentTag);
+		return InstancePrefab(oType, arg, parent);
 	}
-	public static GameObject InstancePrefab(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null){
-		GameObject p = GameObject.FindGameObjectWithTag(parentObject);
-		return InstancePrefab(oType, pos, rot, arg, p);
+	public static GameObject InstancePrefab(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentTag = null){
+		GameObject parent = GameObject.FindGameObjectWithTag(parentTag);
+		return InstancePrefab(oType, pos, rot, arg, parent);
 	}
-	public static GameObject InstancePrefab(GameObject obj, object arg = null, string parentObject = null){
-		return InstancePrefab(obj, arg, GameObject.FindGameObjectWithTag(parentObject));
+	public static GameObject InstancePrefab(GameObject obj, object arg = null, string parentTag = null){
+		return InstancePrefab(obj, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
-	public static GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null){
-		return InstancePrefab(obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+	public static GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null, string parentTag = null){
+		return InstancePrefab(obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 	public static GameObject InstancePrefab(GameObject obj, object arg = null, GameObject parentObject = null){
 		// arg is handed to DCObject.Startup only when not null; a prefab without DCObject is

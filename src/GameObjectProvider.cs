@@ -574,18 +574,18 @@ public class GameObjectProvider : MonoBehaviour
 	}
 
 	/// <summary>
-	/// parentObject is a tag, not a name, and is looked up with FindGameObjectWithTag.
+	/// parentTag is a tag, not a name, and is looked up with FindGameObjectWithTag.
 	/// </summary>
-	public GameObject InstanceResource(string oType, object arg = null, string parentObject = null)
+	public GameObject InstanceResource(string oType, object arg = null, string parentTag = null)
 	{
 		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(prefab, arg, GameObject.FindGameObjectWithTag(parentObject));
+		return PrefabProvider.Instance.InstancePrefab(prefab, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 
-	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null)
+	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentTag = null)
 	{
 		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(prefab, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+		return PrefabProvider.Instance.InstancePrefab(prefab, pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 
 	/// <summary>

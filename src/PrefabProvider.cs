@@ -66,21 +66,21 @@ public class PrefabProvider : MonoBehaviour {
 		return InstancePrefab ( GetPrefabObject(oType), pos, rot, arg, parentObject );
 	}
 	
-	public GameObject InstancePrefab(string oType, object arg = null,  string parentObject =null){
-		return InstancePrefab ( GetPrefabObject(oType), arg, GameObject.FindGameObjectWithTag(parentObject) );
+	public GameObject InstancePrefab(string oType, object arg = null,  string parentTag =null){
+		return InstancePrefab ( GetPrefabObject(oType), arg, GameObject.FindGameObjectWithTag(parentTag) );
 	}
 	
-	public GameObject InstancePrefab(string oType, Vector3 pos, Quaternion rot, object arg = null,  string parentObject =null){
-		return InstancePrefab ( GetPrefabObject(oType), pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject) );
+	public GameObject InstancePrefab(string oType, Vector3 pos, Quaternion rot, object arg = null,  string parentTag =null){
+		return InstancePrefab ( GetPrefabObject(oType), pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag) );
 	}
 
 
-	public GameObject InstancePrefab(GameObject obj, object arg = null,  string parentObject =null){
-		return InstancePrefab(obj, arg, GameObject.FindGameObjectWithTag(parentObject));
+	public GameObject InstancePrefab(GameObject obj, object arg = null,  string parentTag =null){
+		return InstancePrefab(obj, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 	
-	public GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null,  string parentObject =null){
-		return InstancePrefab(obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+	public GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null,  string parentTag =null){
+		return InstancePrefab(obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 	
 	/// <summary>
