@@ -71,10 +71,10 @@ public class GameObjectProvider : MonoBehaviour
 
 	private void GrabObjectFromAnchor()
 	{
-		Transform[] array = this.grabAnchor;
-		for (int i = 0; i < array.Length; i++)
+		Transform[] anchors = this.grabAnchor;
+		for (int i = 0; i < anchors.Length; i++)
 		{
-			Transform anchor = array[i];
+			Transform anchor = anchors[i];
 			// Only direct children of each anchor are registered, not deeper descendants.
 			foreach (object obj in anchor)
 			{
