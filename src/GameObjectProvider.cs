@@ -71,15 +71,15 @@ public class GameObjectProvider : MonoBehaviour
 
 	private void GrabObjectFromAnchor()
 	{
-		Transform[] array = this.grabAnchor;
-		for (int i = 0; i < array.Length; i++)
+		Transform[] anchors = this.grabAnchor;
+		for (int i = 0; i < anchors.Length; i++)
 		{
-			Transform transform = array[i];
+			Transform anchor = anchors[i];
 			// Only direct children of each anchor are registered, not deeper descendants.
-			foreach (object obj in transform)
+			foreach (object obj in anchor)
 			{
-				Transform transform2 = (Transform)obj;
-				this.InsertObject(transform2.gameObject);
+				Transform child = (Transform)obj;
+				this.InsertObject(child.gameObject);
 			}
 		}
 	}
@@ -343,17 +343,17 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject gameObject in this.objectStock[oType])
+		foreach (GameObject member in this.objectStock[oType])
 		{
-			if (gameObject == null)
+			if (member == null)
 			{
 				continue;
 			}
-			this.StartupObject(gameObject, null);
-			foreach (object obj in gameObject.transform)
+			this.StartupObject(member, null);
+			foreach (object obj in member.transform)
 			{
-				Transform transform = (Transform)obj;
-				this.StartupObject(transform.gameObject, null);
+				Transform child = (Transform)obj;
+				this.StartupObject(child.gameObject, null);
 			}
 		}
 	}
@@ -373,8 +373,7 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		else
 		{
-			DCObject component = obj.GetComponent<DCObject>();
-			component.Quit();
+			obj.GetComponent<DCObject>().Quit();
 		}
 	}
 
@@ -423,17 +422,17 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject gameObject in this.objectStock[oType])
+		foreach (GameObject member in this.objectStock[oType])
 		{
-			if (gameObject == null)
+			if (member == null)
 			{
 				continue;
 			}
-			this.QuitObject(gameObject);
-			foreach (object obj in gameObject.transform)
+			this.QuitObject(member);
+			foreach (object obj in member.transform)
 			{
-				Transform transform = (Transform)obj;
-				this.QuitObject(transform.gameObject);
+				Transform child = (Transform)obj;
+				this.QuitObject(child.gameObject);
 			}
 		}
 	}
@@ -456,11 +455,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			return;
 		}
-		foreach (GameObject gameObject in this.objectStock[oType])
+		foreach (GameObject obj in this.objectStock[oType])
 		{
-			if (!(gameObject == null) && !(gameObject.tag == "GOPExcept"))
+			if (!(obj == null) && !(obj.tag == "GOPExcept"))
 			{
-				gameObject.SetActive(false);
+				obj.SetActive(false);
 			}
 		}
 	}
@@ -476,11 +475,11 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		foreach (string key in this.objectStock.Keys)
 		{
-			foreach (GameObject gameObject in this.objectStock[key])
+			foreach (GameObject obj in this.objectStock[key])
 			{
-				if (gameObject != null && gameObject.activeSelf && gameObject.tag != "GOPExcept")
+				if (obj != null && obj.activeSelf && obj.tag != "GOPExcept")
 				{
-					gameObject.SetActive(false);
+					obj.SetActive(false);
 				}
 			}
 		}
@@ -499,11 +498,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			if (DCUtility.getIndexOfArray<string>(exceptObjct, key) < 0)
 			{
-				foreach (GameObject gameObject in this.objectStock[key])
+				foreach (GameObject obj in this.objectStock[key])
 				{
-					if (gameObject != null && gameObject.activeSelf && gameObject.tag != "GOPExcept")
+					if (obj != null && obj.activeSelf && obj.tag != "GOPExcept")
 					{
-						gameObject.SetActive(false);
+						obj.SetActive(false);
 					}
 				}
 			}
@@ -564,29 +563,29 @@ public class GameObjectProvider : MonoBehaviour
 
 	public GameObject InstanceResource(string oType, object arg = null, GameObject parentObj = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, arg, parentObj);
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, arg, parentObj);
 	}
 
 	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, GameObject parentObj = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, pos, rot, arg, parentObj);
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, pos, rot, arg, parentObj);
 	}
 
 	/// <summary>
-	/// parentObject is a tag, not a name, and is looked up with FindGameObjectWithTag.
+	/// parentTag is a tag, not a name, and is looked up with FindGameObjectWithTag.
 	/// </summary>
-	public GameObject InstanceResource(string oType, object arg = null, string parentObject = null)
+	public GameObject InstanceResource(string oType, object arg = null, string parentTag = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, arg, GameObject.FindGameObjectWithTag(parentObject));
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 
-	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null)
+	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentTag = null)
 	{
-		GameObject gameObject = Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(gameObject, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+		GameObject prefab = Resources.Load(oType, typeof(GameObject)) as GameObject;
+		return PrefabProvider.Instance.InstancePrefab(prefab, pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 
 	/// <summary>
@@ -600,11 +599,11 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		foreach (string key in this.objectStock.Keys)
 		{
-			foreach (GameObject gameObject in this.objectStock[key])
+			foreach (GameObject obj in this.objectStock[key])
 			{
-				if (gameObject != null && gameObject.activeSelf)
+				if (obj != null && obj.activeSelf)
 				{
-					this.QuitObject(gameObject);
+					this.QuitObject(obj);
 				}
 			}
 		}
@@ -620,11 +619,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			if (DCUtility.getIndexOfArray<string>(exceptObjct, key) < 0)
 			{
-				foreach (GameObject gameObject in this.objectStock[key])
+				foreach (GameObject obj in this.objectStock[key])
 				{
-					if (gameObject != null && gameObject.activeSelf)
+					if (obj != null && obj.activeSelf)
 					{
-						this.QuitObject(gameObject);
+						this.QuitObject(obj);
 					}
 				}
 			}

@@ -66,21 +66,21 @@ public class PrefabProvider : MonoBehaviour {
 		return InstancePrefab ( GetPrefabObject(oType), pos, rot, arg, parentObject );
 	}
 	
-	public GameObject InstancePrefab(string oType, object arg = null,  string parentObject =null){
-		return InstancePrefab ( GetPrefabObject(oType), arg, GameObject.FindGameObjectWithTag(parentObject) );
+	public GameObject InstancePrefab(string oType, object arg = null,  string parentTag =null){
+		return InstancePrefab ( GetPrefabObject(oType), arg, GameObject.FindGameObjectWithTag(parentTag) );
 	}
 	
-	public GameObject InstancePrefab(string oType, Vector3 pos, Quaternion rot, object arg = null,  string parentObject =null){
-		return InstancePrefab ( GetPrefabObject(oType), pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject) );
+	public GameObject InstancePrefab(string oType, Vector3 pos, Quaternion rot, object arg = null,  string parentTag =null){
+		return InstancePrefab ( GetPrefabObject(oType), pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag) );
 	}
 
 
-	public GameObject InstancePrefab(GameObject obj, object arg = null,  string parentObject =null){
-		return InstancePrefab(obj, arg, GameObject.FindGameObjectWithTag(parentObject));
+	public GameObject InstancePrefab(GameObject obj, object arg = null,  string parentTag =null){
+		return InstancePrefab(obj, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 	
-	public GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null,  string parentObject =null){
-		return InstancePrefab(obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+	public GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null,  string parentTag =null){
+		return InstancePrefab(obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 	
 	/// <summary>
@@ -89,7 +89,7 @@ public class PrefabProvider : MonoBehaviour {
 	/// </summary>
 	public GameObject InstancePrefab(GameObject obj, object arg = null, GameObject parentObject = null){
 		if(obj != null){
-			GameObject ins = Instantiate(obj) as GameObject;
+			GameObject ins = Instantiate(obj);
 			if(parentObject != null){
 				DCUtility.setToChild(ins, parentObject, true);
 			}
@@ -106,7 +106,7 @@ public class PrefabProvider : MonoBehaviour {
 	
 	public GameObject InstancePrefab(GameObject obj, Vector3 pos, Quaternion rot, object arg = null, GameObject parentObject = null){
 		if(obj != null){
-			GameObject ins = Instantiate(obj, pos, rot) as GameObject;
+			GameObject ins = Instantiate(obj, pos, rot);
 			if(parentObject != null){
 				DCUtility.setToChild(ins, parentObject, pos, rot, Vector3.one, true);
 			}
