@@ -71,14 +71,11 @@ public class GameObjectProvider : MonoBehaviour
 
 	private void GrabObjectFromAnchor()
 	{
-		Transform[] anchors = this.grabAnchor;
-		for (int i = 0; i < anchors.Length; i++)
+		foreach (Transform anchor in this.grabAnchor)
 		{
-			Transform anchor = anchors[i];
 			// Only direct children of each anchor are registered, not deeper descendants.
-			foreach (object obj in anchor)
+			foreach (Transform child in anchor)
 			{
-				Transform child = (Transform)obj;
 				this.InsertObject(child.gameObject);
 			}
 		}
@@ -350,9 +347,8 @@ public class GameObjectProvider : MonoBehaviour
 				continue;
 			}
 			this.StartupObject(member, null);
-			foreach (object obj in member.transform)
+			foreach (Transform child in member.transform)
 			{
-				Transform child = (Transform)obj;
 				this.StartupObject(child.gameObject, null);
 			}
 		}
@@ -429,9 +425,8 @@ public class GameObjectProvider : MonoBehaviour
 				continue;
 			}
 			this.QuitObject(member);
-			foreach (object obj in member.transform)
+			foreach (Transform child in member.transform)
 			{
-				Transform child = (Transform)obj;
 				this.QuitObject(child.gameObject);
 			}
 		}
@@ -457,7 +452,7 @@ public class GameObjectProvider : MonoBehaviour
 		}
 		foreach (GameObject obj in this.objectStock[oType])
 		{
-			if (!(obj == null) && !(obj.tag == "GOPExcept"))
+			if (obj != null && obj.tag != "GOPExcept")
 			{
 				obj.SetActive(false);
 			}
