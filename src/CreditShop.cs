@@ -9,7 +9,7 @@ public class CreditShop : MonoBehaviour {
 	int addNum = 100;
 	void OnEnable() {
 		if (freeAdBucksRewardText != null) {
-			freeAdBucksRewardText.text = string.Format("+{0}", 5);
+			freeAdBucksRewardText.text = string.Format("+{0}", DCConst.freeAdBucksReward);
 		}
 	}
 	
@@ -76,7 +76,7 @@ public class CreditShop : MonoBehaviour {
 		if (ADSController.IsVideoReady()) {
 			ADSController.ShowVideo((success) => {
 				if (success) {
-					int rewardBucks = 5;
+					int rewardBucks = DCConst.freeAdBucksReward;
 					DataClass.Instance.userData.AddCost(DCCostType.bucks, rewardBucks);
 					ToasterMessage.Instance.SetSimpleMessage(string.Format("{0} + {1}", Localization.Get("bucks"), rewardBucks), string.Empty);
 					DataClass.Instance.userData.LastFreeBucksTime = System.DateTime.Now.ToOADate();

@@ -29,7 +29,7 @@ public class CreditShopUI : DCAnimateClose {
 
 	void OnEnable() {
 		if (freeAdBucksRewardText != null) {
-			freeAdBucksRewardText.text = string.Format("+{0}", 5);
+			freeAdBucksRewardText.text = string.Format("+{0}", DCConst.freeAdBucksReward);
 		}
 		ButtonAct_Tab(currentTab);
 		for(int i = 0; i < 6; i ++) {
@@ -115,7 +115,7 @@ public class CreditShopUI : DCAnimateClose {
 		if (ADSController.IsVideoReady()) {
 			ADSController.ShowVideo((success) => {
 				if (success) {
-					int rewardBucks = 5;
+					int rewardBucks = DCConst.freeAdBucksReward;
 					DataClass.Instance.userData.AddCost(DCCostType.bucks, rewardBucks);
 					ToasterMessage.Instance.SetSimpleMessage(string.Format("{0} + {1}", Localization.Get("bucks"), rewardBucks), string.Empty);
 					DataClass.Instance.userData.LastFreeBucksTime = System.DateTime.Now.ToOADate();

@@ -47,7 +47,7 @@ public class FreeAdBucksTimerUI : MonoBehaviour
         // The cooldown is two minutes from lastTime, stored as an OLE Automation date; remaining
         // seconds are turned into a realtimeSinceStartup deadline, e.g. 30 seconds elapsed gives
         // now + 90.
-        nextFreeBucksTime = Mathf.Max(0,(float)(2-(DateTime.Now - DateTime.FromOADate(lastTime)).TotalMinutes)*60f) + Time.realtimeSinceStartup;
+        nextFreeBucksTime = Mathf.Max(0,(float)(DCConst.freeAdBucksIntervalMin-(DateTime.Now - DateTime.FromOADate(lastTime)).TotalMinutes)*60f) + Time.realtimeSinceStartup;
 
         if (nextFreeBucksTime <= Time.realtimeSinceStartup)
         {

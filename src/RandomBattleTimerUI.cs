@@ -38,7 +38,7 @@ public class RandomBattleTimerUI : MonoBehaviour {
 		// The cooldown is 10 minutes from the last battle, stored as an OLE Automation date. For
 		// example, a battle 7.5 minutes ago gives 150 s added to the realtime clock. Past 10
 		// minutes the result clamps to 0.
-		nextRandomBattleTime = (Mathf.Max(0f, (float)( 10d - (DateTime.Now - DateTime.FromOADate(lastTime)).TotalMinutes ) ) * 60f) + Time.realtimeSinceStartup;
+		nextRandomBattleTime = (Mathf.Max(0f, (float)( DCConst.randomBattleIntervalMin - (DateTime.Now - DateTime.FromOADate(lastTime)).TotalMinutes ) ) * 60f) + Time.realtimeSinceStartup;
 		if(nextRandomBattleTime <= Time.realtimeSinceStartup){
 			isAcitved = true;
 		}

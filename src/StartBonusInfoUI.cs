@@ -34,6 +34,6 @@ public class StartBonusInfoUI : MonoBehaviour
 		
 		rewardText.text = AppData.Instance.GetRewardForBonusStage(DataClass.Instance.gameData.currentStageData.tryNum).ToString();
 		// Always shows 3 lives.
-		lifeText.text = 3.ToString();
+		lifeText.text = DCConst.bonusGameDefaultHeart.ToString();
 	}
 }

@@ -66,7 +66,7 @@ public class StartVSInfoUI : MonoBehaviour
             // In a non-random match the opponent gets 7 seconds after ready to confirm. After that
             // the match is marked ready locally, so Update sends START on a following frame.
             isReadyTime += Time.deltaTime;
-            if(isReadyTime > 7)
+            if(isReadyTime > DCConst.vsBattleIntervalSec)
             {
                 DataClass.Instance.gameData.isVSReady = true;
                 FirebaseDBManager.Instance.pingNumber = 1;

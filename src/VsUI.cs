@@ -333,7 +333,7 @@ public class VsUI : DCAnimateClose
     /// </summary>
     IEnumerator WaitOtherPlyer()
     {
-        yield return new WaitForSeconds(7);
+        yield return new WaitForSeconds(DCConst.vsBattleIntervalSec);
 
         // Stops a late join from starting a second WaitProfile once the bot is chosen.
         FirebaseDBManager.Instance.OnVSPlayerChange.OnAction -= VSPlayerChange;
