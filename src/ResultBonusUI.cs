@@ -51,13 +51,13 @@ public class ResultBonusUI : MonoBehaviour
             // Stages come in groups of ten, and the last slot of each group is checked here. For
             // example, recent stage 8 makes the next index 9, which maps to group 0 and its star
             // limit.
-            if ((userData.GetRecentStageNum() + 1) % 10 == 9)
+            if ((userData.GetRecentStageNum() + 1) % DCConst.matchSize == 9)
             {
                 // The group index (next stage / 10) picks both the required star count and the
                 // match whose stars are summed.
-                int requiredStar = SeasonStatic.GetSeasonStatic(gameData.selectedGameMode, gameData.selectedSeason).finalStarLimit[(userData.GetRecentStageNum() + 1) / 10];
+                int requiredStar = SeasonStatic.GetSeasonStatic(gameData.selectedGameMode, gameData.selectedSeason).finalStarLimit[(userData.GetRecentStageNum() + 1) / DCConst.matchSize];
 
-                int totalStar = StageData.GetTotalStarInMatch(gameData.currentSeasonData.stageList, (userData.GetRecentStageNum() + 1) / 10);
+                int totalStar = StageData.GetTotalStarInMatch(gameData.currentSeasonData.stageList, (userData.GetRecentStageNum() + 1) / DCConst.matchSize);
                 starGatherText.text = string.Format("{0}<size=36>/{1}</size>", totalStar, requiredStar);
             }
         }

@@ -15,7 +15,7 @@ public class ResultFinalFailedUI : MonoBehaviour
     }
     void UpdateUI()
     {
-        titleText.text = string.Format("{0} {1}", Localization.Get("finalRound"), (DataClass.Instance.userData.GetRecentStageNum() / 10 + 1)); 
+        titleText.text = string.Format("{0} {1}", Localization.Get("finalRound"), (DataClass.Instance.userData.GetRecentStageNum() / DCConst.matchSize + 1)); 
     }
     #region event listeners
     public void BackEvent()

@@ -104,7 +104,7 @@ public class ResultFinalUI : MonoBehaviour
 
         // Next is hidden once the recent stage reaches 99, the end of ten groups of ten.
         nextBtn.SetActive(userData.GetRecentStageNum() < 99);
-        titleText.text = string.Format("{0}", userData.GetRecentStageNum() / 10 +1);
+        titleText.text = string.Format("{0}", userData.GetRecentStageNum() / DCConst.matchSize +1);
 
         switch(DataClass.Instance.gameData.selectedGameMode)
         {

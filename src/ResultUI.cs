@@ -36,7 +36,7 @@ public class ResultUI : MonoBehaviour
         // Position within a group of ten, counted from 1. Positions above 3 are shifted down by
         // one, so positions 3 and 4 both show as 3. For example, a recent stage of 14 gives 5,
         // which shows as 4.
-        int currentStageNum = user.GetRecentStageNum() % 10 + 1;
+        int currentStageNum = user.GetRecentStageNum() % DCConst.matchSize + 1;
         if (currentStageNum > 3)
         {
             currentStageNum -= 1;

@@ -15,8 +15,8 @@ public class StageFinalSlotUI : StageSlotUI
 		
 		var stageList = userData.GetSeasonData(gameMode)[gameData.selectedSeason].stageList;
 		// The star limit is indexed by match number, one entry per match.
-		var finalStarLimit = SeasonStatic.GetSeasonStatic(gameMode, gameData.selectedSeason).finalStarLimit[stageNum / 10];
-		var starAmount = StageData.GetTotalStarInMatch(stageList, stageNum / 10);
+		var finalStarLimit = SeasonStatic.GetSeasonStatic(gameMode, gameData.selectedSeason).finalStarLimit[stageNum / DCConst.matchSize];
+		var starAmount = StageData.GetTotalStarInMatch(stageList, stageNum / DCConst.matchSize);
 		
 		// Locked when unplayable or when the match has fewer stars than the limit; the locked tab
 		// shows progress.

@@ -21,7 +21,7 @@ public class StageQualifySlotUI : StageSlotUI
 			buttonImage.color =  AppData.Instance.GetStageBtnColor(gameMode);
 			
 			// Displayed number skips step 3: steps 0..2 show 1..3, steps 4..9 show 4..9.
-			int gameplayNum = stageNum % 10 + 1;
+			int gameplayNum = stageNum % DCConst.matchSize + 1;
 			if(gameplayNum > 3)
 			{
 				gameplayNum--;

@@ -25,7 +25,7 @@ public class StageSelectUI : MonoBehaviour
 		GameData gameData = DataClass.Instance.gameData;
 		currentStageList = userData.GetSeasonData(gameMode)[gameData.selectedSeason].stageList;
 		int focusStage = userData.GetFocusStage(gameMode, gameData.selectedSeason);
-		currentMatchNum = focusStage / 10;
+		currentMatchNum = focusStage / DCConst.matchSize;
 		
 		UpdateUI();
 	}
@@ -45,7 +45,7 @@ public class StageSelectUI : MonoBehaviour
 		nextButton.interactable = !(currentMatchNum >= 9);
 		matchNumText.text = string.Format("{0} {1}", Localization.Get("stage"), currentMatchNum + 1);
 		
-		int firstIndex = currentMatchNum * 10;
+		int firstIndex = currentMatchNum * DCConst.matchSize;
 		
 		for(int i=0; i<stageSlot.Length; i++)
 		{

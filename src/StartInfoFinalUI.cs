@@ -40,7 +40,7 @@ public class StartInfoFinalUI : MonoBehaviour
 			break;
 		}
 		
-		stageNumText.text = string.Format("{0} {1}", Localization.Get("finalRound"), userData.GetRecentStageNum() / 10 + 1);
+		stageNumText.text = string.Format("{0} {1}", Localization.Get("finalRound"), userData.GetRecentStageNum() / DCConst.matchSize + 1);
 		
 		for(int i=0; i<rewardCost.Length; i++)
 		{

@@ -30,8 +30,8 @@ public class StartInfoUI : MonoBehaviour
 		SeasonStatic 	seasonData = DataClass.Instance.gameData.currentSeasonStatic;
 		
 		// Same numbering as the slots: stage 24 shows as match 3, gameplay 4.
-		int gameplayNum = userData.GetRecentStageNum() % 10 + 1;
-		int matchNum = userData.GetRecentStageNum() / 10 + 1;
+		int gameplayNum = userData.GetRecentStageNum() % DCConst.matchSize + 1;
+		int matchNum = userData.GetRecentStageNum() / DCConst.matchSize + 1;
 		
 		if(gameplayNum > 3)
 		{
