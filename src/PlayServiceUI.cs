@@ -30,8 +30,8 @@ public class PlayServiceUI : MonoBehaviour {
 	/// tab 1.
 	/// </summary>
 	public void ButtonAct_Logout(){
-		SettingData.Instance.socialLogin = 1;
-		PlayerPrefs.SetInt("socialLogin", 1);
+		SettingData.Instance.socialLogin = (int)SettingData.SocialLogin.Logout;
+		PlayerPrefs.SetInt("socialLogin", (int)SettingData.SocialLogin.Logout);
 		loginSelect.TabSelect(1);
 
 	}
