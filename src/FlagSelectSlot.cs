@@ -14,8 +14,8 @@ public class FlagSelectSlot : MonoBehaviour {
 		this.flagNum = num;
 
         // The slot index is cast to FlagCodeEnum, so slot order must match the enum order.
-        var field = ((FlagCodeEnum)flagNum).ToString();
-        selectBg.SetActive(field == SettingData.Instance.nationFlagCode);
+        var flagCode = ((FlagCodeEnum)flagNum).ToString();
+        selectBg.SetActive(flagCode == SettingData.Instance.nationFlagCode);
         // Index 0 shows a dash as its label.
         if (flagNum == 0)
         {
@@ -23,24 +23,24 @@ public class FlagSelectSlot : MonoBehaviour {
         }
         else
         {
-            flagText.text = field.ToUpper();
+            flagText.text = flagCode.ToUpper();
         }
 
-        if(field == "undefined")
+        if(flagCode == "undefined")
         {
-            // The format string has no placeholder, so field is ignored and the transparent flag
+            // The format string has no placeholder, so flagCode is ignored and the transparent flag
             // sprite is loaded.
-            flagImage.sprite = Resources.Load<Sprite>(string.Format("flag/tex-flag-trans",field));
+            flagImage.sprite = Resources.Load<Sprite>(string.Format("flag/tex-flag-trans",flagCode));
         }
         else
         {
-            flagImage.sprite = Resources.Load<Sprite>(string.Format("flag/tex-flag-{0}", field));
+            flagImage.sprite = Resources.Load<Sprite>(string.Format("flag/tex-flag-{0}", flagCode));
         }
 	}
     public void UpdateUI()
     {
-        var field = ((FlagCodeEnum)flagNum).ToString();
-        selectBg.SetActive(field == SettingData.Instance.nationFlagCode);
+        var flagCode = ((FlagCodeEnum)flagNum).ToString();
+        selectBg.SetActive(flagCode == SettingData.Instance.nationFlagCode);
 
     }
 

@@ -26,12 +26,12 @@ public class ResultFinalUI : MonoBehaviour
     {
         public int index;
         public float score;
-        public float shotTime;
-        public RankRecord(int _index, float _score, float _shotTime)
+        public float shotCount;
+        public RankRecord(int _index, float _score, float _shotCount)
         {
             index = _index;
             score = _score;
-            shotTime = _shotTime;
+            shotCount = _shotCount;
         }
     }
     List<RankRecord> rankRecord;
@@ -48,7 +48,7 @@ public class ResultFinalUI : MonoBehaviour
             rankRecord.Add(new RankRecord(i, gameData.scoreboardList[i].GetTotalScore(), gameData.scoreboardList[i].shotCount));
         }
         // Higher score ranks first. On equal scores, the lower shot count ranks ahead.
-        rankRecord = rankRecord.OrderByDescending(kp => kp.score).ThenBy(kp => kp.shotTime).ToList();
+        rankRecord = rankRecord.OrderByDescending(kp => kp.score).ThenBy(kp => kp.shotCount).ToList();
 
         for (int i = 0; i < rankRecord.Count; i++)
         {

@@ -25,7 +25,7 @@ public class StartInfoFinalUI : MonoBehaviour
 		AppData appData = AppData.Instance;
 		StageData stageData = DataClass.Instance.gameData.currentStageData;
 		UserData userData = DataClass.Instance.userData;
-		SeasonStatic seasonData = DataClass.Instance.gameData.currentSeasonStatic;
+		SeasonStatic seasonStatic = DataClass.Instance.gameData.currentSeasonStatic;
 		
 		switch(userData.recentGameMode)
 		{
@@ -44,7 +44,7 @@ public class StartInfoFinalUI : MonoBehaviour
 		
 		for(int i=0; i<rewardCost.Length; i++)
 		{
-			rewardCost[i].Cost = seasonData.finalRankReward[i];
+			rewardCost[i].Cost = seasonStatic.finalRankReward[i];
 		}
 		
 		for(int i=0; i<medalScoreText.Length; i++)
@@ -52,7 +52,7 @@ public class StartInfoFinalUI : MonoBehaviour
 			medalScoreText[i].text = string.Format("{0} <size=42>+{1}</size>", Localization.Get("medalScore"), AppData.Instance.medalScore[i]);
 		}
 		
-		firstGoldRewardCost.Cost = seasonData.firstGoldReward;
+		firstGoldRewardCost.Cost = seasonStatic.firstGoldReward;
 		// finalRank below 3 selects tab 0, otherwise tab 1.
 		goldRewardTab.TabSelect(stageData.finalRank < 3 ? 0 : 1);
 	}

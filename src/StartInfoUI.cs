@@ -27,7 +27,7 @@ public class StartInfoUI : MonoBehaviour
 	{
 		UserData userData = DataClass.Instance.userData;
 		GameData gameData = DataClass.Instance.gameData;
-		SeasonStatic 	seasonData = DataClass.Instance.gameData.currentSeasonStatic;
+		SeasonStatic 	seasonStatic = DataClass.Instance.gameData.currentSeasonStatic;
 		
 		// Same numbering as the slots: stage 24 shows as match 3, gameplay 4.
 		int gameplayNum = userData.GetRecentStageNum() % DCConst.matchSize + 1;
@@ -41,7 +41,7 @@ public class StartInfoUI : MonoBehaviour
 		stageNumText.text = string.Format("{0} {1}-{2}", Localization.Get("qualify"), matchNum, gameplayNum);
 		targetScoreText.text = string.Format("{0}  <size=60>{1}</size>", Localization.Get("targetScore"), 
 			gameData.currentSeasonStatic.GetTargetScore(userData.GetRecentStageNum()));
-		rewardNumText.text = seasonData.clearReward.amount.ToString();
+		rewardNumText.text = seasonStatic.clearReward.amount.ToString();
 		
 		switch(userData.recentGameMode)
 		{
