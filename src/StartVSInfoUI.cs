@@ -26,7 +26,7 @@ public class StartVSInfoUI : MonoBehaviour
     public Sprite bucksSprite;
 
     private bool isReady = false;
-    private float isReadyTime = 0;
+    private float readyWaitTime = 0;
 
     /// <summary>
     /// The screen does nothing unless the data singleton exists and the start flag is set, so
@@ -65,8 +65,8 @@ public class StartVSInfoUI : MonoBehaviour
         {
             // In a non-random match the opponent gets 7 seconds after ready to confirm. After that
             // the match is marked ready locally, so Update sends START on a following frame.
-            isReadyTime += Time.deltaTime;
-            if(isReadyTime > DCConst.vsBattleIntervalSec)
+            readyWaitTime += Time.deltaTime;
+            if(readyWaitTime > DCConst.vsBattleIntervalSec)
             {
                 DataClass.Instance.gameData.isVSReady = true;
                 FirebaseDBManager.Instance.pingNumber = 1;
@@ -130,7 +130,7 @@ public class StartVSInfoUI : MonoBehaviour
         isReady = true;
         // The timeout counter starts at zero only here, so the 7-second limit runs from the moment
         // ready is set, not from when the screen opened.
-        isReadyTime = 0;
+        readyWaitTime = 0;
 
         // register ready state on FirebaseDB
         FirebaseDBManager.Instance.BattleReady();

@@ -97,14 +97,14 @@ public class ToasterMessage : MonoBehaviour {
             }
             // The oldest queued message is moved to the display slot after any previously shown
             // one is destroyed.
-            Transform temp = storeAnchor.GetChild(0);
-            temp.SetParent(displayAnchor);
-            temp.localPosition = Vector3.zero;
-            temp.localScale = Vector3.one;
+            Transform messageObj = storeAnchor.GetChild(0);
+            messageObj.SetParent(displayAnchor);
+            messageObj.localPosition = Vector3.zero;
+            messageObj.localScale = Vector3.one;
 
             isPoped = true;//Pop
             anim.Play("pop",0,0);
-            temp.SendMessage("PopSound", SendMessageOptions.DontRequireReceiver);
+            messageObj.SendMessage("PopSound", SendMessageOptions.DontRequireReceiver);
             yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(2.0f));
         }
         // isPoped is cleared before the final wait, so a message arriving then restarts popping

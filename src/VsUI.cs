@@ -208,16 +208,16 @@ public class VsUI : DCAnimateClose
             return;
         }
 
-        GameObject tmpObj = GameObjectProvider.Instance.GetObject(toggleObjectName);
-        if (tmpObj != null)
+        GameObject toggleObject = GameObjectProvider.Instance.GetObject(toggleObjectName);
+        if (toggleObject != null)
         {
-            if (tmpObj.activeSelf)
+            if (toggleObject.activeSelf)
             {
-                GameObjectProvider.Instance.QuitObject(tmpObj);
+                GameObjectProvider.Instance.QuitObject(toggleObject);
             }
             else
             {
-                GameObjectProvider.Instance.StartupObject(tmpObj, null);
+                GameObjectProvider.Instance.StartupObject(toggleObject, null);
             }
         }
     }
