@@ -16,7 +16,7 @@ public class FlagSelectUI : MonoBehaviour {
 
         // Three flags per row at 104 units per row, clamped; e.g. index 30 gives row 10, 1040,
         // within range.
-        float yValue = Mathf.Clamp((float)(oldSelectNum / 3) * 104f, 658, 2648);
+        float yValue = Mathf.Clamp((oldSelectNum / 3) * 104f, 658, 2648);
 
         scrollAnchor.localPosition = new Vector3(0, yValue, 0);
 

@@ -68,8 +68,7 @@ public class ResultBonusUI : MonoBehaviour
     #region button action events
     public void ButtonAct_CantContinue()
     {
-        GameObject newObj = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor");
-        Dialogue dlg = newObj.GetComponent<Dialogue>();
+        Dialogue dlg = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor").GetComponent<Dialogue>();
         dlg.Init(string.Empty, SpriteProvider.Instance.GetSprite("star-big"), Localization.Get("notEnoughStar"), "yes", string.Empty, null, false, string.Empty, string.Empty);
     }
     #endregion

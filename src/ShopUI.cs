@@ -255,8 +255,7 @@ public class ShopUI : MonoBehaviour
             }
             else
             {
-                int flag = userData.GetFlag(itemName + "-AdFree");
-                adBtnTab.TabSelect(flag <= 0 ? 0 : 1);
+                adBtnTab.TabSelect(userData.GetFlag(itemName + "-AdFree") <= 0 ? 0 : 1);
             }
         }
         else
