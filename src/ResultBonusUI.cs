@@ -51,13 +51,13 @@ public class ResultBonusUI : MonoBehaviour
             // Stages come in groups of ten, and the last slot of each group is checked here. For
             // example, recent stage 8 makes the next index 9, which maps to group 0 and its star
             // limit.
-            if ((userData.GetRecentStageNum() + 1) % 10 == 9)
+            if ((userData.GetRecentStageNum() + 1) % DCConst.matchSize == 9)
             {
                 // The group index (next stage / 10) picks both the required star count and the
                 // match whose stars are summed.
-                int requiredStar = SeasonStatic.GetSeasonStatic(gameData.selectedGameMode, gameData.selectedSeason).finalStarLimit[(userData.GetRecentStageNum() + 1) / 10];
+                int requiredStar = SeasonStatic.GetSeasonStatic(gameData.selectedGameMode, gameData.selectedSeason).finalStarLimit[(userData.GetRecentStageNum() + 1) / DCConst.matchSize];
 
-                int totalStar = StageData.GetTotalStarInMatch(gameData.currentSeasonData.stageList, (userData.GetRecentStageNum() + 1) / 10);
+                int totalStar = StageData.GetTotalStarInMatch(gameData.currentSeasonData.stageList, (userData.GetRecentStageNum() + 1) / DCConst.matchSize);
                 starGatherText.text = string.Format("{0}<size=36>/{1}</size>", totalStar, requiredStar);
             }
         }
@@ -68,8 +68,7 @@ public class ResultBonusUI : MonoBehaviour
     #region button action events
     public void ButtonAct_CantContinue()
     {
-        GameObject newObj = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor");
-        Dialogue dlg = newObj.GetComponent<Dialogue>();
+        Dialogue dlg = PrefabProvider.Instance.InstancePrefab("dlg", null, "UIAnchor").GetComponent<Dialogue>();
         dlg.Init(string.Empty, SpriteProvider.Instance.GetSprite("star-big"), Localization.Get("notEnoughStar"), "yes", string.Empty, null, false, string.Empty, string.Empty);
     }
     #endregion

@@ -208,16 +208,16 @@ public class VsUI : DCAnimateClose
             return;
         }
 
-        GameObject tmpObj = GameObjectProvider.Instance.GetObject(toggleObjectName);
-        if (tmpObj != null)
+        GameObject toggleObject = GameObjectProvider.Instance.GetObject(toggleObjectName);
+        if (toggleObject != null)
         {
-            if (tmpObj.activeSelf)
+            if (toggleObject.activeSelf)
             {
-                GameObjectProvider.Instance.QuitObject(tmpObj);
+                GameObjectProvider.Instance.QuitObject(toggleObject);
             }
             else
             {
-                GameObjectProvider.Instance.StartupObject(tmpObj, null);
+                GameObjectProvider.Instance.StartupObject(toggleObject, null);
             }
         }
     }
@@ -333,7 +333,7 @@ public class VsUI : DCAnimateClose
     /// </summary>
     IEnumerator WaitOtherPlyer()
     {
-        yield return new WaitForSeconds(7);
+        yield return new WaitForSeconds(DCConst.vsBattleIntervalSec);
 
         // Stops a late join from starting a second WaitProfile once the bot is chosen.
         FirebaseDBManager.Instance.OnVSPlayerChange.OnAction -= VSPlayerChange;
