@@ -376,18 +376,18 @@ public class SubGameControl : MonoBehaviour
                 else
                 {
                     int boostLevel = DataClass.Instance.gameData.GetBoostLevel("zoom");
-                    float targeting = 1.0f;
+                    float boostScale = 1.0f;
                     if(boostLevel > 0)
                     {
                         BoostStatic boostStatic = BoostStatic.dict["zoom"];
                         // The boost value is a percent added to 100. For example, 20 at level 1
                         // gives 1.2. Levels below 1 leave the factor at 1.0.
-                        targeting = (100 + boostStatic.boostValue[Mathf.Max(0, boostLevel - 1)]) * 0.01f;
+                        boostScale = (100 + boostStatic.boostValue[Mathf.Max(0, boostLevel - 1)]) * 0.01f;
                     }
 
                     // caculate range
                     float range = 2f + 2f * DataClass.Instance.userData.GetEquippedItemOptionOf(ItemOption.OptionType.barrelScale);
-                    range *= targeting;
+                    range *= boostScale;
 
                     // Both clay slots are checked in order, and the first clay inside the cone is
                     // broken.
@@ -409,21 +409,21 @@ public class SubGameControl : MonoBehaviour
 
             case DCGameStyle.Bonus:
                 Vector3 pos = DataClass.Instance.gameData.currentAimpoint1.position;
-                Transform perspectCamTr1 = DataClass.Instance.gameData.mainCam.transform;
+                Transform bonusCamTr = DataClass.Instance.gameData.mainCam.transform;
                 RectTransform rt = GameObject.FindGameObjectWithTag("UICanvas").GetComponent<RectTransform>();
-                Vector3 screenPos = DataClass.Instance.gameData.mainCam.WorldToViewportPoint(pos);
+                Vector3 viewportPos = DataClass.Instance.gameData.mainCam.WorldToViewportPoint(pos);
                 // Viewport 0..1 is mapped onto the centred canvas. For example, x 0.75 on a
                 // 1080-wide canvas gives +270.
-                Vector2 screenPos2 = new Vector2(screenPos.x * rt.sizeDelta.x - rt.sizeDelta.x * 0.5f, screenPos.y * rt.sizeDelta.y - rt.sizeDelta.y * 0.5f);
+                Vector2 canvasPos = new Vector2(viewportPos.x * rt.sizeDelta.x - rt.sizeDelta.x * 0.5f, viewportPos.y * rt.sizeDelta.y - rt.sizeDelta.y * 0.5f);
 
                 // The hit or miss message is created before the raycast, so it appears for every
                 // bonus shot.
                 GameObject messageGo = PrefabProvider.Instance.InstancePrefab("bonusHitMessage", null, "UIAnchor");
 
-                if (Physics.Raycast(perspectCamTr1.position, pos - perspectCamTr1.position, out hit, 50f) && hit.collider.tag.Equals("target"))
+                if (Physics.Raycast(bonusCamTr.position, pos - bonusCamTr.position, out hit, 50f) && hit.collider.tag.Equals("target"))
                 {
                     // message pop
-                    messageGo.GetComponent<BonusHitMessageUI>().Init(true, screenPos2);
+                    messageGo.GetComponent<BonusHitMessageUI>().Init(true, canvasPos);
 
                     hit.collider.GetComponent<TriggerLink>().TargetHit();
                     return 1f;
@@ -431,7 +431,7 @@ public class SubGameControl : MonoBehaviour
                 else
                 {
                     // message pop
-                    messageGo.GetComponent<BonusHitMessageUI>().Init(false, screenPos2);
+                    messageGo.GetComponent<BonusHitMessageUI>().Init(false, canvasPos);
                     // gameover check
                     if (DataClass.Instance.gameData.BonusGameHeart <= 0)
                         Instance.fsm.SendEvent("GAMEOVER");
@@ -440,12 +440,12 @@ public class SubGameControl : MonoBehaviour
                 break;
 
             case DCGameStyle.AirPistol:
-                Vector3 pos1 = DataClass.Instance.gameData.currentAimpoint1.position;
-                Transform perspectCamTr2 = DataClass.Instance.gameData.mainCam.transform;
-                RaycastHit hit1;
-                if (Physics.Raycast(perspectCamTr2.position, pos1 - perspectCamTr2.position, out hit1, 50f) && hit1.collider.tag.Equals("target"))
+                Vector3 pistolAimPos = DataClass.Instance.gameData.currentAimpoint1.position;
+                Transform pistolCamTr = DataClass.Instance.gameData.mainCam.transform;
+                RaycastHit pistolHit;
+                if (Physics.Raycast(pistolCamTr.position, pistolAimPos - pistolCamTr.position, out pistolHit, 50f) && pistolHit.collider.tag.Equals("target"))
                 {
-                    return hit1.collider.GetComponent<TargetScore>().GetScore(hit1.point);
+                    return pistolHit.collider.GetComponent<TargetScore>().GetScore(pistolHit.point);
                 }
                 break;
         }
