@@ -63,24 +63,24 @@ public class TargetLauncherControl : MonoBehaviour {
 		Fire (dir, 1);
 	}
 
-    private void Fire(int count, int id)
+    private void Fire(int padIndex, int id)
     {
         // The integer Random.Range excludes its upper bound, so heights run from 0 to
         // GetLevelPosition() - 1.
         int pickY = Random.Range(this.minPos, this.maxPos);
         
         Transform clay = Instantiate(clayPref) as Transform;
-        clay.position = padObj[count].position;
+        clay.position = padObj[padIndex].position;
         clay.position = new Vector3(clay.position.x, clay.position.y + pickY, clay.position.z);
         
-        Quaternion padRot = padObj[count].rotation;
+        Quaternion padRot = padObj[padIndex].rotation;
         padRot.eulerAngles = new Vector3(0, padRot.eulerAngles.y, 0);
         clay.rotation = padRot;
         // Low launches keep the pad's full tilt on the visual anchor, while the body stays
         // yaw-only.
         if (pickY < 3)
         {
-            clay.Find("anchor").rotation = padObj[count].rotation;
+            clay.Find("anchor").rotation = padObj[padIndex].rotation;
         }
 
         // Higher starts get less upward speed: 11 minus the height.
