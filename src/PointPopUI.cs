@@ -12,14 +12,14 @@ public class PointPopUI : MonoBehaviour {
 	/// rounding gives 10, the text shows ".10".
 	/// </summary>
 	public void Init(float num, int sizeDotNum = 0){
-		int direct = Mathf.RoundToInt( (num - (int)num) * 10f);
+		int tenths = Mathf.RoundToInt( (num - (int)num) * 10f);
 		if(sizeDotNum == 0){
 			for(int i=0; i<scoreText.Length; i++){
-				scoreText[i].text = string.Format("{0}.{1}", (int)num, direct);
+				scoreText[i].text = string.Format("{0}.{1}", (int)num, tenths);
 			}
 		}else{
 			for(int i=0; i<scoreText.Length; i++){
-				scoreText[i].text = string.Format("{0}<size={2}>.{1}</size>", (int)num, direct, sizeDotNum);
+				scoreText[i].text = string.Format("{0}<size={2}>.{1}</size>", (int)num, tenths, sizeDotNum);
 			}
 		}
 	}

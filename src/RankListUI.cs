@@ -31,7 +31,7 @@ public class RankListUI : MonoBehaviour {
 			rankRecord.Add( new RankRecord(i , gameData.scoreboardList[i].GetTotalScore(), gameData.scoreboardList[i].lastShotTime)  );                                                                                                                                                                                                                                                
 		}
 		
-		rankRecord = rankRecord.OrderByDescending(kp => kp.score).ThenBy(kp => kp.shotTime).ToList()  ;    
+		rankRecord = rankRecord.OrderByDescending(record => record.score).ThenBy(record => record.shotTime).ToList()  ;    
 		
 		for(int i=0; i<rankRecord.Count; i++){
 			if(rankRecord[i].index == 0){

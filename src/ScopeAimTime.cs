@@ -37,11 +37,11 @@ public class ScopeAimTime : MonoBehaviour
 				TimeOver ();
 			}
 
-			float tempPer = gaugeTime / gaugeFullTime;
+			float remainRatio = gaugeTime / gaugeFullTime;
 			// Fill is a quarter circle for every 5 seconds of full time, shrinking as time drains.
 			// For example, 10 seconds of full time starts at a fill of 0.5.
-			gauge.fillAmt = tempPer * (gaugeFullTime / 5f) * 0.25f;
-			gauge.colorAmt = 1f - tempPer;
+			gauge.fillAmt = remainRatio * (gaugeFullTime / 5f) * 0.25f;
+			gauge.colorAmt = 1f - remainRatio;
 		}
 	}
 

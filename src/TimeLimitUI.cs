@@ -53,8 +53,8 @@ public class TimeLimitUI : MonoBehaviour {
             
             
             // The hundredths are truncated: 3.476 gives 47 and is shown as 3.47.
-            int num = (int)((currentTime - (int)currentTime)*100.0f);
-            timeText.text = string.Format("{0}<size=22>.{1:00}</size>", (int)currentTime, num);
+            int hundredths = (int)((currentTime - (int)currentTime)*100.0f);
+            timeText.text = string.Format("{0}<size=22>.{1:00}</size>", (int)currentTime, hundredths);
             gaugeFill.fillAmount = fillAmount;
         }
 	}
