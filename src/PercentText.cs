@@ -30,7 +30,7 @@ public class PercentText : MonoBehaviour {
 			if(val >= 0){
 				valPercentInt = Mathf.FloorToInt(valPercent);
 			}else{
-				if((float)Mathf.FloorToInt(valPercent) < valPercent){
+				if(Mathf.FloorToInt(valPercent) < valPercent){
 					valPercentInt = Mathf.FloorToInt(valPercent) + 1;
 				}else{
 					valPercentInt = Mathf.FloorToInt(valPercent);

@@ -79,7 +79,7 @@ public class TargetAirControl : MonoBehaviour {
 		GameData gameData = DataClass.Instance.gameData;
 		// Shrinks with season and stage number; e.g. season 2, stage 50 gives 1 - (0.14 + 0.11) =
 		// 0.75.
-		return 1.0f - ((float)gameData.selectedSeason * 0.07f + ((float)gameData.currentStageData.stageNum / 100.0f) * 0.22f);
+		return 1.0f - (gameData.selectedSeason * 0.07f + (gameData.currentStageData.stageNum / 100.0f) * 0.22f);
 	}
 
 	void UpdateMissionUI() {
@@ -141,16 +141,16 @@ public class TargetAirControl : MonoBehaviour {
 			isYMoveAnim = true;
 			// Speed grows with the tens digit from 0.02 at 0 to 0.04 at 9 and above, since
 			// InverseLerp clamps.
-			ySpeed = Mathf.InverseLerp(0, 9, (float)quotient) * 0.02f + 0.02f;
+			ySpeed = Mathf.InverseLerp(0, 9, quotient) * 0.02f + 0.02f;
 		} else if (remainder == 5) {
 			isMoveAnim = true;
 			isYMoveAnim = false;
-			xSpeed = Mathf.InverseLerp(0, 9, (float)quotient) * 0.02f + 0.02f;
+			xSpeed = Mathf.InverseLerp(0, 9, quotient) * 0.02f + 0.02f;
 		} else if (remainder == 7) {
 			isMoveAnim = true;
 			isYMoveAnim = true;
-			xSpeed = Mathf.InverseLerp(0, 9, (float)quotient) * 0.02f + 0.02f;
-			ySpeed = Mathf.InverseLerp(0, 9, (float)quotient) * 0.02f + 0.02f;
+			xSpeed = Mathf.InverseLerp(0, 9, quotient) * 0.02f + 0.02f;
+			ySpeed = Mathf.InverseLerp(0, 9, quotient) * 0.02f + 0.02f;
 		}
 
 		// Picks a random first direction for the horizontal sway.

@@ -200,7 +200,7 @@ public class TargetBonusControl : MonoBehaviour {
         iTween.Stop(rotAnimAnchor.gameObject);
         iTween.Stop(yAnimAnchor.gameObject);
         
-        GameObject explode = (GameObject)GameObject.Instantiate(this.explodeFXPrefab);
+        GameObject explode = GameObject.Instantiate(this.explodeFXPrefab);
         explode.transform.position = targetAnchor.position;
         explode.transform.rotation = targetAnchor.rotation;
         explode.transform.localScale = targetAnchor.lossyScale;

@@ -69,7 +69,7 @@ public class TargetLauncherControl : MonoBehaviour {
         // GetLevelPosition() - 1.
         int pickY = Random.Range(this.minPos, this.maxPos);
         
-        Transform clay = Instantiate(clayPref) as Transform;
+        Transform clay = Instantiate(clayPref);
         clay.position = padObj[padIndex].position;
         clay.position = new Vector3(clay.position.x, clay.position.y + pickY, clay.position.z);
         
