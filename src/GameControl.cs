@@ -230,7 +230,7 @@ public class GameControl : MonoBehaviour
 		if (DataClass.Instance.CheckDayPass ())
 		{
 			// The 10 bucks are added only here; saving is left to other calls.
-			DataClass.Instance.userData.Bucks += 10;
+			DataClass.Instance.userData.Bucks += DCConst.attendanceGiftBucks;
 
 			DCResourceProvider.InstancePrefab ("attendanceGift", null, (GameObject)null);
 		}

@@ -68,7 +68,7 @@ public class ScopeAimTime : MonoBehaviour
 			boostScale = (100 + boost.boostValue[Mathf.Max (0, boostLevel - 1)]) * 0.01f;
 		}
 		// For example, item scale 1.5 and boost scale 1.2 give 5 × 1.5 × 1.2, which is 9 seconds.
-		gaugeTime = 5 * itemScale * boostScale;
+		gaugeTime = DCConst.defaultAirgunTime * itemScale * boostScale;
 		gaugeFullTime = gaugeTime;
 
 		gauge.fillAmt = gaugeFullTime / 5 * 0.25f;

@@ -290,7 +290,7 @@ public class SubGameControl : MonoBehaviour
                 AnimationChar1st("shot", 0);
                 // A score of 10.5 or more counts as a perfect shot. Turning the object off and on
                 // restarts its effect even if it is still playing.
-                if (score >= 10.5f)
+                if (score >= DCConst.airRiflePerfectShot)
                 {
                     GameObject go = GameObjectProvider.Instance.GetObject("perfectShot");
                     if (go != null)

@@ -106,7 +106,7 @@ public class TargetAirControl : MonoBehaviour {
 		// Level 0 means no boost; level n reads boostValue[n-1] as a percent, so 20 gives 1.2.
 		float val = 1.0f + (level != 0 ? boost.boostValue [level - 1] / 100.0f : 0.0f);
 
-		scaleAnchor.localScale = Vector3.one * this.GetTargetSize() * val * 1.5f;
+		scaleAnchor.localScale = Vector3.one * this.GetTargetSize() * val * DCConst.airTargetSize;
 		
 		// Ring distances are measured in world space, so they must be re-read after every scale
 		// change.
