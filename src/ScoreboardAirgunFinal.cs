@@ -51,18 +51,18 @@ public class ScoreboardAirgunFinal : MonoBehaviour
         }
     }
 
-    void UpdateUI(int playerCount)
+    void UpdateUI(int playerIndex)
     {
         GameData gameData = DataClass.Instance.gameData;
-        scoreText[playerCount].text = gameData.scoreboardList[playerCount].GetTotalScore().ToString("0.0");
+        scoreText[playerIndex].text = gameData.scoreboardList[playerIndex].GetTotalScore().ToString("0.0");
         // A negative shot count is shown in red.
-        scoreText[playerCount].color = gameData.scoreboardList[playerCount].shotCount < 0 ? Color.red : Color.white;
+        scoreText[playerIndex].color = gameData.scoreboardList[playerIndex].shotCount < 0 ? Color.red : Color.white;
 
         for ( int i = 0; i < 2; i++)
         {
             // Markers are packed two per player, so player p uses entries 2p and 2p+1.
-            shotCountObj[i + playerCount * 2].SetActive(i < gameData.scoreboardList[playerCount].shotCount);
-            shotCountObj[i + playerCount * 2].GetComponent<Image>().color = gameData.scoreboardList[playerCount].IsPerfectShot(i) ? Color.yellow : Color.white;
+            shotCountObj[i + playerIndex * 2].SetActive(i < gameData.scoreboardList[playerIndex].shotCount);
+            shotCountObj[i + playerIndex * 2].GetComponent<Image>().color = gameData.scoreboardList[playerIndex].IsPerfectShot(i) ? Color.yellow : Color.white;
         }
     }
 }

@@ -78,35 +78,35 @@ public class ScoreboardAirgunVS : MonoBehaviour
         shootOffModeMark.SetActive(isShootOffMode);
         this.isShootOffMode = isShootOffMode;
     }
-    void UpdateUI(int playerCount)
+    void UpdateUI(int playerIndex)
     {
         GameData gameData = DataClass.Instance.gameData;
-        scoreText[playerCount].text = gameData.scoreboardList[playerCount].GetTotalScore().ToString("0.0");
-        scoreText[playerCount].color = gameData.scoreboardList[playerCount].shotCount < 0 ? Color.red : Color.white;
+        scoreText[playerIndex].text = gameData.scoreboardList[playerIndex].GetTotalScore().ToString("0.0");
+        scoreText[playerIndex].color = gameData.scoreboardList[playerIndex].shotCount < 0 ? Color.red : Color.white;
 
         // Each mode hides the other set first, so only one set of markers is ever showing.
         if (isShootOffMode)
         {
             for (int i = 0; i < 6; i++)
             {
-                shotCountObj[i + playerCount * 6].SetActive(false);
+                shotCountObj[i + playerIndex * 6].SetActive(false);
             }
             for (int i = 0; i < 2; i++)
             {
-                shotCountObj[12 + i + playerCount * 2].SetActive(i < gameData.scoreboardList[playerCount].shotCount);
-                shotCountObj[12 + i + playerCount * 2].GetComponent<Image>().color = gameData.scoreboardList[playerCount].IsPerfectShot(i) ? Color.yellow : Color.white;
+                shotCountObj[12 + i + playerIndex * 2].SetActive(i < gameData.scoreboardList[playerIndex].shotCount);
+                shotCountObj[12 + i + playerIndex * 2].GetComponent<Image>().color = gameData.scoreboardList[playerIndex].IsPerfectShot(i) ? Color.yellow : Color.white;
             }
         }
         else
         {
             for (int i = 0; i < 2; i++)
             {
-                shotCountObj[12 + i + playerCount * 2].SetActive(false);
+                shotCountObj[12 + i + playerIndex * 2].SetActive(false);
             }
             for (int i = 0; i < 6; i++)
             {
-                shotCountObj[i + playerCount * 6].SetActive(i < gameData.scoreboardList[playerCount].shotCount);
-                shotCountObj[i + playerCount * 6].GetComponent<Image>().color = gameData.scoreboardList[playerCount].IsPerfectShot(i) ? Color.yellow : Color.white;
+                shotCountObj[i + playerIndex * 6].SetActive(i < gameData.scoreboardList[playerIndex].shotCount);
+                shotCountObj[i + playerIndex * 6].GetComponent<Image>().color = gameData.scoreboardList[playerIndex].IsPerfectShot(i) ? Color.yellow : Color.white;
             }
         }
 

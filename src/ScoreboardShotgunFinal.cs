@@ -52,21 +52,21 @@ public class ScoreboardShotgunFinal : MonoBehaviour
         }
     }
 
-    private void UpdateUI( int playerCount )
+    private void UpdateUI( int playerIndex )
     {
         GameData gd = DataClass.Instance.gameData;
 
-        scoreText[playerCount].text = gd.scoreboardList[ playerCount ].GetTotalScore().ToString();
+        scoreText[playerIndex].text = gd.scoreboardList[ playerIndex ].GetTotalScore().ToString();
         // The total turns red only when the scoreboard's shotCount is negative.
-        scoreText[playerCount].color = gd.scoreboardList[ playerCount ].shotCount < 0 ? Color.red : Color.white;
+        scoreText[playerIndex].color = gd.scoreboardList[ playerIndex ].shotCount < 0 ? Color.red : Color.white;
 
         for( int i = 0; i < 4; i++ )
         {
             // Marks are laid out four per player: player p, shot i is at index p*4+i, so player 2,
             // shot 1 is at 9. A mark is red for a converted score of 0 or less, yellow for a raw
             // perfect, and white otherwise.
-            shotCountObj[i + playerCount * 4].SetActive( i < gd.scoreboardList[playerCount].shotCount );
-            shotCountObj[i + playerCount * 4].GetComponent<Image>().color = gd.scoreboardList[playerCount].GetProperScore( i ) <= 0 ? Color.red : gd.scoreboardList[playerCount].IsPerfectShot( i ) ? Color.yellow : Color.white;
+            shotCountObj[i + playerIndex * 4].SetActive( i < gd.scoreboardList[playerIndex].shotCount );
+            shotCountObj[i + playerIndex * 4].GetComponent<Image>().color = gd.scoreboardList[playerIndex].GetProperScore( i ) <= 0 ? Color.red : gd.scoreboardList[playerIndex].IsPerfectShot( i ) ? Color.yellow : Color.white;
         }
     }
 }

@@ -89,12 +89,12 @@ public class ScoreboardShotgunVS : MonoBehaviour
         this.isShootOffMode = isShootOffMode;
     }
 
-    private void UpdateUI( int playerCount )
+    private void UpdateUI( int playerIndex )
     {
         GameData gd = DataClass.Instance.gameData;
 
-        scoreText[ playerCount ].text = gd.scoreboardList[ playerCount ].GetTotalScore().ToString();
-        scoreText[ playerCount ].color = gd.scoreboardList[ playerCount ].shotCount < 0 ? Color.red : Color.white;
+        scoreText[ playerIndex ].text = gd.scoreboardList[ playerIndex ].GetTotalScore().ToString();
+        scoreText[ playerIndex ].color = gd.scoreboardList[ playerIndex ].shotCount < 0 ? Color.red : Color.white;
 
         // Indices 0 to 11 hold six regular marks per player, and 12 to 15 hold two shoot-off marks
         // per player. For example, player 1's first shoot-off mark is 12+0+1*2 = 14. Whichever
@@ -103,28 +103,28 @@ public class ScoreboardShotgunVS : MonoBehaviour
         {
             for( int i = 0; i < 6; i++ )
             {
-                shotCountObj[i + playerCount * 6].SetActive( false );
+                shotCountObj[i + playerIndex * 6].SetActive( false );
             }
 
             for( int i = 0; i < 2; i++ )
             {
                 // Shoot-off marks read shots 0 and 1 of the scoreboard's list and its shotCount.
                 // The colour rule is the same as for the regular marks.
-                shotCountObj[12 + i + playerCount * 2].SetActive( i < gd.scoreboardList[playerCount].shotCount );
-                shotCountObj[12 + i + playerCount * 2].GetComponent<Image>().color = gd.scoreboardList[playerCount].GetProperScore( i ) <= 0 ? Color.red : gd.scoreboardList[playerCount].IsPerfectShot( i ) ? Color.yellow : Color.white;
+                shotCountObj[12 + i + playerIndex * 2].SetActive( i < gd.scoreboardList[playerIndex].shotCount );
+                shotCountObj[12 + i + playerIndex * 2].GetComponent<Image>().color = gd.scoreboardList[playerIndex].GetProperScore( i ) <= 0 ? Color.red : gd.scoreboardList[playerIndex].IsPerfectShot( i ) ? Color.yellow : Color.white;
             }
         }
         else
         {
             for( int i = 0; i < 2; i++ )
             {
-                shotCountObj[12 + i + playerCount * 2].SetActive( false );
+                shotCountObj[12 + i + playerIndex * 2].SetActive( false );
             }
 
             for( int i = 0; i < 6; i++ )
             {
-                shotCountObj[i + playerCount * 6].SetActive( i < gd.scoreboardList[playerCount].shotCount );
-                shotCountObj[i + playerCount * 6].GetComponent<Image>().color = gd.scoreboardList[playerCount].GetProperScore( i ) <= 0 ? Color.red : gd.scoreboardList[playerCount].IsPerfectShot( i ) ? Color.yellow : Color.white;
+                shotCountObj[i + playerIndex * 6].SetActive( i < gd.scoreboardList[playerIndex].shotCount );
+                shotCountObj[i + playerIndex * 6].GetComponent<Image>().color = gd.scoreboardList[playerIndex].GetProperScore( i ) <= 0 ? Color.red : gd.scoreboardList[playerIndex].IsPerfectShot( i ) ? Color.yellow : Color.white;
             }
         }
     }
