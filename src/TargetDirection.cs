@@ -9,8 +9,8 @@ public class TargetDirection : MonoBehaviour {
 	private Transform tf;
     public GameObject targetAnchor;
 	
-	private float xx;
-	private float yy;
+	private float xAngle;
+	private float yAngle;
     public float showLength;
 	public float length;
 
@@ -25,15 +25,15 @@ public class TargetDirection : MonoBehaviour {
 
             // Euler angles are mapped into -180..180 so the offset becomes a signed 2D vector; the
             // +90 follows this object's resting orientation.
-            xx = GetAngle2Float(tf.localEulerAngles.y + 90);
-            yy = GetAngle2Float(tf.localEulerAngles.x);
+            xAngle = GetAngle2Float(tf.localEulerAngles.y + 90);
+            yAngle = GetAngle2Float(tf.localEulerAngles.x);
             
-            length = Mathf.Sqrt(xx * xx + yy * yy);
+            length = Mathf.Sqrt(xAngle * xAngle + yAngle * yAngle);
             // The pointer shows only when the angular distance exceeds showLength.
             if (length > this.showLength)
             {
                 this.SetTargetAnchorActive(true);
-                targetAnchor.transform.localEulerAngles = new Vector3(Mathf.Atan2(yy, xx) * Mathf.Rad2Deg, 0, 0);
+                targetAnchor.transform.localEulerAngles = new Vector3(Mathf.Atan2(yAngle, xAngle) * Mathf.Rad2Deg, 0, 0);
             }
             else
             {
