@@ -49,9 +49,7 @@ public class TrackingAimPoint : MonoBehaviour {
         // A viewport z is the distance from the camera, so depth sets how far ahead the target
         // sits.
         pos.z = depth;
-        var tempPos = DataClass.Instance.gameData.mainCam.ViewportToWorldPoint(pos);
-        
-        target.position = tempPos;
+        target.position = DataClass.Instance.gameData.mainCam.ViewportToWorldPoint(pos);
 
         gunTrans.LookAt(target);
         gunTrans.transform.Rotate(2,0,0);
@@ -65,9 +63,7 @@ public class TrackingAimPoint : MonoBehaviour {
         anchor.anchoredPosition = Vector2.zero;
         var pos = cam.WorldToViewportPoint(anchor.position);
         pos.z = depth;
-        var tempPos = DataClass.Instance.gameData.mainCam.ViewportToWorldPoint(pos);
-
-        target.position = tempPos;
+        target.position = DataClass.Instance.gameData.mainCam.ViewportToWorldPoint(pos);
 
         if(gunTrans != null){
             gunTrans.LookAt(target);
