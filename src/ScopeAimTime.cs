@@ -37,11 +37,11 @@ public class ScopeAimTime : MonoBehaviour
 				TimeOver ();
 			}
 
-			float tempPer = gaugeTime / gaugeFullTime;
+			float remainRatio = gaugeTime / gaugeFullTime;
 			// Fill is a quarter circle for every 5 seconds of full time, shrinking as time drains.
 			// For example, 10 seconds of full time starts at a fill of 0.5.
-			gauge.fillAmt = tempPer * (gaugeFullTime / 5f) * 0.25f;
-			gauge.colorAmt = 1f - tempPer;
+			gauge.fillAmt = remainRatio * (gaugeFullTime / 5f) * 0.25f;
+			gauge.colorAmt = 1f - remainRatio;
 		}
 	}
 
@@ -68,7 +68,7 @@ public class ScopeAimTime : MonoBehaviour
 			boostScale = (100 + boost.boostValue[Mathf.Max (0, boostLevel - 1)]) * 0.01f;
 		}
 		// For example, item scale 1.5 and boost scale 1.2 give 5 × 1.5 × 1.2, which is 9 seconds.
-		gaugeTime = 5 * itemScale * boostScale;
+		gaugeTime = DCConst.defaultAirgunTime * itemScale * boostScale;
 		gaugeFullTime = gaugeTime;
 
 		gauge.fillAmt = gaugeFullTime / 5 * 0.25f;
