@@ -52,7 +52,7 @@ public class TargetBonusControl : MonoBehaviour {
     {
         // Counts as active in every state except Hide, so the cluster does not re-pop a target in
         // the middle of its animation.
-        return !(targetState == TargetState.Hide);
+        return targetState != TargetState.Hide;
     }
 
     public void InitTarget()
