@@ -608,7 +608,7 @@ public class SubGameControl : MonoBehaviour
             UpdateMissionFlag(stage, gameData);
             dc.OnMissionDataChange.doAction();
             // Stars won on a replay open the match's final round once its bonus stage is open.
-            int final = stage.stageNum / 10 * 10 + 9;
+            int final = stage.stageNum / DCConst.matchSize * DCConst.matchSize + 9;
             if (stage.stageNum < final - 1 && gameData.currentSeasonData.stageList.Count > final - 1 && gameData.currentSeasonData.stageList[final - 1].isPlayable)
                 OpenStage(gameData, final);
 
@@ -689,7 +689,7 @@ public class SubGameControl : MonoBehaviour
     void OpenStage(GameData gameData, int num)
     {
         List<StageData> stageList = gameData.currentSeasonData.stageList;
-        if (num > 99 || (num % 10 == 9 && StageData.GetTotalStarInMatch(stageList, num / 10) < gameData.currentSeasonStatic.finalStarLimit[num / 10]))
+        if (num > 99 || (num % DCConst.matchSize == 9 && StageData.GetTotalStarInMatch(stageList, num / DCConst.matchSize) < gameData.currentSeasonStatic.finalStarLimit[num / DCConst.matchSize]))
             return;
 
         if (num < stageList.Count)
