@@ -259,8 +259,8 @@ public class FirebaseDBManager: MonoBehaviour {
             // Prefers the user's saved equipment list and falls back to the player data's list
             // when that is null.
             var equip = ud.equippedItemList != null ? GetEquipListToString(ud.equippedItemList) : GetEquipListToString(gd.playerData.equippedItemList);
-            var komiCode = SettingData.Instance.nationFlagCode;
-            UserInfo userInfo = new UserInfo(gd.playerData.name, gd.playerData.avatarURL, equip, komiCode);
+            var flagCode = SettingData.Instance.nationFlagCode;
+            UserInfo userInfo = new UserInfo(gd.playerData.name, gd.playerData.avatarURL, equip, flagCode);
             var childUpdates = new Dictionary<string, object>();
             childUpdates["/user/" + gd.playerData.id] = userInfo.ToDictionary();
             StopCoroutine(coroutingData);
@@ -339,9 +339,9 @@ public class FirebaseDBManager: MonoBehaviour {
                 this.roomName = "/room/shot/room_" + userID;
             }
            RoomInfo roomInfo = new RoomInfo(false, userID, string.Empty);
-           Dictionary<string, object> dic1 = roomInfo.ToDictionary();
-           Dictionary<string, object> dic2 = new Dictionary<string, object>();
-           dic2[this.roomName] = dic1;
+           Dictionary<string, object> dicRoomInfo = roomInfo.ToDictionary();
+           Dictionary<string, object> dic = new Dictionary<string, object>();
+           dic[this.roomName] = dicRoomInfo;
             StopCoroutine(coroutingData);
             if (callback != null)
             {
@@ -396,9 +396,9 @@ public class FirebaseDBManager: MonoBehaviour {
                 this.roomName = "/room/shot/" + room;
             }
             RoomInfo roomInfo = new RoomInfo(true, joinID, userID);
-            Dictionary<string, object> dic1 = roomInfo.ToDictionary();
-            Dictionary<string, object> dic2 = new Dictionary<string, object>();
-            dic2[this.roomName] = dic1;
+            Dictionary<string, object> dicRoomInfo = roomInfo.ToDictionary();
+            Dictionary<string, object> dic = new Dictionary<string, object>();
+            dic[this.roomName] = dicRoomInfo;
             DataClass.Instance.userData.roomName = this.roomName;
         }
     }
@@ -538,9 +538,9 @@ public class FirebaseDBManager: MonoBehaviour {
             // count.
             scoreList.Add(score);
             VSInfo vsInfo = new VSInfo(GetScoreListToString(scoreList), pingNumber);
-            Dictionary<string, object> dic1 = vsInfo.ToDictionary();
-            Dictionary<string, object> dic2 = new Dictionary<string, object>();
-            dic2[teamUrl] = dic1;
+            Dictionary<string, object> dicVSInfo = vsInfo.ToDictionary();
+            Dictionary<string, object> dic = new Dictionary<string, object>();
+            dic[teamUrl] = dicVSInfo;
 
             StopCoroutine(coroutingData);
             if (callback != null)
