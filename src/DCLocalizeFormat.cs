@@ -50,16 +50,16 @@ public class DCLocalizeFormat : MonoBehaviour
 		{
 			// The label text becomes the key, and it is kept; later calls reuse it even after the
 			// text has been translated.
-			Text lbl1 = GetComponent<Text>();
-			if (lbl1 != null)
+			Text uiText = GetComponent<Text>();
+			if (uiText != null)
 			{
-				key = lbl1.text;
+				key = uiText.text;
 			}
 			// When both a Text and a TextMesh are present, the TextMesh text wins.
-			TextMesh lbl2  = GetComponent<TextMesh>();
-			if (lbl2 != null)
+			TextMesh textMesh  = GetComponent<TextMesh>();
+			if (textMesh != null)
 			{
-				key = lbl2.text;
+				key = textMesh.text;
 			}
 
 		}
@@ -82,30 +82,30 @@ public class DCLocalizeFormat : MonoBehaviour
 				if (string.IsNullOrEmpty(formatString))
 				{
 
-					Text lbl1 = GetComponent<Text>();
-					TextMesh lbl2  = GetComponent<TextMesh>();
-					if (lbl1 != null)
+					Text uiText = GetComponent<Text>();
+					TextMesh textMesh  = GetComponent<TextMesh>();
+					if (uiText != null)
 					{
-						lbl1.text = value;
+						uiText.text = value;
 					}
-					if (lbl2 != null)
+					if (textMesh != null)
 					{
-						lbl2.text = value;
+						textMesh.text = value;
 					}
 				}
 				else
 				{
-					Text lbl1 = GetComponent<Text>();
-					TextMesh lbl2  = GetComponent<TextMesh>();
-					if (lbl1 != null)
+					Text uiText = GetComponent<Text>();
+					TextMesh textMesh  = GetComponent<TextMesh>();
+					if (uiText != null)
 					{
 						// The format string must contain a valid placeholder for this call to
 						// succeed, or string.Format throws.
-						lbl1.text = string.Format(formatString, value);
+						uiText.text = string.Format(formatString, value);
 					}
-					if (lbl2 != null)
+					if (textMesh != null)
 					{
-						lbl2.text = string.Format(formatString, value);
+						textMesh.text = string.Format(formatString, value);
 					}
 
 				}

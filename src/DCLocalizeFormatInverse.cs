@@ -47,17 +47,17 @@ public class DCLocalizeFormatInverse : MonoBehaviour
 		// If no localization key has been specified, use the label's text as the key
 		if (string.IsNullOrEmpty(key))
 		{
-			Text lbl1 = GetComponent<Text>();
-			if (lbl1 != null)
+			Text uiText = GetComponent<Text>();
+			if (uiText != null)
 			{
 				// The label text becomes the key and is kept for later calls.
-				key = lbl1.text;
+				key = uiText.text;
 			}
-			TextMesh lbl2  = GetComponent<TextMesh>();
-			if (lbl2 != null)
+			TextMesh textMesh  = GetComponent<TextMesh>();
+			if (textMesh != null)
 			{
 				// When both a Text and a TextMesh are present, the TextMesh text wins.
-				key = lbl2.text;
+				key = textMesh.text;
 			}
 			
 		}
@@ -80,30 +80,30 @@ public class DCLocalizeFormatInverse : MonoBehaviour
 				if (string.IsNullOrEmpty(argString))
 				{
 					
-					Text lbl1 = GetComponent<Text>();
-					TextMesh lbl2  = GetComponent<TextMesh>();
-					if (lbl1 != null)
+					Text uiText = GetComponent<Text>();
+					TextMesh textMesh  = GetComponent<TextMesh>();
+					if (uiText != null)
 					{
-						lbl1.text = value;
+						uiText.text = value;
 					}
-					if (lbl2 != null)
+					if (textMesh != null)
 					{
-						lbl2.text = value;
+						textMesh.text = value;
 					}
 				}
 				else
 				{
-					Text lbl1 = GetComponent<Text>();
-					TextMesh lbl2  = GetComponent<TextMesh>();
-					if (lbl1 != null)
+					Text uiText = GetComponent<Text>();
+					TextMesh textMesh  = GetComponent<TextMesh>();
+					if (uiText != null)
 					{
 						// Braces in the translation that aren't valid placeholders make
 						// string.Format throw.
-						lbl1.text = string.Format(value,argString);
+						uiText.text = string.Format(value,argString);
 					}
-					if (lbl2 != null)
+					if (textMesh != null)
 					{
-						lbl2.text = string.Format(value,argString);
+						textMesh.text = string.Format(value,argString);
 					}
 					
 				}

@@ -58,15 +58,15 @@ public class DCLocalizeLink : MonoBehaviour
 				}
 			}
 			
-			Text lbl1 = GetComponent<Text>();
-			TextMesh lbl2  = GetComponent<TextMesh>();
-			if (lbl1 != null)
+			Text uiText = GetComponent<Text>();
+			TextMesh textMesh  = GetComponent<TextMesh>();
+			if (uiText != null)
 			{
-				lbl1.text = displayTxt;
+				uiText.text = displayTxt;
 			}
-			if (lbl2 != null)
+			if (textMesh != null)
 			{
-				lbl2.text = displayTxt;
+				textMesh.text = displayTxt;
 			}
 		}
 	}

@@ -22,13 +22,13 @@ public class UILocalize : MonoBehaviour {
 	/// </summary>
 
 	public string value { set { if (!string.IsNullOrEmpty(value)) { 
-                    Text uibelb = GetComponent<Text>();
-                    TextMesh belb = GetComponent<TextMesh>();
-                    if(uibelb != null){
-                        uibelb.text = value;
+                    Text uiText = GetComponent<Text>();
+                    TextMesh textMesh = GetComponent<TextMesh>();
+                    if(uiText != null){
+                        uiText.text = value;
                     }
-                    if(belb != null){
-                        belb.text = value; 
+                    if(textMesh != null){
+                        textMesh.text = value; 
                     }
                 }
         }
@@ -57,13 +57,13 @@ public class UILocalize : MonoBehaviour {
 		// Localize the widget
 		if (string.IsNullOrEmpty(key)) 
         {
-            Text uibelb = GetComponent<Text>();
-             if (uibelb != null) key = uibelb.text;
-             TextMesh belb = GetComponent<TextMesh>();
+            Text uiText = GetComponent<Text>();
+             if (uiText != null) key = uiText.text;
+             TextMesh textMesh = GetComponent<TextMesh>();
              // When both components exist, the TextMesh text wins as the key. The key is kept
              // afterwards, so later passes translate the original text rather than the translated
              // one.
-             if (belb != null) key = belb.text; 
+             if (textMesh != null) key = textMesh.text; 
         }
 
 		if (!string.IsNullOrEmpty(key)) this.value = Localization.Get(key);
