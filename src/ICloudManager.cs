@@ -97,19 +97,19 @@ public class ICloudManager : MonoBehaviour
     /// Loads the iCloud call back.
     /// 读档回调
     /// </summary>
-    /// <param name="_strLog">Log message.</param>
-    public void SetLog(string _strLog)
+    /// <param name="_strData">Loaded save data.</param>
+    public void SetLog(string _strData)
     {
-        Debug.Log("Set UnityLog : " + _strLog);
+        Debug.Log("Set UnityLog : " + _strData);
         bool complete = false;
-        if (!string.IsNullOrEmpty(_strLog))
+        if (!string.IsNullOrEmpty(_strData))
         {
             complete = true;
         }
 
         if (selectAction != null)
         {
-            selectAction(_strLog, complete);
+            selectAction(_strData, complete);
         }
 
     }
