@@ -1,5 +1,5 @@
 /*
- * Stands in for rewarded ads: ShowRewardedAd reports success at once and IsReady always returns
+ * Rewarded ad handler: ShowRewardedAd reports success at once and IsReady always returns
  * true. Awake keeps only the first instance, and only once StartFlag.isStart is set. Initialize
  * just logs when no Android id is set.
  */
