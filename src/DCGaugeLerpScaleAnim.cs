@@ -38,7 +38,7 @@ public class DCGaugeLerpScaleAnim : MonoBehaviour
 			if (!this.isStarted)
 			{
 				// Axes that are not selected keep scale 1.
-				this.gaugeImage.transform.localScale = new Vector3((!this.x) ? 1f : this.val, (!this.y) ? 1f : this.val, (!this.z) ? 1f : this.val);
+				this.gaugeImage.transform.localScale = new Vector3(this.x ? this.val : 1f, this.y ? this.val : 1f, this.z ? this.val : 1f);
 				this.currentVal = this.val;
 				this.isStarted = true;
 			}
@@ -66,7 +66,7 @@ public class DCGaugeLerpScaleAnim : MonoBehaviour
 		{
 			if (this.gaugeImage != null)
 			{
-				this.gaugeImage.transform.localScale = new Vector3((!this.x) ? 1f : value, (!this.y) ? 1f : value, (!this.z) ? 1f : value);
+				this.gaugeImage.transform.localScale = new Vector3(this.x ? value : 1f, this.y ? value : 1f, this.z ? value : 1f);
 			}
 		}
 	}
@@ -101,14 +101,14 @@ public class DCGaugeLerpScaleAnim : MonoBehaviour
 			if (Mathf.Abs(this.currentVal - this.val) < 0.01f)
 			{
 				this.currentVal = this.val;
-				this.gaugeImage.transform.localScale = new Vector3((!this.x) ? 1f : this.currentVal, (!this.y) ? 1f : this.currentVal, (!this.z) ? 1f : this.currentVal);
+				this.gaugeImage.transform.localScale = new Vector3(this.x ? this.currentVal : 1f, this.y ? this.currentVal : 1f, this.z ? this.currentVal : 1f);
 			}
 			else
 			{
 				// The factor is smoothDeltaTime*speed, so speed 0.5 at 0.02 s closes 1% of the gap
 				// per frame; easing from 0 to 1, the first step reaches 0.01.
 				this.currentVal = Mathf.Lerp(this.currentVal, this.val, Time.smoothDeltaTime * this.speed);
-				this.gaugeImage.transform.localScale = new Vector3((!this.x) ? 1f : this.currentVal, (!this.y) ? 1f : this.currentVal, (!this.z) ? 1f : this.currentVal);
+				this.gaugeImage.transform.localScale = new Vector3(this.x ? this.currentVal : 1f, this.y ? this.currentVal : 1f, this.z ? this.currentVal : 1f);
 			}
 		}
 	}

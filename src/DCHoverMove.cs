@@ -91,7 +91,7 @@ public class DCHoverMove : MonoBehaviour
 		for (int i = 0; i < count; i++)
 		{
 			// Axes that are turned off keep the initPos component.
-			path[i] = this.initPos + new Vector3((!this.x) ? 0f : UnityEngine.Random.Range(-this.range, this.range), (!this.y) ? 0f : this.GetRandomYPos(), (!this.z) ? 0f : UnityEngine.Random.Range(-this.range, this.range));
+			path[i] = this.initPos + new Vector3(this.x ? UnityEngine.Random.Range(-this.range, this.range) : 0f, this.y ? this.GetRandomYPos() : 0f, this.z ? UnityEngine.Random.Range(-this.range, this.range) : 0f);
 		}
 		return path;
 	}

@@ -35,14 +35,14 @@ public class DCSimpleDestroy : MonoBehaviour
 
         isCompleted = false;
 	    // Calling Init restarts the countdown from now with the new settings.
-	    startTime = (!ignoreTimeScale) ? Time.time : Time.realtimeSinceStartup;
+	    startTime = ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
 	}
 	
 	
 	private void OnEnable()
 	{
 		isCompleted = false;
-		startTime = (!ignoreTimeScale) ? Time.time : Time.realtimeSinceStartup;
+		startTime = ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
 	}
 	
 	private void Update () 
