@@ -48,7 +48,7 @@ public class ResultFinalUI : MonoBehaviour
             rankRecord.Add(new RankRecord(i, gameData.scoreboardList[i].GetTotalScore(), gameData.scoreboardList[i].shotCount));
         }
         // Higher score ranks first. On equal scores, the lower shot count ranks ahead.
-        rankRecord = rankRecord.OrderByDescending(kp => kp.score).ThenBy(kp => kp.shotCount).ToList();
+        rankRecord = rankRecord.OrderByDescending(record => record.score).ThenBy(record => record.shotCount).ToList();
 
         for (int i = 0; i < rankRecord.Count; i++)
         {
